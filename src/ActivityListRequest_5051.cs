@@ -1,0 +1,5 @@
+public class ActivityListRequest_5051
+{
+    public string roleName;
+    public int roleId;
+}

@@ -1,0 +1,5 @@
+public class AssociatedResponse_5802
+{
+    public string roleName;
+    public int roleId;
+}

@@ -1,0 +1,227 @@
+//-Core
+using UnityEngine;
+
+public class BonusGame_E_GameManager : MonoBehaviour
+{
+	#region -- PublicVar --
+
+	// Signleton Instance
+	private static BonusGame_E_GameManager m_Inst = null;
+	public static BonusGame_E_GameManager Instance
+	{ 
+		get{ if(m_Inst == null) { m_Inst = FindObjectOfType(typeof(BonusGame_E_GameManager)) as BonusGame_E_GameManager; } return m_Inst; }
+	}
+
+	public float GameTime;
+	public int Round;
+	public int Magnification;
+	public int Lives;
+
+	#endregion
+
+	#region -- PrivateVar --
+
+	private int nScore;
+	// Countdown style
+	private float fCountdown;
+	private float fCountdownStart;
+	// Start the letter's 'count 3 2 1' buffer time
+	private float fCountBuffer;
+	private float fBufferTime;
+	// Start the wait time for the action
+	private float fStartTime;
+	// Check wait time over
+	private bool bOverBuffer;
+	private bool bGameStart;
+	private bool bEndGame;
+	private bool bInitBgAudio;
+	// Background audio
+	private GameObject goBgAudio;
+
+	#endregion
+
+	#region -- PublicFunc --
+
+	public bool IsOverBuffer()
+	{
+		return bOverBuffer;
+	}
+
+	public bool GetGameStart()
+	{
+		return bGameStart;
+	}
+	
+	public float GetCountdownStart()
+	{
+		return fCountdownStart;
+	}
+	
+	public float GetGameCountTime()
+	{
+		return fCountdown;
+	}
+
+	public void AddScore(int nAdd)
+	{
+		nScore += nAdd;
+		 
+		if(BonusGame_Mgr.Instance.AudioEnable)
+		{
+			GameObject objAudioCoin = GameObject.Find("Audio_Coin");
+			if(objAudioCoin)
+			{
+				GameObject Instantiate_obj = GameObject.Instantiate(objAudioCoin) as GameObject;
+				if(Instantiate_obj)
+				{
+					Instantiate_obj.transform.parent = gameObject.transform.parent;
+					if(Instantiate_obj.GetComponent<AudioSource>())
+						Instantiate_obj.GetComponent<AudioSource>().enabled = true;
+				}
+			}
+		}
+	}
+
+	public int GetScore()
+	{
+		return nScore;
+	}
+
+	public int GetLive()
+	{
+		return Lives;
+	}
+
+	public void LossLive()
+	{
+		if(BonusGame_E_UIManager.Instance)
+			BonusGame_E_UIManager.Instance.LossLive();
+
+		if(BonusGame_Mgr.Instance.AudioEnable)
+		{
+			GameObject objAudioLoseLife = GameObject.Find("Audio_LoseLife");
+			if(objAudioLoseLife)
+			{
+				GameObject Instantiate_obj = GameObject.Instantiate(objAudioLoseLife) as GameObject;
+				if(Instantiate_obj)
+				{
+					Instantiate_obj.transform.parent = gameObject.transform.parent;
+					if(Instantiate_obj.GetComponent<AudioSource>())
+						Instantiate_obj.GetComponent<AudioSource>().enabled = true;
+				}
+			}
+		}
+
+		Lives--;
+		if(Lives <= 0)
+		{
+			bEndGame = true;
+			if(BonusGame_E_UIManager.Instance)
+				BonusGame_E_UIManager.Instance.SetGameOverLabel(false);
+		}
+	}
+
+	public bool IsEndGame()
+	{
+		return bEndGame;
+	}
+
+	public void StartGame(float gameTime, int round, int magnification, int lives)
+	{
+		GameTime = gameTime;
+		Round = round;
+		Magnification = magnification;
+		Lives = lives;
+	}
+
+	public void EndGame()
+	{
+		if(bEndGame)
+			return;
+		
+		bEndGame = true;
+
+		if(BonusGame_Mgr.Instance)
+			BonusGame_Mgr.Instance.EndGame(BonusGame_E_UIManager.Instance.GetLabelScore());
+	}
+
+	#endregion
+
+	#region -- PrivateFunc --
+
+	private void InitBgAudio()
+	{
+		if(bInitBgAudio == false)
+		{
+			bInitBgAudio = true;
+			if(BonusGame_Mgr.Instance != null && BonusGame_Mgr.Instance.GameRoot != null)
+			{
+				goBgAudio = GameObject.Find("Background");
+			}
+		}
+
+		if(goBgAudio)
+		{
+			if(BonusGame_Mgr.Instance.AudioEnable)
+				goBgAudio.GetComponent<AudioSource>().enabled = true;
+			else
+				goBgAudio.GetComponent<AudioSource>().enabled = false;
+		}
+	}
+
+	#endregion
+
+	#region -- MonoFunc --
+
+	void Start () 
+	{
+		bOverBuffer = false;
+		bGameStart = false;
+		bEndGame = false;
+		nScore = 100;
+		fCountdown = 0.0f;
+		fCountdownStart = 0.0f;
+		fCountBuffer = 0.0f;
+		fBufferTime = 2.0f;
+		fStartTime = 3.0f;
+		bInitBgAudio = false;
+
+		Application.runInBackground = true;
+	}
+
+	// Update is called once per frame
+	void Update () 
+	{
+		InitBgAudio();
+
+		if(fCountBuffer < fBufferTime)
+		{
+			fCountBuffer += Time.deltaTime;
+			return;
+		}
+		if(bOverBuffer == false)
+			bOverBuffer = true;
+
+		if(fCountdownStart < fStartTime)
+		{
+			fCountdownStart += Time.deltaTime;
+			return;
+		}
+
+		// Set start
+		bGameStart = true;
+
+		if(bGameStart)
+		{
+			if(fCountdown < GameTime)
+				fCountdown += Time.deltaTime;
+			else
+			{
+				BonusGame_E_UIManager.Instance.SetGameOverLabel(true);
+				EndGame();
+			}
+		}
+	}
+
+	#endregion
+}

@@ -1,0 +1,5 @@
+public class BottonBillRequest_5027
+{
+    public string roleName;
+    public int roleId;
+}

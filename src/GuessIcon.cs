@@ -1,0 +1,49 @@
+using Holoville.HOTween;
+using Holoville.HOTween.Core;
+using System;
+using UnityEngine;
+
+public class GuessIcon : MonoBehaviour 
+{
+    public UITexture imgGuessIcon;
+    public GameObject CloseState;
+    public GameObject OpenState;
+    public UILabel lblMultiple;
+
+    public bool isOpen = false;
+
+    public void Initialize(GameObject parent)
+    {
+        this.transform.parent = parent.transform;
+        this.transform.localPosition = Vector3.zero;
+        this.transform.localRotation = Quaternion.identity;
+        this.transform.localScale = Vector3.one;
+        
+        this.gameObject.SetActive(true);
+
+        CloseState.SetActive(true);
+        OpenState.SetActive(false);
+    }
+
+    public void OpenIcon(int mult)
+    {
+        var seqParms = new SequenceParms();
+        Sequence seq = new Sequence(seqParms);
+
+        seq.Append(HOTween.To(this.gameObject.transform,0.25f,new TweenParms().Prop("rotation",(Vector3.up*90)).Ease(EaseType.Linear)));
+        seq.AppendCallback(delegate {
+            CloseState.SetActive(false);
+            OpenState.SetActive(true);
+            lblMultiple.text = mult.ToString();
+            lblMultiple.gameObject.SetActive(true);
+            SymbolType[] arrTemp = AppSettings.DicSmallGameMultiple[Mathf.Clamp(mult,1,5)];
+            imgGuessIcon.mainTexture = ThemeResources.GetSymbol(arrTemp[UnityEngine.Random.Range(0,arrTemp.Length-1)]);
+            imgGuessIcon.gameObject.SetActive(true);
+        });
+        seq.Append(HOTween.To(this.gameObject.transform,0.25f,new TweenParms().Prop("rotation",(Vector3.zero)).Ease(EaseType.Linear).Delay(0.25f)));
+
+        seq.Play();
+
+        isOpen = true;
+    }
+}

@@ -1,0 +1,5 @@
+public class LoginBillRequest_5026
+{
+    public string roleName;
+    public int roleId;
+}

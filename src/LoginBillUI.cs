@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoginBillUI : MonoBehaviour 
+{
+    public UIButton btnClose;
+    public UITexture billTexture;
+}

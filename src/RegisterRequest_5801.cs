@@ -1,0 +1,6 @@
+public class RegisterRequest_5801
+{
+    public string name;
+    public string passwd;
+    public string email;
+}

@@ -1,0 +1,3 @@
+public class RegisterResponse_5801
+{
+}

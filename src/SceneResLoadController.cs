@@ -1,0 +1,10 @@
+public class SceneResLoadController : AbsController
+{
+    private SceneResLoadFrame sceneResLoadFrame;
+
+    public SceneResLoadController()
+        : base()
+    {
+
+    }
+}

@@ -1,0 +1,5 @@
+public class ThemeActivityRankDataRequest_5053
+{
+    public string roleName;
+    public int roleId;
+}
