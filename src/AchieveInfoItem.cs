@@ -76,7 +76,7 @@ public class AchieveInfoItem : MonoBehaviour
 		{
 			spStateBG[i].gameObject.SetActive(i == _data.status);
 		}
-		if(_data.status == EAchieveStatus.NotDone)
+		if(_data.status == (int)EAchievementState.NotDone)
 		{
 			iconMoney.color = CommonFunc.GrayColor;
 			iconDiamond.color = CommonFunc.GrayColor;
@@ -86,7 +86,7 @@ public class AchieveInfoItem : MonoBehaviour
 			iconMoney.color = Color.white;;
 			iconDiamond.color = Color.white;;
 		}
-		if(_data.status == EAchieveStatus.GiveAward && !isInitupdate)
+		if(_data.status == (int)EAchievementState.GiveAward && !isInitupdate)
 		{
 			addMoneyEff.Show(_data.award,_data.diamond);
 		}

@@ -59,7 +59,7 @@ public static class AchievementDataPool {
             bool canGet = false;
             foreach (var info in item.Value) {
                 if (info.id == aid) {
-                    info.status = (int)EAchievementState.NotGet;
+                    info.status = (int)EAchievementState.GiveAward;
                 }
                 if (info.status == (int)EAchievementState.CanGet) {
                     canGet = true;

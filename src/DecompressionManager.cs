@@ -23,7 +23,7 @@ public class DecompressionManager
         //if this is cache mode, release the asset directly
         if (Loader.UnloadAssetImmediately)
         {
-            task.Obj.Asset.Unload(true);
+            task.Obj.Asset.Unload(false);
             task.Obj.Asset = null;
         }
 

@@ -44,6 +44,9 @@ public class DecompressionTask : ResourceTask
                 case LoadObjectType.Mesh:
                     tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Mesh));
                     break;
+                case LoadObjectType.Animator:
+                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.RuntimeAnimatorController));
+                    break;
                 case LoadObjectType.General:
                     _obj.Asset.LoadAllAssets();
                     tmpObj = _obj.Asset.mainAsset;
@@ -75,6 +78,9 @@ public class DecompressionTask : ResourceTask
                 break;
             case LoadObjectType.Mesh:
                 request = _obj.Asset.LoadAssetAsync(_obj.BundleName, typeof(UnityEngine.Mesh));
+                break;
+            case LoadObjectType.Animator:
+                request = _obj.Asset.LoadAssetAsync(_obj.BundleName, typeof(UnityEngine.RuntimeAnimatorController));
                 break;
             default:
                 Debug.LogError("The resource with type:" + _obj.LoadType.ToString() + " does not need to be decompress!!");

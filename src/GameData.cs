@@ -62,8 +62,8 @@ public class GameData
         {
             if (_isEmail != value)
             {
-                AppPool.Dispatch("Event_EmailState_Change");
                 _isEmail = value;
+                AppPool.Dispatch("Event_EmailState_Change");
             }
         }
     }
@@ -75,8 +75,8 @@ public class GameData
         {
             if (_isAchievement != value)
             {
-                AppPool.Dispatch("Event_AchievementState_Change");
                 _isAchievement = value;
+                AppPool.Dispatch("Event_AchievementState_Change");
             }
         }
     }

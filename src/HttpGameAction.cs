@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 using JsonFx.Json;
 
-using GameSpace;
 using BestHTTP;
 using UnityEngine;
 
@@ -259,7 +258,7 @@ public sealed class HttpGameAction
                     RequestComplete(res.DataAsText);
                     break;
                 case HTTPRequestStates.Error:
-                    RequestError(res.DataAsText);
+                    RequestError(res == null ? string.Empty : res.DataAsText);
                     break;
                 case HTTPRequestStates.ConnectionTimedOut:
                     RequestTimeOut();
@@ -551,7 +550,7 @@ public sealed class HttpGameAction
                     os = CommonFunc.GetOSType(),
                     type = CommonFunc.GetLoginType()
                 };
-                if (GameSettings.LoginPlatform == EPlatform.FaceBook)
+                if (GameSettings.LoginPlatform == ELoginPlatform.FaceBook)
                 {
                     LoginOther_5001 other =new LoginOther_5001();
                     other.nickName = FacebookHelper.UserName; ;

@@ -6,6 +6,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using LitJson;
 /// <summary>
 /// 语言辅助类
 /// </summary>

@@ -152,7 +152,7 @@ public static class Loader
 
     public static string LoadAnimatorController(string id, string resPath, string bundleName, AnimatorControllerCallBack callback, bool isAsync = true, bool isBuildin = true)
     {
-        return LoadResource(id, LoadObjectType.Texture, resPath, bundleName, callback, isAsync, isBuildin);
+        return LoadResource(id, LoadObjectType.Animator, resPath, bundleName, callback, isAsync, isBuildin);
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using AppBase;
 
 public sealed class LoginController : AbsController
 {

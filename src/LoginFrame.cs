@@ -1,6 +1,5 @@
 using UnityEngine;
 using Facebook;
-using AppBase;
 using UnityEngine.SceneManagement;
 using System;
 

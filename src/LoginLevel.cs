@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppBase;
 
 [AddComponentMenu("Game/Level/Login")]
 public sealed class LoginLevel : LevelWidget {

@@ -18,12 +18,12 @@ public class MailItem : MonoBehaviour
 		transform.localScale = Vector3.one;
 		name = "MailItem"+_data.status.ToString("00")+"_"+_data.email_id;
 		gameObject.SetActive(true);
-        spIconIsGetState.gameObject.SetActive(data.status != 2 && _data.type == (int)MailType.SYSTEM_REWARD);
+        spIconIsGetState.gameObject.SetActive(data.status != 2 && _data.type == (int)MailType.Award);
 		labName.text = MailDataPool.GetMailTypeName((MailType)_data.type) +" "+  _data.date;	
 		EventDelegate.Add(togBackground.onChange, Toggle);
-        if(_data.type == (int)MailType.SYSTEM_REWARD)
+        if(_data.type == (int)MailType.Award)
 		{
-			if(_data.status == (int)EMailState.NEW)
+			if(_data.status == (int)MailState.UnRead)
 			{
 				spIconMailState.spriteName = "mail-0003";
 			}
@@ -37,7 +37,7 @@ public class MailItem : MonoBehaviour
 		}
 		else
 		{
-			if(_data.status == (int)EMailState.NEW)
+			if(_data.status == (int)MailState.UnRead)
 			{
 				spIconMailState.spriteName = "mail-0001";
 			}
@@ -59,7 +59,7 @@ public class MailItem : MonoBehaviour
 
 	public void RefState()
 	{
-        spIconIsGetState.gameObject.SetActive(_data.status != (int)EMailState.DONE);
+        spIconIsGetState.gameObject.SetActive(_data.status != (int)MailState.HaveGet);
 	}
 
 	private void Toggle()
@@ -68,7 +68,7 @@ public class MailItem : MonoBehaviour
 		{
 			AudioHelper.PlayButtonAudio(EAudioButton.ButtonClick);
 			MailDataPool.SelectMailId = _data.email_id;
-            if(_data.type == (int)MailType.SYSTEM_REWARD)
+            if(_data.type == (int)MailType.Award)
             {
                 spIconMailState.spriteName = "mail-0004";
             }

@@ -1,5 +1,3 @@
-using Protocol.Client;
-using Protocol.Server;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -112,7 +110,7 @@ public class MailUI : BaseUIContent {
                 icoAwards[_awardTypeCount].GetComponentInChildren<UILabel>().text = content.gold2.ToMoney();
                 _awardTypeCount++;
             }
-            if (_awardTypeCount > 0 && content.status != (int)EMailStatus.AwardTaken) {
+            if (_awardTypeCount > 0 && content.status != (int)MailState.HaveGet) {
                 btnGetAward.isEnabled = true;
                 goDianjiEff.SetActive(true);
             }
@@ -143,7 +141,7 @@ public class MailUI : BaseUIContent {
     public override void RefreshState(int aid = 0){
         MailContentResponse_5502 content = MailDataPool.GetCurrContent();
         if (content != null) {
-            if (_awardTypeCount > 0 && content.status != (int)EMailStatus.AwardTaken) {
+            if (_awardTypeCount > 0 && content.status != (int)MailState.HaveGet) {
                 btnGetAward.isEnabled = true;
             }
             else {

@@ -4,7 +4,6 @@ using JPush;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Nuof1Tools;
-using LFramework;
 using System.Xml.Serialization;
 
 public class Main : StartUp

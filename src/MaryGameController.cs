@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using VelneVia.Net.Http;
 using System.Linq;
 using LitJson;
 

@@ -1,10 +1,8 @@
-using Logic;
 using System;
 using System.Text;
 using System.Linq;
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Scripts.ProtoMessage.Client;
 
 
 public static class MaryGameDataPool

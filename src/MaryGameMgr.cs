@@ -220,7 +220,7 @@ public class MaryGameMgr
             else
             {
                 ulong totalBetMoney = MaryGameDataPool.isCrazyMode
-                    ? (ulong)(MaryGameDataPool.TotalBetNum * MaryGameDataPool.FansBetMoney)
+                    ? (ulong)MaryGameDataPool.TotalBetNum * MaryGameDataPool.FansBetMoney
                     : MaryGameDataPool.TotalAmount;
                 if (MaryGameDataPool.RollResultWinMoney >= totalBetMoney * 10ul)
                 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.ProtoMessage.Client;
 
 public static class OnlineAwardDataPool
 {

@@ -1,5 +1,3 @@
-using Protocol.Client;
-using Protocol.Server;
 using System.Collections.Generic;
 using UnityEngine;
 public class RankingItem : MonoBehaviour {

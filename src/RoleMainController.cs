@@ -1,4 +1,3 @@
-using Protocol.Client;
 
 public class RoleMainController : AbsController {
 	

@@ -1,4 +1,3 @@
-using Protocol.Client;
 using UnityEngine;
 public class RoleMainFrame : BaseFrame {
 

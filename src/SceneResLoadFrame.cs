@@ -39,11 +39,11 @@ public class SceneResLoadFrame : BaseFrame
     /// </summary>
     public void Active(bool isScene)
     {
+        title = AppPool.Lang.Res_Loading;
         base.Active();
 
         this.isloading = true;
         isLoadScene = isScene;
-        title = AppPool.Lang.Res_Loading;
     }
     /// <summary>
     /// 使用单一资源加载

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.ProtoMessage.Client;
 
 public static class ShopDataPool
 {

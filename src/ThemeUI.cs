@@ -22,7 +22,7 @@ public class ThemeUI : MonoBehaviour
 		public 	UIButton						btnBettingSub;
 		public 	UIButton						btnLineAdd;
 		public 	UIButton						btnLineSub;
-		public  UIButton                        btnNortario;
+		public  UIButton                        btnLadbrokes;
 		public 	UIButton						btnBetAgain;
 		public 	UIButton						btnMaxSpin;
 		public  UILabel 						TitleBetting;

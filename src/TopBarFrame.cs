@@ -1,5 +1,4 @@
 using System;
-using MuGame;
 using UnityEngine;
 
 /// <summary>

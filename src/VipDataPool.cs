@@ -30,8 +30,8 @@ public static class VipDataPool {
         set {
             // The event fires only when the level actually changes.
             if (_vipLevel != value) {
-                AppPool.Dispatch("Event_VIPLevel_Change");
                 _vipLevel = value;
+                AppPool.Dispatch("Event_VIPLevel_Change");
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BestHTTP.WebSocket;
 using BestHTTP;
+using LitJson;
 
 public sealed class  WSGameAction {
 

@@ -1,7 +1,3 @@
-using TcpProtocol.Recv;
-using TcpClientImplementation.Http;
-using TcpProtocol.Http;
-using GameDataPool;
 
 /// <summary>
 /// 窗体管理类(包括活动)

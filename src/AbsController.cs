@@ -1,0 +1,9 @@
+/// <summary>
+/// 控制器基类, 由AppPool.RegisterController创建
+/// </summary>
+public abstract class AbsController
+{
+    public AbsController()
+    {
+    }
+}

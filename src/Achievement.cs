@@ -1,0 +1,7 @@
+public class Achievement
+{
+    public int id;
+    public int status;
+    public int award;
+    public int diamond;
+}

@@ -1,0 +1,6 @@
+public class AchievementType
+{
+    public int type;
+    public int task_type;
+    public bool isAchievementType;
+}

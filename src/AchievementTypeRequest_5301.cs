@@ -1,0 +1,5 @@
+public class AchievementTypeRequest_5301
+{
+    public string roleName;
+    public int roleId;
+}

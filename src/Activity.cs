@@ -1,0 +1,5 @@
+public class Activity
+{
+    public string url;
+    public string image;
+}

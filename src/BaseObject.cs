@@ -1,0 +1,6 @@
+/// <summary>
+/// 非组件对象基类
+/// </summary>
+public class BaseObject
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 组件基类
+/// </summary>
+public class BaseWidget : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+public class BufferData
+{
+    public int buffer_id;
+    public int buffer_val;
+    public int buffer_etime;
+}

@@ -1,0 +1,5 @@
+public class BufferRequest_5033
+{
+    public string roleName;
+    public int roleId;
+}

@@ -1,0 +1,5 @@
+public class BuyMoneyRequest_5020
+{
+    public string roleName;
+    public int roleId;
+}

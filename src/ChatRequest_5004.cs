@@ -1,0 +1,6 @@
+public class ChatRequest_5004
+{
+    public int fromRoleId;
+    public int type;
+    public string content;
+}

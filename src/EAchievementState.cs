@@ -1,0 +1,9 @@
+/// <summary>
+/// Achievement.status; also the index of AchieveInfoItem.spStateBG.
+/// </summary>
+public enum EAchievementState
+{
+    NotDone = 0,
+    CanGet = 1,
+    GiveAward = 2
+}

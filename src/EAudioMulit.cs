@@ -1,0 +1,7 @@
+/// <summary>
+/// 可叠加播放的音效
+/// </summary>
+public enum EAudioMulit
+{
+    Add
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// BufferData.buffer_id.
+/// </summary>
+public enum EBufferType
+{
+    AutoSpin = 1
+}

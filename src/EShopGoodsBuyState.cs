@@ -1,0 +1,11 @@
+public enum EShopGoodsBuyState
+{
+    Succeed,
+    Failure,
+    NoInventory,
+    NoMoney,
+    Nonentity,
+    SendEmailFailure,
+    RestrictionBuy,
+    NoInvalid
+}

@@ -1,0 +1,6 @@
+public enum EThemeActivityState
+{
+    NotStarted,
+    Prepare,
+    Started
+}

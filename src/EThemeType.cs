@@ -1,0 +1,8 @@
+/// <summary>
+/// ThemeConfig.Type.
+/// </summary>
+public enum EThemeType
+{
+    Normal = 0,
+    Mary = 1
+}

@@ -1,0 +1,6 @@
+public enum EWheelType
+{
+    Money,
+    Diamond,
+    Free
+}

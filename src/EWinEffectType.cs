@@ -1,0 +1,8 @@
+public enum EWinEffectType
+{
+    None,
+    BigWin,
+    SuperWin,
+    JackpotWin,
+    Crazy
+}

@@ -1,0 +1,6 @@
+public class ExchangeCodeRequest_5601
+{
+    public string roleName;
+    public int roleId;
+    public string card;
+}

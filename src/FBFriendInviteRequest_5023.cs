@@ -1,0 +1,5 @@
+public class FBFriendInviteRequest_5023
+{
+    public int roleId;
+    public string uid;
+}

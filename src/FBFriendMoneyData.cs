@@ -1,0 +1,5 @@
+public class FBFriendMoneyData
+{
+    public string uid;
+    public ulong gold;
+}

@@ -1,0 +1,6 @@
+public class FBFriendMoneyRequest_5022
+{
+    public string roleName;
+    public int roleId;
+    public string[] FBFriendUid;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class FBFriendMoneyResponse_5022
+{
+    public List<FBFriendMoneyData> list;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 5058副本推送动作的标记
+/// </summary>
+public enum FlagsCarbonPushAction5058
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 5001大厅查询的标记
+/// </summary>
+public enum FlagsQuery5001
+{
+}

@@ -1,0 +1,5 @@
+public class GoldData
+{
+    public ulong gold1;
+    public ulong gold2;
+}

@@ -1,0 +1,5 @@
+public class GoodsBusinesssByLogRequest_5405
+{
+    public string roleName;
+    public int roleId;
+}

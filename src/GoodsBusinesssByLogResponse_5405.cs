@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class GoodsBusinesssByLogResponse_5405
+{
+    public List<GoodsType> list;
+}

@@ -1,0 +1,6 @@
+public class GoodsBuyerInfo
+{
+    public string first_name;
+    public string last_name;
+    public string email;
+}

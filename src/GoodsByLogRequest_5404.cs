@@ -1,0 +1,5 @@
+public class GoodsByLogRequest_5404
+{
+    public int roleId;
+    public string roleName;
+}

@@ -1,0 +1,5 @@
+public class GoodsType
+{
+    public int id;
+    public string logo;
+}

@@ -1,0 +1,4 @@
+public class HeartBeatResponse_6008
+{
+    public int timestamp;
+}

@@ -1,0 +1,12 @@
+public enum LoadObjectType
+{
+    Bytes,
+    Text,
+    GameObject,
+    Animation,
+    Audio,
+    Texture,
+    Mesh,
+    Animator,
+    General,
+}

@@ -1,0 +1,7 @@
+public enum LoadStatus
+{
+    Loading,
+    Decompression,
+    Complete,
+    Invalid,
+}

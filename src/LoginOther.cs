@@ -1,0 +1,4 @@
+public class LoginOther
+{
+    public string input_token;
+}

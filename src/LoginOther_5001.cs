@@ -1,0 +1,4 @@
+public class LoginOther_5001
+{
+    public string nickName;
+}

@@ -1,0 +1,5 @@
+public class LotteryResponse_6002_C
+{
+    public int point;
+    public ulong prize;
+}

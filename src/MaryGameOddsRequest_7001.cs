@@ -1,0 +1,5 @@
+public class MaryGameOddsRequest_7001
+{
+    public string roleName;
+    public int roleId;
+}

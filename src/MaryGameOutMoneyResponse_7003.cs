@@ -1,0 +1,4 @@
+public class MaryGameOutMoneyResponse_7003
+{
+    public ulong gold1;
+}

@@ -1,0 +1,8 @@
+public enum MaryRollState
+{
+    Start,
+    RollResult,
+    AboutEnd,
+    Finish,
+    End
+}

@@ -1,0 +1,7 @@
+public class NoticeInfoData
+{
+    public string roleName;
+    public int point;
+    public ulong prize;
+    public string goodsName;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class NoticeTipDataResponse_6010
+{
+    public List<NoticeTipItemData> list;
+}

@@ -1,0 +1,4 @@
+public class OffLineResponse_6006
+{
+    public int status;
+}

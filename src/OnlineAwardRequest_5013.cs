@@ -1,0 +1,5 @@
+public class OnlineAwardRequest_5013
+{
+    public string roleName;
+    public int roleId;
+}

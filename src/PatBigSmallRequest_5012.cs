@@ -1,0 +1,5 @@
+public class PatBigSmallRequest_5012
+{
+    public string roleName;
+    public int roleId;
+}

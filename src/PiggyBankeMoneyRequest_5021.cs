@@ -1,0 +1,5 @@
+public class PiggyBankeMoneyRequest_5021
+{
+    public string roleName;
+    public int roleId;
+}

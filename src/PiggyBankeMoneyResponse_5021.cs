@@ -1,0 +1,5 @@
+public class PiggyBankeMoneyResponse_5021
+{
+    public int gold;
+    public int heapBreak;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 发布状态
+/// </summary>
+public enum PublishStatu
+{
+    Developer
+}

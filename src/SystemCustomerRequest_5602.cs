@@ -1,0 +1,5 @@
+public class SystemCustomerRequest_5602
+{
+    public string roleName;
+    public int roleId;
+}

@@ -1,0 +1,5 @@
+public enum TimeRateMode
+{
+    Linear,
+    Exp,
+}

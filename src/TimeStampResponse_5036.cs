@@ -1,0 +1,4 @@
+public class TimeStampResponse_5036
+{
+    public int timestamp;
+}

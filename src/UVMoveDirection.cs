@@ -1,0 +1,5 @@
+public enum UVMoveDirection
+{
+    Vertical,
+    Horizontal,
+}

@@ -1,0 +1,5 @@
+public class WheelDiamondItemData
+{
+    public int count;
+    public ulong prize;
+}

@@ -1,0 +1,5 @@
+public class WheelListRequest_5019
+{
+    public string roleName;
+    public int roleId;
+}

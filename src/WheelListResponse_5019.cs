@@ -1,0 +1,4 @@
+public class WheelListResponse_5019
+{
+    public ulong[] list;
+}

@@ -1,0 +1,5 @@
+public class WheelRequest_5018
+{
+    public string roleName;
+    public int roleId;
+}

@@ -1,0 +1,4 @@
+public class WheelResponse_5018
+{
+    public ulong prize;
+}

@@ -1,0 +1,5 @@
+public class WheelWorshipRankRequest_5031
+{
+    public string roleName;
+    public int roleId;
+}

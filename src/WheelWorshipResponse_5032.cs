@@ -1,0 +1,4 @@
+public class WheelWorshipResponse_5032
+{
+    public ulong prize;
+}

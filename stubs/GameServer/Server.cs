@@ -1,0 +1,241 @@
+// Stand-in for the game's servers: the version-check, platform and game HTTP endpoints, the WebSocket and the
+// asset files under Assets/Bundles, on loopback. Every POST path takes the envelope {protocol, action, time, data, sign}
+// and answers {protocol, code, msg, data} with data a JSON string; GET serves the asset files (unknown: empty body).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Net.WebSockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    public class Reply
+    {
+        public int Code = 1;
+        public object Data;
+        public Reply(int code, object data = null) { Code = code; Data = data; }
+    }
+
+    public partial class Server
+    {
+        public int Port { get; private set; }
+        public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
+        public string SocketUrl { get { return "ws://127.0.0.1:" + Port + "/ws"; } }
+        public string AssetPrefix = "assets/";
+        public string BundlesRoot;
+        // The request-signing key (the game's AppSettings.HttpKey); null takes any sign.
+        public string Key = Environment.GetEnvironmentVariable("GAME_HTTP_KEY") ?? "local-dev-key";
+        // What 1001 answers: current, force (forced update), optional (optional update), closed.
+        public string VersionMode = Environment.GetEnvironmentVariable("GAME_SERVER_VERSION") ?? "current";
+        public string ClosedDescription = "Server maintenance";
+        public readonly List<string> Log = new List<string>();
+
+        HttpListener listener;
+        readonly ConcurrentDictionary<WebSocket, Player> sockets = new ConcurrentDictionary<WebSocket, Player>();
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public static Server Start(int port, string bundlesRoot)
+        {
+            var s = new Server { Port = port == 0 ? FreePort() : port, BundlesRoot = bundlesRoot };
+            s.listener = new HttpListener();
+            s.listener.Prefixes.Add(s.BaseUrl);
+            s.listener.Start();
+            Task.Run(s.AcceptLoop);
+            return s;
+        }
+
+        public void Stop()
+        {
+            try { listener.Stop(); listener.Close(); } catch (Exception) { }
+        }
+
+        async Task AcceptLoop()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = await listener.GetContextAsync(); } catch (Exception) { return; }
+                _ = Task.Run(() => Handle(ctx));
+            }
+        }
+
+        async Task Handle(HttpListenerContext ctx)
+        {
+            try
+            {
+                if (ctx.Request.IsWebSocketRequest) { await Socket(ctx); return; }
+                byte[] body;
+                if (ctx.Request.HttpMethod == "POST")
+                {
+                    string form = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    body = Encoding.UTF8.GetBytes(Envelope(ParseForm(form, ctx.Request.ContentType), null));
+                    ctx.Response.ContentType = "application/json";
+                }
+                else body = Asset(ctx.Request.Url.AbsolutePath.TrimStart('/'));
+                ctx.Response.ContentLength64 = body.Length;
+                await ctx.Response.OutputStream.WriteAsync(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("GameServer: " + e.Message);
+                try { ctx.Response.StatusCode = 500; ctx.Response.Close(); } catch (Exception) { }
+            }
+        }
+
+        byte[] Asset(string path)
+        {
+            path = Uri.UnescapeDataString(path);
+            if (path.StartsWith(AssetPrefix)) path = path.Substring(AssetPrefix.Length);
+            if (BundlesRoot == null || path.Contains("..")) return new byte[0];
+            string file = Path.Combine(BundlesRoot, path);
+            if (!File.Exists(file))
+            {
+                var match = Directory.Exists(Path.GetDirectoryName(file))
+                    ? Directory.GetFiles(Path.GetDirectoryName(file), Path.GetFileName(file) + ".*").FirstOrDefault() : null;
+                if (match == null) return new byte[0];
+                file = match;
+            }
+            return File.ReadAllBytes(file);
+        }
+
+        static Dictionary<string, string> ParseForm(string body, string contentType)
+        {
+            var form = new Dictionary<string, string>();
+            if (contentType != null && contentType.StartsWith("multipart/form-data"))
+            {
+                string boundary = "--" + contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
+                foreach (string part in body.Split(boundary))
+                {
+                    int name = part.IndexOf("name=\"");
+                    int split = part.IndexOf("\r\n\r\n");
+                    if (name < 0 || split < 0) continue;
+                    string key = part.Substring(name + 6, part.IndexOf('"', name + 6) - name - 6);
+                    form[key] = part.Substring(split + 4).TrimEnd('\r', '\n', '-');
+                }
+                return form;
+            }
+            foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                int eq = pair.IndexOf('=');
+                string k = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+                form[k] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
+            }
+            return form;
+        }
+
+        static string Md5(string text)
+        {
+            return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+        }
+
+        // One request in, one answer out, on either channel.
+        string Envelope(IDictionary<string, string> form, WebSocket socket)
+        {
+            string protocolText, time, data, sign;
+            form.TryGetValue("protocol", out protocolText);
+            form.TryGetValue("time", out time);
+            form.TryGetValue("data", out data);
+            form.TryGetValue("sign", out sign);
+            int protocol;
+            int.TryParse(protocolText, out protocol);
+            Reply reply;
+            if (Key != null && !string.Equals(sign, Md5(protocolText + time + data + Key), StringComparison.OrdinalIgnoreCase))
+                reply = new Reply(2);
+            else
+            {
+                JObject req = string.IsNullOrEmpty(data) || data == "null" ? new JObject() : JObject.Parse(data);
+                lock (this)
+                {
+                    lock (Log) Log.Add(protocol + " " + (data ?? ""));
+                    reply = Dispatch(protocol, req, socket);
+                }
+            }
+            return Pack(protocol, reply);
+        }
+
+        static string Pack(int protocol, Reply reply)
+        {
+            return JsonConvert.SerializeObject(new
+            {
+                protocol,
+                code = reply.Code,
+                msg = reply.Code == 1 ? "" : "code " + reply.Code,
+                data = reply.Data == null ? "" : JsonConvert.SerializeObject(reply.Data)
+            });
+        }
+
+        async Task Socket(HttpListenerContext ctx)
+        {
+            WebSocket ws = (await ctx.AcceptWebSocketAsync(null)).WebSocket;
+            sockets[ws] = null;
+            var buffer = new byte[65536];
+            try
+            {
+                while (ws.State == WebSocketState.Open)
+                {
+                    var text = new MemoryStream();
+                    WebSocketReceiveResult r;
+                    do
+                    {
+                        r = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                        text.Write(buffer, 0, r.Count);
+                    } while (!r.EndOfMessage);
+                    if (r.MessageType == WebSocketMessageType.Close) break;
+                    var frame = JObject.Parse(Encoding.UTF8.GetString(text.ToArray()));
+                    var form = frame.Properties().ToDictionary(p => p.Name, p => p.Value.Type == JTokenType.Null ? null : p.Value.ToString());
+                    await Send(ws, Envelope(form, ws));
+                }
+            }
+            catch (Exception) { }
+            Player gone;
+            sockets.TryRemove(ws, out gone);
+            try { await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None); } catch (Exception) { }
+        }
+
+        static async Task Send(WebSocket ws, string text)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            lock (ws) ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+            await Task.CompletedTask;
+        }
+
+        // Pushes a message to the sockets of one player (or all players when player is null).
+        public void Push(int protocol, object data, Player player = null, int code = 1)
+        {
+            foreach (var pair in sockets.ToArray())
+                if (pair.Value != null && (player == null || pair.Value == player))
+                    try { Send(pair.Key, Pack(protocol, new Reply(code, data))).Wait(); } catch (Exception) { }
+        }
+
+        // Closes the sockets of a player (a kick), as a server that drops the client.
+        public void Drop(Player player)
+        {
+            foreach (var pair in sockets.ToArray())
+                if (pair.Value == player)
+                    try { pair.Key.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).Wait(); } catch (Exception) { }
+        }
+
+        void BindSocket(WebSocket socket, Player player)
+        {
+            if (socket != null) sockets[socket] = player;
+        }
+    }
+}

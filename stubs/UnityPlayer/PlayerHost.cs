@@ -1,0 +1,127 @@
+// Stand-in for the Unity player: the scene table, the server stand-in on loopback and the typed commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public class PlayerHost
+{
+    public GameServer.Server Server;
+    public bool Quit;
+    public readonly List<string> OpenedUrls = new List<string>();
+
+    public static string FindRoot()
+    {
+        string dir = Directory.GetCurrentDirectory();
+        for (string d = dir; d != null; d = Path.GetDirectoryName(d))
+            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
+        for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
+        return dir;
+    }
+
+    // Starts the server stand-in (unless GAME_SERVER points the game elsewhere) and loads the first scene.
+    public void Boot(string dataPath = null)
+    {
+        string root = FindRoot();
+        if (Environment.GetEnvironmentVariable("GAME_SERVER") == null || Server != null)
+        {
+            Server = GameServer.Server.Start(0, Path.Combine(root, "Assets", "Bundles"));
+            Server.ClientVersion = GameSettings.ClientVersion;
+            Environment.SetEnvironmentVariable("GAME_SERVER", Server.BaseUrl);
+            GameSettings.ServerURL = Server.BaseUrl;
+        }
+        UnityHost.Reset();
+        UnityHost.AssetsRoot = Path.Combine(root, "Assets");
+        UnityHost.DataPath = dataPath ?? Path.Combine(root, ".player");
+        UnityHost.OnOpenURL = url => { OpenedUrls.Add(url); Console.WriteLine("[open url] " + url); };
+        UnityHost.OnQuit = () => { Quit = true; Console.WriteLine("[quit]"); };
+        UnityHost.Scenes["VersionCheck"] = () => new GameObject("Main").AddComponent<Main>();
+        UnityHost.Scenes["GameLogin"] = () => new GameObject("LoginLevel").AddComponent<LoginLevel>();
+        UnityHost.Scenes["Lobby"] = () => new GameObject("LobbyLevel").AddComponent<LobbyLevel>();
+        UnityHost.LoadScene("VersionCheck");
+    }
+
+    public void Stop()
+    {
+        if (Server != null) Server.Stop();
+    }
+
+    public void RunFor(float seconds, bool realTime = false)
+    {
+        UnityHost.RealTime = realTime;
+        UnityHost.RunFor(seconds);
+    }
+
+    // Runs frames until the condition holds or the time (in game seconds) runs out.
+    public bool RunUntil(Func<bool> condition, float seconds = 20f)
+    {
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            if (condition()) return true;
+            RunFor(0.1f, false);
+        }
+        return condition();
+    }
+
+    // The active objects that show something, as "path: what", and what OnGUI drew.
+    public string Screen()
+    {
+        var text = new StringBuilder();
+        foreach (GameObject go in UnityHost.AllObjects())
+        {
+            if (go == null || !go.activeInHierarchy) continue;
+            string what = NGUIHost.Describe(go);
+            if (what != null) text.Append(UnityHost.PathOf(go)).Append(": ").Append(what).Append('\n');
+        }
+        foreach (string line in UnityHost.GuiLines) text.Append("gui: ").Append(line).Append('\n');
+        return text.ToString();
+    }
+
+    public GameObject Find(string path)
+    {
+        GameObject go = UnityHost.FindByPath(path);
+        if (go == null) throw new ArgumentException("no object " + path);
+        return go;
+    }
+
+    static string Rest(string line)
+    {
+        line = line.Trim();
+        int space = line.IndexOf(' ');
+        return space < 0 ? "" : line.Substring(space + 1).Trim();
+    }
+
+    public string Execute(string line)
+    {
+        string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return "";
+        try
+        {
+            switch (parts[0])
+            {
+                case "screen": return Screen();
+                case "click": NGUIHost.Click(Find(Rest(line))); break;
+                case "press": NGUIHost.Press(Find(Rest(line))); break;
+                case "release": NGUIHost.Release(Find(Rest(line))); break;
+                case "type": NGUIHost.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : ""); break;
+                case "drag":
+                    string[] xy = parts[2].Split(' ');
+                    NGUIHost.Drag(Find(parts[1]), new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
+                    break;
+                case "key": UnityHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); break;
+                case "wait": RunFor(float.Parse(parts[1]), true); return "";
+                case "quit": Quit = true; return "";
+                default: return "unknown command " + parts[0] + "\n";
+            }
+            RunFor(0.05f, true);
+            return "";
+        }
+        catch (Exception e)
+        {
+            return "error: " + e.Message + "\n";
+        }
+    }
+}
