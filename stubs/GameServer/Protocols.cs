@@ -29,6 +29,8 @@ namespace GameServer
 
         public Player Account(string name) { Player p; accounts.TryGetValue(name ?? "", out p); return p; }
 
+        public Player Register(string name, string password, string email) { lock (this) return Create(name, password, email); }
+
         Player Role(JObject req)
         {
             Player p;

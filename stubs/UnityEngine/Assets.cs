@@ -124,7 +124,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public byte[] bytes { get; internal set; }
+        public byte[] bytes { get; internal set; } = new byte[0];
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
         public override string ToString() { return text; }
     }

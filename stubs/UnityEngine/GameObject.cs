@@ -200,7 +200,8 @@ namespace UnityEngine
         internal static bool StandIn(Type t) { return standIns.Contains(t.Assembly.GetName().Name); }
         static int depth;
 
-        // null serialized references of a game component added to a placeholder get blank children named after the field
+        // null serialized references of a game component added to a placeholder get blank children named after the
+        // field; null arrays and lists come empty, as deserialized ones do
         internal static void Fill(Component c)
         {
             if (StandIn(c.GetType()) || depth > 3) return;
@@ -211,8 +212,10 @@ namespace UnityEngine
                 {
                     if (!Serialized(f) || f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
-                    if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+                    if (ft.IsArray && ft.GetArrayRank() == 1)
                         f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                        f.SetValue(c, Activator.CreateInstance(ft));
                     else if (ft == typeof(GameObject) || ft == typeof(Transform) || typeof(Component).IsAssignableFrom(ft))
                         f.SetValue(c, Ref(c.gameObject, f.Name, ft));
                 }

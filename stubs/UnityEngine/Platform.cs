@@ -232,6 +232,11 @@ namespace UnityEngine
 
     public static class Profiler
     {
-        public static int GetRuntimeMemorySize(Object o) { return 0; }
+        public static int GetRuntimeMemorySize(Object o)
+        {
+            if (o is Texture) return ((Texture)o).width * ((Texture)o).height * 4;
+            if (o is TextAsset) return ((TextAsset)o).bytes.Length;
+            return 0;
+        }
     }
 }

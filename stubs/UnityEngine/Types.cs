@@ -111,6 +111,12 @@ namespace UnityEngine
                 double ex = Math.Asin(Math.Max(-1, Math.Min(1, sx)));
                 double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
                 double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
+                if (Math.Abs(sx) > 0.99999)
+                {
+                    Vector3 r = this * Vector3.right;
+                    ey = Math.Atan2(-r.z, r.x);
+                    ez = 0;
+                }
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
             }
             set { this = Euler(value); }
@@ -120,7 +126,7 @@ namespace UnityEngine
         {
             float d = (float)(r * 180 / Math.PI) % 360;
             if (d < 0) d += 360;
-            return d > 359.9995f ? 0 : d;
+            return d > 359.9995f || d == 0 ? 0 : d;
         }
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
@@ -162,7 +168,7 @@ namespace UnityEngine
             float d = Math.Min(Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1f);
             return (float)(2 * Math.Acos(d) * 180 / Math.PI);
         }
-        public static bool operator ==(Quaternion a, Quaternion b) { return Angle(a, b) < 1e-3f; }
+        public static bool operator ==(Quaternion a, Quaternion b) { return Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f; }
         public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
         public override bool Equals(object o) { return o is Quaternion && this == (Quaternion)o; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode() ^ w.GetHashCode(); }

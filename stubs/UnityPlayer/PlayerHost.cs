@@ -26,11 +26,10 @@ public class PlayerHost
     public void Boot(string dataPath = null)
     {
         string root = FindRoot();
-        if (Environment.GetEnvironmentVariable("GAME_SERVER") == null || Server != null)
+        if (Environment.GetEnvironmentVariable("GAME_SERVER") == null)
         {
             Server = GameServer.Server.Start(0, Path.Combine(root, "Assets", "Bundles"));
             Server.ClientVersion = GameSettings.ClientVersion;
-            Environment.SetEnvironmentVariable("GAME_SERVER", Server.BaseUrl);
             GameSettings.ServerURL = Server.BaseUrl;
         }
         UnityHost.Reset();
@@ -55,15 +54,11 @@ public class PlayerHost
         UnityHost.RunFor(seconds);
     }
 
-    // Runs frames until the condition holds or the time (in game seconds) runs out.
+    // Runs frames until the condition holds or the time (in seconds of real time) runs out.
     public bool RunUntil(Func<bool> condition, float seconds = 20f)
     {
-        for (float t = 0; t < seconds; t += 0.1f)
-        {
-            if (condition()) return true;
-            RunFor(0.1f, false);
-        }
-        return condition();
+        UnityHost.RealTime = false;
+        return UnityHost.RunUntil(condition, seconds);
     }
 
     // The active objects that show something, as "path: what", and what OnGUI drew.

@@ -69,10 +69,24 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Growth.Fields(from.GetType()))
             {
-                if (f.IsStatic || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                if (f.IsStatic || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                 if (!Growth.StandIn(f.DeclaringType) && !Growth.Serialized(f)) continue;
-                f.SetValue(to, Copy(f.GetValue(from), map, 0));
+                object v = f.GetValue(from);
+                if (Copyable(v)) f.SetValue(to, Copy(v, map, 0));
             }
+        }
+
+        // what Unity would serialize; other references (dictionaries, handlers...) keep the clone's own value
+        static bool Copyable(object v)
+        {
+            if (v == null || v is string || v is Object || v is Array) return true;
+            Type t = v.GetType();
+            return t.IsValueType || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) || Deep(t);
+        }
+
+        static bool Deep(Type t)
+        {
+            return !t.IsValueType && t.IsDefined(typeof(SerializableAttribute), false) && !t.Assembly.GetName().Name.StartsWith("System") && t.Assembly != typeof(object).Assembly;
         }
 
         static object Copy(object v, Dictionary<object, object> map, int depth)
@@ -94,12 +108,12 @@ namespace UnityEngine
                 foreach (object e in (IList)v) l.Add(Copy(e, map, depth + 1));
                 return l;
             }
-            if (!t.IsValueType && t.IsDefined(typeof(SerializableAttribute), false) && !t.Assembly.GetName().Name.StartsWith("System") && t.Assembly != typeof(object).Assembly)
+            if (Deep(t))
             {
                 object c = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
                 for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
                     foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(c, typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsNotSerialized ? null : Copy(f.GetValue(v), map, depth + 1));
+                        f.SetValue(c, typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute), false) ? null : Copy(f.GetValue(v), map, depth + 1));
                 return c;
             }
             return v;

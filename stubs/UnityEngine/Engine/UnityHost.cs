@@ -407,6 +407,7 @@ namespace UnityEngine
         internal static void LoadScene(string name, bool additive)
         {
             int index = SceneIndex(name);
+            bool first = Application.level == "";
             if (!additive)
             {
                 foreach (GameObject g in objects.ToArray())
@@ -417,7 +418,7 @@ namespace UnityEngine
             }
             Action build;
             if (UnityHost.Scenes.TryGetValue(name, out build) && build != null) Safe(build);
-            Broadcast("OnLevelWasLoaded", index);
+            if (!first) Broadcast("OnLevelWasLoaded", index);
         }
     }
 

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading;
+using Xunit;
+
+// Starts the program as the host does (scene table, frames, the server stand-in on a free loopback port), each run
+// in a load context of its own so that the game's statics start fresh, and acts as the player would.
+public sealed class GameRun : IDisposable
+{
+    static readonly string Dir = Path.GetDirectoryName(typeof(GameRun).Assembly.Location);
+    static readonly string[] Own = { "UnityPlayer", "Game", "UnityEngine", "NGUI", "HOTween", "BestHTTP", "JsonFx", "Plugins", "GameServer", "LitJson" };
+
+    class Context : AssemblyLoadContext
+    {
+        protected override Assembly Load(AssemblyName name)
+        {
+            string path = Path.Combine(Dir, name.Name + ".dll");
+            return Own.Contains(name.Name) && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+        }
+    }
+
+    readonly Context context = new Context();
+    public readonly string DataPath;
+    public readonly dynamic Host;
+    public dynamic Server { get { return Host.Server; } }
+
+    // Boots the program; before is run (in the run's context) after the server starts and before the first frame.
+    public GameRun(string dataPath = null, Action<GameRun> before = null)
+    {
+        DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Host = Activator.CreateInstance(Type("PlayerHost"));
+        Host.Boot(DataPath);
+        if (before != null) before(this);
+    }
+
+    public Type Type(string name)
+    {
+        foreach (string assembly in new[] { "Game", "UnityPlayer", "UnityEngine", "NGUI", "GameServer", "Plugins", "BestHTTP" })
+        {
+            Type t = context.LoadFromAssemblyName(new AssemblyName(assembly)).GetType(name);
+            if (t != null) return t;
+        }
+        throw new ArgumentException("no type " + name);
+    }
+
+    // Reads a static member path of the game, e.g. "AppPool.MData.Gold1" or "UnityEngine.Application.loadedLevelName".
+    public object Get(string path)
+    {
+        string[] parts = path.Split('.');
+        int i = parts.Length - 1;
+        Type type = null;
+        for (; i > 0 && type == null; i--)
+            try { type = Type(string.Join(".", parts.Take(i))); } catch (ArgumentException) { }
+        object value = null;
+        for (int k = i + 1; k < parts.Length; k++)
+        {
+            Type t = value == null ? type : value.GetType();
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+            FieldInfo f = t.GetField(parts[k], flags);
+            value = f != null ? f.GetValue(value) : t.GetProperty(parts[k], flags).GetValue(value);
+        }
+        return value;
+    }
+
+    public object Call(string typeName, string method, params object[] args)
+    {
+        return Type(typeName).GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(null, args);
+    }
+
+    public string Screen() { return Host.Screen(); }
+
+    public void Do(string command)
+    {
+        string output = Host.Execute(command);
+        Assert.True(!output.StartsWith("error") && !output.StartsWith("unknown"), command + ": " + output);
+    }
+
+    public void Run(float seconds) { Host.RunFor(seconds, false); }
+
+    public bool Until(Func<bool> condition, float seconds = 20f) { return Host.RunUntil(condition, seconds); }
+
+    // Runs frames until the screen shows the text; fails the test with the screen when it doesn't.
+    public string See(string text, float seconds = 20f)
+    {
+        string screen = "";
+        if (!Until(() => (screen = Screen()).Contains(text), seconds))
+            Assert.Fail("screen lacks \"" + text + "\":\n" + screen);
+        return screen;
+    }
+
+    public string Lang(string key) { return (string)Get("AppPool.Lang." + key); }
+
+    // Registers the account on the server and logs in through the login screen; ends in the lobby.
+    public void Login(string name = "tester", string password = "secret")
+    {
+        See("LoginUI/btnOpenLogin");
+        string hash = (string)Call("CommonFunc", "MD5Encrypt", password);
+        Server.Register(name, hash, name + "@example.com");
+        Do("click UIRoot/LoginUI/btnOpenLogin");
+        Do("type UIRoot/LoginUI/inputAccount " + name);
+        Do("type UIRoot/LoginUI/inputPwd " + password);
+        Do("click UIRoot/LoginUI/btnLogin");
+        Assert.True(Until(() => (string)Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + Screen());
+        Run(1);
+    }
+
+    public void Dispose()
+    {
+        try { Host.Stop(); } catch (Exception) { }
+        try { Directory.Delete(DataPath, true); } catch (Exception) { }
+    }
+}
