@@ -106,7 +106,7 @@ public class PlayerHost
                     string[] xy = parts[2].Split(' ');
                     NGUIHost.Drag(Find(parts[1]), new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
                     break;
-                case "key": UnityHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); break;
+                case "key": UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); break;
                 case "wait": RunFor(float.Parse(parts[1]), true); return "";
                 case "quit": Quit = true; return "";
                 default: return "unknown command " + parts[0] + "\n";
