@@ -22,7 +22,7 @@ public class BonusGame_Audio_LoseLife : MonoBehaviour {
 			fCount += Time.deltaTime;
 			if( fCount > fTime )
 			{
-				Destroy(this);	
+				Destroy(gameObject);
 			}
 		}
 	}

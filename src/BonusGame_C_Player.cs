@@ -261,7 +261,6 @@ public class BonusGame_C_Player : MonoBehaviour
     {
         if (dead)
         {
-            BonusGame_C_UIManager.Instance.SetGameOverLabel(false);
             BonusGame_C_GameManager.Instance.EndGame();
 
             Btn_1.GetComponent<BoxCollider>().enabled = false;
@@ -272,6 +271,7 @@ public class BonusGame_C_Player : MonoBehaviour
         if (BonusGame_C_GameManager.Instance.GetLive() < 1)
         {
             dead = true;
+            BonusGame_C_UIManager.Instance.SetGameOverLabel(false);
             Btn_1.GetComponent<BoxCollider>().enabled = false;
             Btn_2.GetComponent<BoxCollider>().enabled = false;
             return;

@@ -1,8 +1,8 @@
 /*
  * Moves the catcher along a fixed line under the mouse or a single touch once the game starts. On
  * trigger contact it collects Fruit for one point or sets off an Enemy bomb. With fewer than 1
- * life it turns dead and disables its collider; from the next frame on, every frame shows the end
- * text and asks the manager to end the game.
+ * life it turns dead, shows "Game Over" and disables its collider; from the next frame on, every
+ * frame asks the manager to end the game.
  */
 using UnityEngine;
 
@@ -27,13 +27,13 @@ public class BonusGame_Dessert_Player : MonoBehaviour {
 
 		if (dead) {
 			this.GetComponent<Collider>().enabled = false;
-			BonusGame_Dessert_UIManager.Instance.SetGameOverLabel(false);
 			BonusGame_Dessert_GameManager.Instance.EndGame();
 		}
 		else{
 			if(BonusGame_Dessert_GameManager.Instance.Lives < 1){
 				dead = true;
 				this.GetComponent<Collider>().enabled = false;
+				BonusGame_Dessert_UIManager.Instance.SetGameOverLabel(false);
 			}
 			if(Application.platform == RuntimePlatform.Android)
 			{

@@ -115,7 +115,7 @@ public class BonusGame_E_GameManager : MonoBehaviour
 		Lives--;
 		if(Lives <= 0)
 		{
-			bEndGame = true;
+			EndGame();
 			if(BonusGame_E_UIManager.Instance)
 				BonusGame_E_UIManager.Instance.SetGameOverLabel(false);
 		}

@@ -101,7 +101,7 @@ public class BonusGame_F_GameManager : MonoBehaviour
 		Lives--;
 		if(Lives <= 0)
 		{
-			bEndGame = true;
+			EndGame();
 			if(BonusGame_F_UIManager.Instance)
 				BonusGame_F_UIManager.Instance.SetGameOverLabel(false);
 		}

@@ -66,7 +66,7 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 				label_Countdown.text = "3";
 				label_Countdown_Center.text = label_Countdown.text;
 			} else if(BonusGame_F_GameManager.Instance.GetCountdownStart() > 0 && BonusGame_F_GameManager.Instance.GetCountdownStart() <= 1.0f) {
-				if(BonusGame_F_GameManager.Instance.IsOverBuffer()) {
+				if(BonusGame_F_GameManager.Instance.IsOverBuffer() && BonusGame_Mgr.Instance.AudioEnable) {
 					if(audio_Count && audio_Count.enabled == false) {
 						audio_Count.enabled = true;
 					}

@@ -64,7 +64,7 @@ public class ChatFameItemAnimation : MonoBehaviour {
             int xIndex = _currIndex % _xNum;
             int yIndex = _currIndex / _xNum;
             _spriteData.borderLeft = xIndex * oneImgWidth - _spriteData.paddingLeft;
-            _spriteData.borderBottom = (_imgHeight - (yIndex + 1) * oneImgWidth - _spriteData.paddingTop);
+            _spriteData.borderBottom = (_imgHeight - (yIndex + 1) * oneImgHeight - _spriteData.paddingTop);
             _sprite.MarkAsChanged();
             _currIndex++;
             _currIndex = _currIndex % (_xNum * _yNum);

@@ -80,6 +80,7 @@ public static class FacebookHelper
             data.id = friends[i]["id"].ToString();
             data.name = friends[i]["name"].ToString();
             data.isAppFriend = isAppFriend;
+            if (!isAppFriend) data.faceUrl = friends[i]["picture"]["data"]["url"].ToString();
             list.Add(data);
         }
     }

@@ -11,8 +11,8 @@ public class LoaderManager
     public void LoadResource(LoaderObject obj, string path)
     {
         LoaderTask task = new LoaderTask(obj, Loader.Root, path, this);
-        task.StartLoad(obj.IsBuildIn);
         _loadTaskList.Add(task);
+        task.StartLoad(obj.IsBuildIn);
     }
 
     public void OnLoaded(LoaderTask task, bool isScuess)

@@ -616,6 +616,7 @@ public class MaryGameFrame : BaseFrame
 
     public void ReceiveSpinErrorResult()
     {
+        _isSpining = false;
         SetIsBet(true, true);
     }
 

@@ -60,10 +60,8 @@ public static class NGUIAtlasRuntimeHelper {
 		if (atlas.spriteList.Count>0) {
 			UISpriteData tarData = atlas.spriteList[atlas.spriteList.Count-1];
 			for (int i = atlas.spriteList.Count-1; i >= 0; i--) {
-				if (atlas.spriteList[i].x>gap) {
-					max_height = Mathf.Max(max_height, atlas.spriteList[i].height);
-				}
-				else {
+				max_height = Mathf.Max(max_height, atlas.spriteList[i].height);
+				if (atlas.spriteList[i].x<=gap) {
 					break;
 				}
 			}

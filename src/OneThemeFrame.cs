@@ -262,6 +262,7 @@ public class OneThemeFrame : BaseFrame
     {
         _themeFrame.SetIsBet(true, true);
         _isErrorResulat = true;
+        isSpining = false;
     }
 
     public void EchoResult()

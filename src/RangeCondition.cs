@@ -60,8 +60,8 @@ public class RangeCondition
         }
         else
         {
-            // With _angle 90, targets between 0 (exclusive) and 45 degrees from forward pass.
-            if ((angle <= _angle / 2 && angle > 0) || (angle >= 360 - _angle / 2 && angle <= 360))
+            // With _angle 90, targets up to 45 degrees from forward pass.
+            if ((angle <= _angle / 2 && _angle > 0) || (angle >= 360 - _angle / 2 && angle <= 360))
             {
                 return true;
             }

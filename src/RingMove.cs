@@ -23,7 +23,7 @@ public class RingMove : MonoBehaviour {
 		gameObject.transform.position = new Vector3(gameObject.transform.position.x - Time.deltaTime * fSpeed, fY, fZ);
 
 		if (gameObject.transform.position.x < -10.0f) {
-			Destroy(this);
+			Destroy(gameObject);
 		}
 	}
 }

@@ -73,7 +73,7 @@ public class ShopItemBuyMessageFrame : BaseFrame
                 msg = AppPool.Lang.Shop_BuyState_Nonentity;
                 break;
                 case EShopGoodsBuyState.SendEmailFailure:
-                msg = AppPool.Lang.Shop_BuyState_Nonentity;
+                msg = AppPool.Lang.Shop_BuyState_SendEmailFailure;
                 break;
                 case EShopGoodsBuyState.RestrictionBuy:
                 msg = AppPool.Lang.Shop_BuyState_RestrictionBuy;

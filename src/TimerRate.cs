@@ -80,6 +80,7 @@ public class TimerRate
             _Rate = Rate;
             _usedTimer += _currentTimer;
             _currentTimer = 0;
+            _lastTimer = timer;
             return true;
         }
         else

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the answer to every protocol the client sends, from the request and the
 // player's state. Slot spins draw random reels (or queued ones) and pay by a plain rule: three or more equal symbols
-// from the left of a bet line (wild standing for any plain symbol) pay line bet x symbol value x (count - 2); three
+// from the left of a bet line (wild standing for any plain symbol) pay line bet x symbol value x 3, 8 or 20; three
 // or more scatters anywhere give free spins, three or more bonus symbols on a bet line start the bonus game, five
 // wilds on a line with all 9 lines bet win the theme's jackpot pool. The Mary game lights one cell, a train or a set
 // of its 24 cells and pays each lit cell's bet x odds x coin unit.
@@ -33,8 +33,10 @@ namespace GameServer
         public int[] Themes = { 1, 2, 3, 4, 5, 6, 7, 8 };
         public readonly Dictionary<int, ulong> Pools = new Dictionary<int, ulong>();
         public ulong PoolBase = 1000000;
-        // The Mary board (EMarySymbolType of cells 1..24), its odds per symbol type and the crazy-mode odds.
+        // The Mary board (EMarySymbolType of cells 1..24), how often each cell lights, the odds per symbol type and the
+        // crazy-mode odds.
         public static readonly int[] MaryBoard = { 12, 2, 5, 4, 8, 7, 2, 6, 1, 3, 2, 7, 8, 2, 5, 4, 1, 9, 11, 10, 2, 3, 6, 1 };
+        public static readonly int[] MaryWeights = { 20, 110, 28, 40, 10, 15, 100, 22, 80, 48, 80, 15, 12, 60, 32, 40, 80, 4, 1, 2, 80, 60, 24, 100 };
         public int[] MaryOdds = { 2, 4, 8, 10, 15, 20, 30, 40, 50, 100, 200 };
         public int[] MaryHeatOdds = { 4, 8, 16, 20, 30, 40, 60, 80, 100, 200, 400 };
         public int PiggyMax = 2000000;
@@ -374,7 +376,7 @@ namespace GameServer
         Reply PlatformLogin(JObject req)
         {
             string name = ((string)req["userName"] ?? "").Trim();
-            string token = (string)req["other"]?["input_token"];
+            string token = (string)(req["other"] as JObject)?["input_token"];
             Player p = Account(name);
             if (!string.IsNullOrEmpty(token))
             {
@@ -389,7 +391,7 @@ namespace GameServer
             Player p = Account((string)req["userName"]);
             if (p == null || p.Password != ((string)req["passwd"] ?? "")) return new Reply(101);
             if (p.Banned) return new Reply(103);
-            string nick = (string)req["other"]?["nickName"];
+            string nick = (string)(req["other"] as JObject)?["nickName"];
             if (!string.IsNullOrEmpty(nick)) p.RoleName = nick;
             return new Reply(1, new { roleName = p.RoleName, roleId = p.RoleId });
         }
@@ -480,7 +482,7 @@ namespace GameServer
                 while (n < 5 && (cells[n] == first || cells[n] == Wild)) n++;
                 if (n < 3) continue;
                 if (first == Wild && line == 9) wd++;
-                prize += (ulong)bet * (ulong)SymbolValue(first) * (ulong)(n - 2);
+                prize += (ulong)bet * (ulong)SymbolValue(first) * (ulong)(n == 3 ? 3 : n == 4 ? 8 : 20);
                 lines.Add(new { line = l + 1, symbol = first, num = n });
             }
             int scatters = grid.Count(s => s == Scatter);
@@ -566,11 +568,11 @@ namespace GameServer
             int r = random.Next(100);
             int[] cells;
             if (NextMary.Count > 0) cells = NextMary.Dequeue();
-            else if (r < 90) cells = new[] { random.Next(1, 25) };
-            else if (r < 95) { int start = random.Next(1, 25), len = random.Next(3, 8); cells = Enumerable.Range(0, len).Select(i => (48 + start - i - 1) % 24 + 1).ToArray(); }
+            else if (r < 98) cells = new[] { Pick(MaryWeights) + 1 };
+            else if (r < 99) { int start = random.Next(1, 25), len = random.Next(3, 8); cells = Enumerable.Range(0, len).Select(i => (48 + start - i - 1) % 24 + 1).ToArray(); }
             else cells = Enumerable.Range(2, 23).OrderBy(i => random.Next()).Take(random.Next(3, 9)).ToArray();
             // Lighting JS with every bet full gives a free second light; JS twice is the jackpot.
-            if (cells.Length == 1 && cells[0] == 1 && bets.All(b => b == 9)) cells = new[] { 1, random.Next(1, 25) };
+            if (cells.Length == 1 && cells[0] == 1 && bets.All(b => b == 9)) cells = new[] { 1, Pick(MaryWeights) + 1 };
             // One cell is a normal win, cells running backwards a train, any other set a scatter.
             int isWin = cells.Length == 1 ? 1 : cells.Length > 2 && cells.Select((c, i) => (c - 1 + i) % 24).Distinct().Count() == 1 ? 2 : 3;
             bool jackpot = cells.Length == 2 && cells.All(c => c == 1) && bets.All(b => b == 9);

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the version-check, platform and game HTTP endpoints, the WebSocket and the
 // asset files under Assets/Bundles, on loopback. Every POST path takes the envelope {protocol, action, time, data, sign}
 // and answers {protocol, code, msg, data} with data a JSON string; GET serves the asset files (unknown: empty body).
+// The socket also carries what the server pushes on its own and the operator's Kick, Ban, Maintenance and Notice.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -82,16 +83,18 @@ namespace GameServer
             {
                 if (ctx.Request.IsWebSocketRequest) { await Socket(ctx); return; }
                 byte[] body;
+                Action[] after = new Action[0];
                 if (ctx.Request.HttpMethod == "POST")
                 {
                     string form = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    body = Encoding.UTF8.GetBytes(Envelope(ParseForm(form, ctx.Request.ContentType), null));
+                    body = Encoding.UTF8.GetBytes(Envelope(ParseForm(form, ctx.Request.ContentType), null, out after));
                     ctx.Response.ContentType = "application/json";
                 }
                 else body = Asset(ctx.Request.Url.AbsolutePath.TrimStart('/'));
                 ctx.Response.ContentLength64 = body.Length;
                 await ctx.Response.OutputStream.WriteAsync(body, 0, body.Length);
                 ctx.Response.Close();
+                foreach (Action a in after) a();
             }
             catch (Exception e)
             {
@@ -146,9 +149,10 @@ namespace GameServer
             return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
         }
 
-        // One request in, one answer out, on either channel.
-        string Envelope(IDictionary<string, string> form, WebSocket socket)
+        // One request in, one answer out, on either channel; after: what goes out once the answer has (pushes).
+        string Envelope(IDictionary<string, string> form, WebSocket socket, out Action[] after)
         {
+            after = new Action[0];
             string protocolText, time, data, sign;
             form.TryGetValue("protocol", out protocolText);
             form.TryGetValue("time", out time);
@@ -165,7 +169,10 @@ namespace GameServer
                 lock (this)
                 {
                     lock (Log) Log.Add(protocol + " " + (data ?? ""));
+                    later.Clear();
                     reply = Dispatch(protocol, req, socket);
+                    after = later.ToArray();
+                    later.Clear();
                 }
             }
             return Pack(protocol, reply);
@@ -201,20 +208,28 @@ namespace GameServer
                     if (r.MessageType == WebSocketMessageType.Close) break;
                     var frame = JObject.Parse(Encoding.UTF8.GetString(text.ToArray()));
                     var form = frame.Properties().ToDictionary(p => p.Name, p => p.Value.Type == JTokenType.Null ? null : p.Value.ToString());
-                    await Send(ws, Envelope(form, ws));
+                    Action[] after;
+                    await Send(ws, Envelope(form, ws, out after));
+                    foreach (Action a in after) a();
                 }
             }
             catch (Exception) { }
             Player gone;
+            Task last;
             sockets.TryRemove(ws, out gone);
+            outbox.TryRemove(ws, out last);
             try { await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None); } catch (Exception) { }
         }
 
-        static async Task Send(WebSocket ws, string text)
+        readonly ConcurrentDictionary<WebSocket, Task> outbox = new ConcurrentDictionary<WebSocket, Task>();
+
+        // Queues a frame on the socket; frames go out in the order queued, nobody waits for them.
+        Task Send(WebSocket ws, string text)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(text);
-            lock (ws) ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
-            await Task.CompletedTask;
+            lock (ws)
+                return outbox[ws] = outbox.GetOrAdd(ws, Task.CompletedTask)
+                    .ContinueWith(t => ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None)).Unwrap();
         }
 
         // Pushes a message to the sockets of one player (or all players when player is null).
@@ -222,20 +237,77 @@ namespace GameServer
         {
             foreach (var pair in sockets.ToArray())
                 if (pair.Value != null && (player == null || pair.Value == player))
-                    try { Send(pair.Key, Pack(protocol, new Reply(code, data))).Wait(); } catch (Exception) { }
+                    Send(pair.Key, Pack(protocol, new Reply(code, data)));
         }
 
-        // Closes the sockets of a player (a kick), as a server that drops the client.
+        readonly List<Action> later = new List<Action>();
+
+        void Later(Action action) { later.Add(action); }
+
+        // Closes the sockets of a player, as a server that drops the client.
         public void Drop(Player player)
         {
             foreach (var pair in sockets.ToArray())
                 if (pair.Value == player)
-                    try { pair.Key.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).Wait(); } catch (Exception) { }
+                    lock (pair.Key) outbox[pair.Key] = outbox.GetOrAdd(pair.Key, Task.CompletedTask)
+                        .ContinueWith(t => pair.Key.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None)).Unwrap();
         }
 
+        void Unbind(Player player)
+        {
+            foreach (var pair in sockets.ToArray())
+                if (pair.Value == player) sockets[pair.Key] = null;
+        }
+
+        // 6001: the socket now speaks for the player (an older one hears it logged in elsewhere), who then gets the
+        // contest schedule, the notices and the jackpot pools.
         void BindSocket(WebSocket socket, Player player)
         {
-            if (socket != null) sockets[socket] = player;
+            if (socket == null) return;
+            foreach (var pair in sockets.ToArray())
+                if (pair.Value == player && pair.Key != socket)
+                {
+                    Send(pair.Key, Pack(6006, new Reply(1, new { status = 2 })));
+                    sockets[pair.Key] = null;
+                }
+            sockets[socket] = player;
+            var schedule = new { list = Contests.Select(c => new { type = c.Type, point = c.Point, stime = c.Start, etime = c.End, activityImage = c.Image }).ToList() };
+            var tips = new { list = Tips.Where(t => t.End > DateTimeOffset.UtcNow.ToUnixTimeSeconds()).Select(TipData).ToList() };
+            var pools = PoolData();
+            Later(() => { Push(6005, schedule, player); Push(6010, tips, player); Push(6002, pools, player); });
+        }
+
+        static object TipData(Tip t) { return new { id = t.Id, type = t.Type, content = t.Content, etime = t.End }; }
+
+        // Operator: kicks the player out of the game (6006 status 3).
+        public void Kick(Player player)
+        {
+            Push(6006, new { status = 3 }, player);
+            Unbind(player);
+        }
+
+        // Operator: bans the account (6006 status 1); its logins are then refused.
+        public void Ban(Player player)
+        {
+            lock (this) player.Banned = true;
+            Push(6006, new { status = 1 }, player);
+            Unbind(player);
+        }
+
+        // Operator: maintenance (6009 to everyone); the version check answers closed until VersionMode changes.
+        public void Maintenance()
+        {
+            VersionMode = "closed";
+            Push(6009, null);
+        }
+
+        // Operator: a notice to everyone (6010) and to each player logging in while it lasts; type 1 scrolls, 2 pops up.
+        public Tip Notice(string text, int type = 1, int seconds = 3600)
+        {
+            Tip tip;
+            lock (this) Tips.Add(tip = new Tip { Id = nextTipId++, Type = type, Content = text, End = Now + seconds });
+            Push(6010, new { list = new[] { TipData(tip) } });
+            return tip;
         }
     }
 }

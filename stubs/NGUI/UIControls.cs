@@ -115,6 +115,21 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
+// Shows the activate objects while the toggle on the same object is on (a prefab's tab contents).
+public class UIToggledObjects : MonoBehaviour
+{
+	public List<GameObject> activate = new List<GameObject>();
+
+	void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle); }
+
+	public void Toggle()
+	{
+		bool val = UIToggle.current.value;
+		if (!enabled) return;
+		foreach (GameObject g in activate) if (g != null) g.SetActive(val);
+	}
+}
+
 public class UIInput : MonoBehaviour
 {
 	public static UIInput current;

@@ -104,6 +104,8 @@ namespace UnityEngine
                 o = new TextAsset { bytes = body };
             else if (text && typeof(Texture).IsAssignableFrom(type))
                 o = Texture2D.FromBytes(body);
+            else if (text && type == typeof(Material))
+                o = Material.FromText(Encoding.UTF8.GetString(body));
             else
                 o = Blank(name, type);
             if (o != null) o.name = name;
@@ -212,6 +214,18 @@ namespace UnityEngine
         public Texture GetTexture(string prop) { Texture t; return textures.TryGetValue(prop, out t) ? t : null; }
         public void SetTexture(string prop, Texture t) { textures[prop] = t; }
         public bool HasProperty(string prop) { return true; }
+
+        // a material file: one `_Property = texture path in Resources` a line
+        internal static Material FromText(string text)
+        {
+            Material m = new Material();
+            foreach (string line in text.Split('\n'))
+            {
+                string[] kv = line.Split('=');
+                if (kv.Length == 2) m.SetTexture(kv[0].Trim(), Resources.Load<Texture>(kv[1].Trim()));
+            }
+            return m;
+        }
     }
 
     public class AudioClip : Object

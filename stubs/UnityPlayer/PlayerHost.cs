@@ -19,8 +19,13 @@ public class PlayerHost
             if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
         for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
             if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
+        for (string d = SourceDir(); d != null; d = Path.GetDirectoryName(d))
+            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
         return dir;
     }
+
+    // where this file was built from (a build outside the tree still finds the tree's Assets)
+    static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string path = "") { return Path.GetDirectoryName(path); }
 
     // Starts the server stand-in (unless GAME_SERVER points the game elsewhere) and loads the first scene.
     public void Boot(string dataPath = null)
@@ -106,7 +111,14 @@ public class PlayerHost
                     string[] xy = parts[2].Split(' ');
                     NGUIHost.Drag(Find(parts[1]), new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
                     break;
-                case "key": UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); break;
+                case "key":
+                    // `key F B M`: F and B are held while M is pressed and let go
+                    KeyCode[] keys = Rest(line).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray();
+                    foreach (KeyCode k in keys.Take(keys.Length - 1)) UnityHost.KeyDown(k);
+                    UnityHost.PressKey(keys[keys.Length - 1]);
+                    RunFor(0.1f, true);
+                    foreach (KeyCode k in keys.Take(keys.Length - 1)) UnityHost.KeyUp(k);
+                    break;
                 case "wait": RunFor(float.Parse(parts[1]), true); return "";
                 case "quit": Quit = true; return "";
                 default: return "unknown command " + parts[0] + "\n";

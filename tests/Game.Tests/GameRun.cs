@@ -100,9 +100,9 @@ public sealed class GameRun : IDisposable
         string hash = (string)Call("CommonFunc", "MD5Encrypt", password);
         Server.Register(name, hash, name + "@example.com");
         Do("click UIRoot/LoginUI/btnOpenLogin");
-        Do("type UIRoot/LoginUI/inputAccount " + name);
-        Do("type UIRoot/LoginUI/inputPwd " + password);
-        Do("click UIRoot/LoginUI/btnLogin");
+        Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
+        Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
+        Do("click UIRoot/LoginUI/goLoginView/btnLogin");
         Assert.True(Until(() => (string)Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + Screen());
         Run(1);
     }
@@ -111,5 +111,33 @@ public sealed class GameRun : IDisposable
     {
         try { Host.Stop(); } catch (Exception) { }
         try { Directory.Delete(DataPath, true); } catch (Exception) { }
+    }
+}
+
+public static class GameRunExtras
+{
+    // The game object at a path as `screen` prints it (dynamic: activeSelf, transform...); fails when missing.
+    public static dynamic Find(this GameRun game, string path) { return game.Host.Find(path); }
+
+    // Logs in as Login does, after prepare has set the new account's state on the server.
+    public static void Login(this GameRun game, Action<dynamic> prepare, string name = "tester", string password = "secret")
+    {
+        game.See("LoginUI/btnOpenLogin");
+        prepare(game.Server.Register(name, (string)game.Call("CommonFunc", "MD5Encrypt", password), name + "@example.com"));
+        game.Do("click UIRoot/LoginUI/btnOpenLogin");
+        game.Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
+        game.Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
+        game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
+        Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + game.Screen());
+        game.Run(1);
+    }
+
+    // Logs in through the Facebook button (the SDK stand-in's user, FB_USER); ends in the lobby.
+    public static void LoginFacebook(this GameRun game)
+    {
+        game.See("LoginUI/btnFBLogin");
+        game.Do("click UIRoot/LoginUI/btnFBLogin");
+        Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + game.Screen());
+        game.Run(1);
     }
 }

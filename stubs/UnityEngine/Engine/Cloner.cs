@@ -14,7 +14,7 @@ namespace UnityEngine
             GameObject src = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
             if (src == null)
             {
-                Object copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+                Object copy = o is Material ? new Material((Material)o) : (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
                 copy.id = new Object().id;
                 copy.name = o.name + "(Clone)";
                 return copy;
@@ -69,7 +69,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Growth.Fields(from.GetType()))
             {
-                if (f.IsStatic || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                 if (!Growth.StandIn(f.DeclaringType) && !Growth.Serialized(f)) continue;
                 object v = f.GetValue(from);
                 if (Copyable(v)) f.SetValue(to, Copy(v, map, 0));
