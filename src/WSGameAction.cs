@@ -157,6 +157,7 @@ public sealed class  WSGameAction {
                     case 1:
                         AppPool.Dispatch("WEBSOCKET_CLOSED", EScoketCloseType.BanAccount);
                         break;
+                    case 2:
                     case 3:
                         AppPool.Dispatch("WEBSOCKET_CLOSED", EScoketCloseType.Kill);
                         break;

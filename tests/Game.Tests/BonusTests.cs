@@ -146,7 +146,7 @@ public class BonusTests
                 Assert.Null(Find(game, ball));
             }
             Assert.Single(scores);
-            Assert.InRange(scores[0], 25, 175);
+            Assert.Contains(scores[0], new[] { 10, 35, 60, 85, 110, 135, 160 }); // 100 + three picks of 20, less 0, 25 or 50 each
             game.See("label_GameOver_Center: label \"Complete!\"");
         }
     }

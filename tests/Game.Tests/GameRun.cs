@@ -6,6 +6,8 @@ using System.Runtime.Loader;
 using System.Threading;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Starts the program as the host does (scene table, frames, the server stand-in on a free loopback port), each run
 // in a load context of its own so that the game's statics start fresh, and acts as the player would.
 public sealed class GameRun : IDisposable

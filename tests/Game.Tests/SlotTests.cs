@@ -222,9 +222,9 @@ public class SlotTests
             string screen = game.See("UIRoot/PatBigSmallUI/get/lblGetMoney: label \"4,000\"");
             Assert.Contains("UIRoot/PatBigSmallUI/curr/lblCurrMoney: label \"2,000\"", screen);
             game.Do("click UIRoot/PatBigSmallUI/leftBox");
-            Assert.True(game.Until(() => Count(game, 5010) == 1 && (ulong)game.Server.Account("tester").Stake == 0 || game.Screen().Contains("btnGetMoney: button \"")));
+            Assert.True(game.Until(() => Count(game, 5010) == 1 && (ulong)game.Server.Account("tester").Stake == 0 || game.Screen().Contains("PatBigSmallUI/btnGetMoney: button\n")));
             game.Run(0.5f);
-            if (game.Screen().Contains("UIRoot/PatBigSmallUI/btnGetMoney: button \""))
+            if (game.Screen().Contains("UIRoot/PatBigSmallUI/btnGetMoney: button\n"))
             {
                 game.Do("click UIRoot/PatBigSmallUI/btnGetMoney");
                 Assert.True(game.Until(() => Count(game, 5012) == 1));

@@ -1,7 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 public class StartTests
 {
+    static int Count(GameRun game, string prefix)
+    {
+        List<string> log = game.Server.Log;
+        lock (log) return log.Count(l => l.StartsWith(prefix));
+    }
+
     [Fact]
     public void StartShowsTheLoginScreenAfterTheVersionCheck()
     {
@@ -11,6 +21,162 @@ public class StartTests
             Assert.Equal("GameLogin", game.Get("UnityEngine.Application.loadedLevelName"));
             var log = string.Join(",", game.Server.Log);
             Assert.Matches("^1003 .*,1001 .*,5005 ", log);
+            Assert.DoesNotContain("labLoading", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void VersionAnswersOfferTheUpdateOrCloseTheGame()
+    {
+        using (var game = new GameRun(before: g => g.Server.VersionMode = "optional"))
+        {
+            game.See(game.Lang("Res_Version_Update"));
+            game.Do("click UIRoot/ConfirmUI/btnCancel");
+            game.See("LoginUI/btnOpenLogin");
+        }
+        using (var game = new GameRun(before: g => g.Server.VersionMode = "force"))
+        {
+            game.See(game.Lang("Res_Version_EnforceUpdate"));
+            game.Do("click UIRoot/ConfirmUI/btnOk");
+            Assert.True(game.Until(() => game.Host.Quit));
+            Assert.EndsWith("/update", (string)game.Host.OpenedUrls[0]);
+        }
+        using (var game = new GameRun(before: g => g.Server.VersionMode = "closed"))
+        {
+            game.See((string)game.Server.ClosedDescription);
+            game.Do("click UIRoot/ConfirmUI/btnOk");
+            Assert.True(game.Until(() => game.Host.Quit));
+            Assert.DoesNotContain("LoginUI", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ChosenLanguageChangesTheTextsAndIsKept()
+    {
+        var game = new GameRun();
+        string tw = game.See("LoginUI/btnOpenLogin");
+        Assert.Contains(game.Lang("Login_Enter"), tw);
+        game.Do("type UIRoot/__LangChoose/listLang English");
+        game.Until(() => game.Lang("Login_Enter") != "登入");
+        string english = game.Lang("Login_Enter");
+        Assert.NotEqual("登入", english);
+        game.See("btnOpenLogin/Label: label \"" + english + "\"");
+        game.Host.Stop();
+        using (var again = new GameRun(game.DataPath))
+        {
+            again.See("btnOpenLogin/Label: label \"" + english + "\"");
+            Assert.Contains("listLang: popup \"English\"", again.Screen());
+        }
+    }
+
+    [Fact]
+    public void LoadingScreenShowsTheVersionCheckAndTheDeviceIdAfterThreeTaps()
+    {
+        using (var game = new GameRun(before: g => g.Server.VersionMode = "optional"))
+        {
+            game.See("SceneResLoadUI/InfoLabel: label \"" + game.Lang("Res_Version") + "\"");
+            for (int i = 0; i < 3; i++) game.Do("click UIRoot/SceneResLoadUI/InfoLabel");
+            game.See("gui: TextField: " + game.Call("CommonFunc", "GetMacAddress"));
+        }
+    }
+
+    [Fact]
+    public void FailedDownloadShowsTheErrorDialogThatQuits()
+    {
+        using (var game = new GameRun())
+        {
+            game.See("LoginUI/btnOpenLogin");
+            game.Server.Stop();
+            game.Do("click UIRoot/LoginUI/btnOpenReg");
+            game.See("DownloadErrorMsgBoxUI/lblInfoLabel");
+            game.Do("click UIRoot/DownloadErrorMsgBoxUI/btnQuitListener");
+            Assert.True(game.Until(() => game.Host.Quit));
+        }
+    }
+
+    [Fact]
+    public void HeartbeatEveryThirtySecondsAndAtOnceAfterAPause()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            int beats = Count(game, "6008 ");
+            game.Run(61);
+            Assert.True(game.Until(() => Count(game, "6008 ") >= beats + 2), "beats " + Count(game, "6008 "));
+            beats = Count(game, "6008 ");
+            game.Call("UnityEngine.UnityHost", "Pause", true);
+            game.Run(1);
+            game.Call("UnityEngine.UnityHost", "Pause", false);
+            game.Run(0.1f);
+            Assert.True(game.Until(() => Count(game, "6008 ") == beats + 1));
+        }
+    }
+
+    [Fact]
+    public void KickBanAndMaintenanceShowTheOffLineDialog()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Server.Kick(game.Server.Account("tester"));
+            game.See(game.Lang("System_Error_LineKill"));
+            game.Do("click UIRoot/OffLineUI/btnOk");
+            game.See("LoginUI/btnOpenLogin");
+            game.Do("click UIRoot/LoginUI/btnOpenLogin");
+            game.Do("type UIRoot/LoginUI/goLoginView/inputAccount tester");
+            game.Do("type UIRoot/LoginUI/goLoginView/inputPwd secret");
+            game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
+            Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), game.Screen());
+            game.Server.Ban(game.Server.Account("tester"));
+            game.See(game.Lang("System_BanAccount"));
+            game.Do("click UIRoot/OffLineUI/btnOk");
+            Assert.True(game.Until(() => game.Host.Quit));
+        }
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Server.Maintenance();
+            game.See(game.Lang("System_VersionUpdate"));
+            game.Run(11);
+            Assert.True(game.Until(() => game.Host.Quit));
+        }
+    }
+
+    [Fact]
+    public void LostConnectionOrLoginElsewhereReturnsToLogin()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Server.Push(6006, new { status = 2 }, game.Server.Account("tester"));
+            game.See(game.Lang("System_Error_LineKill"));
+            game.Do("click UIRoot/OffLineUI/btnOk");
+            game.See("LoginUI/btnOpenLogin");
+        }
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Server.Drop(game.Server.Account("tester"));
+            game.See(game.Lang("System_Error_LineClose"));
+            game.Run(11);
+            game.See("LoginUI/btnOpenLogin");
+            Assert.Equal("GameLogin", game.Get("UnityEngine.Application.loadedLevelName"));
+        }
+    }
+
+    [Fact]
+    public void DebugKeysAskToQuitAndShowTheGuide()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Do("key Escape");
+            game.See(game.Lang("System_ExitGame"));
+            game.Do("click UIRoot/ConfirmUI/btnCancel");
+            game.Do("key D B G");
+            Assert.True((bool)game.Get("Debuger.IsScreen"));
+            game.Do("key F B M");
+            Assert.False(game.Host.Quit);
         }
     }
 }
