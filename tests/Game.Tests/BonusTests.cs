@@ -263,6 +263,7 @@ public class BonusTests
         using (var game = new GameRun())
         {
             OpenMary(game);
+            for (int i = 0; i < 4; i++) game.Server.NextMary.Enqueue(new[] { 9 });
             game.Do("press " + Mary + "btnAuto");
             game.Run(0.8f);
             game.Do("release " + Mary + "btnAuto");
@@ -283,6 +284,7 @@ public class BonusTests
         {
             OpenMary(game);
             game.Server.Account("tester").Heat = 199;
+            for (int i = 0; i < 5; i++) game.Server.NextMary.Enqueue(new[] { 9 });
             game.Do("click " + Mary + "btnAuto");
             game.See(Mary + "goCrazy/btnCZ0: button", 20);
             ulong gold = (ulong)game.Get("AppPool.MData.Gold1");
