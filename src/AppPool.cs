@@ -9,7 +9,7 @@ public static class AppPool
 {
     private static Game _game = new Game(Settings.AppName);
 
-    private static Dictionary<string, List<Action<TriggerEventArgs>>> _listeners = new Dictionary<string, List<Action<TriggerEventArgs>>>();
+    private static LibCore.Trigger _trigger = new LibCore.Trigger();
 
     public static Lang Lang = new Lang();
     public static GameData GData = new GameData();
@@ -46,37 +46,17 @@ public static class AppPool
     /// </summary>
     public static void AddListener(string name, Action<TriggerEventArgs> handler, bool isOnly = false)
     {
-        List<Action<TriggerEventArgs>> list;
-        if (!_listeners.TryGetValue(name, out list))
-        {
-            list = new List<Action<TriggerEventArgs>>();
-            _listeners.Add(name, list);
-        }
-        if (isOnly && list.Contains(handler))
-            return;
-        list.Add(handler);
+        _trigger.AddListener(name, handler, isOnly);
     }
 
     public static void RemoveListener(string name, Action<TriggerEventArgs> handler)
     {
-        List<Action<TriggerEventArgs>> list;
-        if (_listeners.TryGetValue(name, out list))
-        {
-            list.RemoveAll(h => h == handler);
-        }
+        _trigger.RemoveListener(name, handler);
     }
 
     public static void Dispatch(string name, params object[] args)
     {
-        List<Action<TriggerEventArgs>> list;
-        if (!_listeners.TryGetValue(name, out list) || list.Count == 0)
-            return;
-
-        TriggerEventArgs e = new TriggerEventArgs(args);
-        foreach (Action<TriggerEventArgs> handler in list.ToArray())
-        {
-            handler(e);
-        }
+        _trigger.Dispatch(name, new TriggerEventArgs(args));
     }
     #endregion
 

@@ -33,18 +33,22 @@ namespace LibCore
             List<Action<TriggerEventArgs>> list;
             if (_listeners.TryGetValue(name, out list))
             {
-                list.Remove(handler);
+                list.RemoveAll(h => h == handler);
             }
         }
 
         public void Dispatch(string name, int sender, object data)
+        {
+            Dispatch(name, new TriggerEventArgs(data));
+        }
+
+        public void Dispatch(string name, TriggerEventArgs args)
         {
             List<Action<TriggerEventArgs>> list;
             if (!_listeners.TryGetValue(name, out list))
             {
                 return;
             }
-            TriggerEventArgs args = new TriggerEventArgs(data);
             foreach (Action<TriggerEventArgs> handler in list.ToArray())
             {
                 handler(args);
