@@ -66,7 +66,6 @@ public class BonusTests
             });
             Assert.True(score > 100, "score " + score);
             game.See("Label_Score: label \"" + score + "%\"");
-            System.IO.File.WriteAllText("/tmp/bm/a.txt", game.Screen());
         }
     }
 
@@ -78,7 +77,10 @@ public class BonusTests
             List<int> scores = StartMiniGame(game, "gameb", 4);
             int score = Play(game, scores, () =>
             {
-                dynamic dessert = Tagged(game, "Fruit").OrderBy(f => (float)f.transform.position.y).FirstOrDefault();
+                // A caught bomb ends the game: chase the dessert that lands first with no bomb in its column, else lift the finger.
+                dynamic[] bombs = Tagged(game, "Enemy");
+                dynamic dessert = Tagged(game, "Fruit").OrderBy(f => ((float)f.transform.position.y + 4) / Math.Max(0.1f, -(float)f.GetComponent(game.Type("UnityEngine.Rigidbody")).velocity.y))
+                    .FirstOrDefault(f => bombs.All(b => Math.Abs((float)b.transform.position.x - (float)f.transform.position.x) > 1.6f));
                 Touch(game, dessert == null ? null : Activator.CreateInstance(game.Type("UnityEngine.Vector3"), (float)dessert.transform.position.x, -4f, 0f));
             });
             Assert.True(score > 100, "score " + score);
@@ -216,15 +218,17 @@ public class BonusTests
 
     const string Mary = "UIRoot/MaryGameUI/";
 
-    // Logs in and opens the Mary theme (id 3) from the lobby; the odds of 7001 are on the bet buttons.
-    static void OpenMary(GameRun game)
+    // Logs in, sets the account on the server and opens the Mary theme (id 3) from the lobby once its tile has
+    // loaded; the odds of 7001 are on the bet buttons.
+    static void OpenMary(GameRun game, Action<dynamic> prepare = null)
     {
         game.Login();
+        if (prepare != null) prepare(game.Server.Account("tester"));
+        Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "UI/MaryGame/MaryGameUI")));
+        game.Run(0.5f);
         game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem3/btnOpenTheme");
         game.See("bet8/Symbol08/labWinVal: label \"50\"");
     }
-
-    static int Count(GameRun game, string protocol) { return ((System.Collections.IEnumerable)game.Server.Log).Cast<string>().Count(l => l.StartsWith(protocol + " ")); }
 
     [Fact]
     public void MarySpinBetsPerSymbolAndPaysTheServersPrize()
@@ -251,7 +255,7 @@ public class BonusTests
         {
             OpenMary(game);
             game.Do("click " + Mary + "btnMaxBet");
-            Assert.True(game.Until(() => Count(game, "7002") == 1));
+            Assert.True(game.Until(() => game.Sent(7002) == 1));
             Assert.Contains("\"list\":[9,9,9,9,9,9,9,9,9],\"bet\":100}", game.Server.Log[game.Server.Log.Count - 1]);
             game.See("labTotalBetMoney: label \"8,100\"");
         }
@@ -268,11 +272,11 @@ public class BonusTests
             game.Run(0.8f);
             game.Do("release " + Mary + "btnAuto");
             game.See("btnStopTitle: label");
-            Assert.True(game.Until(() => Count(game, "7002") == 3, 30), game.Screen());
+            Assert.True(game.Until(() => game.Sent(7002) == 3, 30), game.Screen());
             game.See("labAutoNum: label \"17\"");
             game.Do("click " + Mary + "btnAuto");
             game.Run(5);
-            Assert.Equal(3, Count(game, "7002"));
+            Assert.Equal(3, game.Sent(7002));
             game.See("btnAuto: button\n");
         }
     }
@@ -288,7 +292,7 @@ public class BonusTests
             game.Do("click " + Mary + "btnAuto");
             game.See(Mary + "goCrazy/btnCZ0: button", 20);
             ulong gold = (ulong)game.Get("AppPool.MData.Gold1");
-            Assert.True(game.Until(() => Count(game, "7002") == 4, 60), game.Screen());
+            Assert.True(game.Until(() => game.Sent(7002) == 4, 60), game.Screen());
             game.Until(() => !game.Screen().Contains("goCrazy/"), 20);
             Assert.DoesNotContain("goCrazy/", game.Screen());
             Assert.True((ulong)game.Get("AppPool.MData.Gold1") >= gold);
@@ -300,15 +304,10 @@ public class BonusTests
     {
         using (var game = new GameRun())
         {
-            game.Login();
-            dynamic player = game.Server.Account("tester");
-            player.MarySpins = 30;
-            player.MaryPot = 5000UL;
-            game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem3/btnOpenTheme");
-            game.See("bet8/Symbol08/labWinVal: label \"50\"");
+            OpenMary(game, player => { player.MarySpins = 30; player.MaryPot = 5000UL; });
             Assert.True((bool)game.Get("MaryGameDataPool.isFull"));
             game.Do("click " + Mary + "goOutCoins");
-            Assert.True(game.Until(() => Count(game, "7003") == 1));
+            Assert.True(game.Until(() => game.Sent(7003) == 1));
             game.See("TopBarUI/labMoney: label \"105,000\"");
             Assert.False((bool)game.Get("MaryGameDataPool.isFull"));
         }
@@ -378,7 +377,7 @@ public class BonusTests
             game.See(string.Format(game.Lang("Error_Code"), 7002, 101));
             player.Gold1 = 100000UL;
             game.Do("click " + Mary + "btnAuto");
-            Assert.True(game.Until(() => Count(game, "7002") == 2), game.Screen());
+            Assert.True(game.Until(() => game.Sent(7002) == 2), game.Screen());
         }
     }
 

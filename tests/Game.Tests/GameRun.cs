@@ -104,8 +104,23 @@ public sealed class GameRun : IDisposable
         Do("click UIRoot/LoginUI/btnOpenLogin");
         Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
         Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
+        int bound = Sent(6001);
         Do("click UIRoot/LoginUI/goLoginView/btnLogin");
-        Assert.True(Until(() => (string)Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + Screen());
+        UntilLobby(bound + 1);
+    }
+
+    // How many requests of the protocol the server has had.
+    public int Sent(int protocol)
+    {
+        System.Collections.Generic.List<string> log = Server.Log;
+        lock (log) return log.Count(l => l.StartsWith(protocol + " "));
+    }
+
+    // Runs until the lobby is loaded and the server has bound the game socket (the bounds-th 6001), so that its
+    // pushes reach the player.
+    public void UntilLobby(int bounds)
+    {
+        Assert.True(Until(() => (string)Get("UnityEngine.Application.loadedLevelName") == "Lobby" && Sent(6001) == bounds, 30), "no lobby:\n" + Screen());
         Run(1);
     }
 
@@ -129,17 +144,17 @@ public static class GameRunExtras
         game.Do("click UIRoot/LoginUI/btnOpenLogin");
         game.Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
         game.Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
+        int bound = game.Sent(6001);
         game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
-        Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + game.Screen());
-        game.Run(1);
+        game.UntilLobby(bound + 1);
     }
 
     // Logs in through the Facebook button (the SDK stand-in's user, FB_USER); ends in the lobby.
     public static void LoginFacebook(this GameRun game)
     {
         game.See("LoginUI/btnFBLogin");
+        int bound = game.Sent(6001);
         game.Do("click UIRoot/LoginUI/btnFBLogin");
-        Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), "no lobby:\n" + game.Screen());
-        game.Run(1);
+        game.UntilLobby(bound + 1);
     }
 }

@@ -40,6 +40,8 @@ public class LobbyTests
             game.See(Shown(string.Format(game.Lang("Theme_MinLeveLimite"), 5)));
             game.Do("click " + Tiles + "ThemeItem8");
             game.See(Shown(game.Lang("Theme_NotOpen")));
+            Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme1")));
+            game.Run(0.5f);
             game.Do("click " + Tiles + "ThemeItem1");
             Assert.True(Sent(game, "5002 ", "\"point\":1"));
         }

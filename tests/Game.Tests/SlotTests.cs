@@ -25,11 +25,6 @@ public class SlotTests
         return game;
     }
 
-    static int Count(GameRun game, int protocol)
-    {
-        return ((System.Collections.Generic.IEnumerable<string>)game.Server.Log).Count(l => l.StartsWith(protocol + " "));
-    }
-
     static bool Active(GameRun game, string path) { return game.Host.Find(path).activeInHierarchy; }
 
     static ulong ServerGold(GameRun game) { return game.Server.Account("tester").Gold1; }
@@ -97,7 +92,7 @@ public class SlotTests
             game.Server.NextReels.Enqueue(NoWin);
             game.Do("click UIRoot/ThemeUI/btnMaxSpin");
             game.See("UIRoot/ThemeUI/lblLineNumber: label \"9\"");
-            Assert.True(game.Until(() => Count(game, 5008) == 1));
+            Assert.True(game.Until(() => game.Sent(5008) == 1));
             Assert.Contains("\"line\":9", ((string[])game.Server.Log.ToArray()).Last(l => l.StartsWith("5008")));
         }
     }
@@ -110,12 +105,12 @@ public class SlotTests
             for (int i = 0; i < 5; i++) game.Server.NextReels.Enqueue(NoWin);
             game.Do("click UIRoot/ThemeUI/btnAtuoRoll");
             game.See(string.Format(game.Lang("Theme_StopNum"), 19).Replace("\n", "\\n"));
-            Assert.True(game.Until(() => Count(game, 5008) >= 3, 30));
+            Assert.True(game.Until(() => game.Sent(5008) >= 3, 30));
             game.Do("click UIRoot/ThemeUI/btnAtuoRoll");
             game.Run(8);
-            int spins = Count(game, 5008);
+            int spins = game.Sent(5008);
             game.Run(5);
-            Assert.Equal(spins, Count(game, 5008));
+            Assert.Equal(spins, game.Sent(5008));
             Assert.Contains(string.Format(game.Lang("Theme_TurnNum"), 20).Replace("\n", "\\n"), game.Screen());
         }
     }
@@ -130,9 +125,9 @@ public class SlotTests
             game.Do(Spin);
             game.See("UIRoot/OneThemeUI/goFreeNotice/lblFreeNotice: label \"5\"");
             ulong gold = (ulong)game.Get("AppPool.MData.Gold1");
-            Assert.True(game.Until(() => Count(game, 5008) == 6, 60));
+            Assert.True(game.Until(() => game.Sent(5008) == 6, 60));
             game.Run(6);
-            Assert.Equal(6, Count(game, 5008));
+            Assert.Equal(6, game.Sent(5008));
             Assert.Equal(gold, (ulong)game.Get("AppPool.MData.Gold1"));
             Assert.Equal(gold, ServerGold(game));
         }
@@ -149,7 +144,7 @@ public class SlotTests
             game.Server.MaxBet = 100000;
             game.Server.NextReels.Enqueue(LineOneWin);
             game.Do(Spin);
-            Assert.True(game.Until(() => Count(game, 5008) == 2));
+            Assert.True(game.Until(() => game.Sent(5008) == 2));
             game.See("UIRoot/ThemeUI/lblWinMoney: label \"2,000\"");
             Assert.Equal(ServerGold(game), (ulong)game.Get("AppPool.MData.Gold1"));
         }
@@ -166,7 +161,7 @@ public class SlotTests
             game.Run(3);
             game.Do(Spin);
             game.See(game.Lang("Theme_NoMoney"));
-            Assert.Equal(0, Count(game, 5008));
+            Assert.Equal(0, game.Sent(5008));
         }
     }
 
@@ -222,12 +217,12 @@ public class SlotTests
             string screen = game.See("UIRoot/PatBigSmallUI/get/lblGetMoney: label \"4,000\"");
             Assert.Contains("UIRoot/PatBigSmallUI/curr/lblCurrMoney: label \"2,000\"", screen);
             game.Do("click UIRoot/PatBigSmallUI/leftBox");
-            Assert.True(game.Until(() => Count(game, 5010) == 1 && (ulong)game.Server.Account("tester").Stake == 0 || game.Screen().Contains("PatBigSmallUI/btnGetMoney: button\n")));
+            Assert.True(game.Until(() => game.Sent(5010) == 1 && (ulong)game.Server.Account("tester").Stake == 0 || game.Screen().Contains("PatBigSmallUI/btnGetMoney: button\n")));
             game.Run(0.5f);
             if (game.Screen().Contains("UIRoot/PatBigSmallUI/btnGetMoney: button\n"))
             {
                 game.Do("click UIRoot/PatBigSmallUI/btnGetMoney");
-                Assert.True(game.Until(() => Count(game, 5012) == 1));
+                Assert.True(game.Until(() => game.Sent(5012) == 1));
             }
             Assert.True(game.Until(() => !game.Screen().Contains("PatBigSmallUI"), 10));
             Assert.Equal(ServerGold(game), (ulong)game.Get("AppPool.MData.Gold1"));
@@ -242,7 +237,7 @@ public class SlotTests
             game.Server.NextReels.Enqueue(ThreeBonus);
             game.Do(Spin);
             game.See("UIRoot/SmallGameUI/gameBody/labAutoOpen", 30);
-            Assert.Equal(1, Count(game, 5015));
+            Assert.Equal(1, game.Sent(5015));
             game.Do("click UIRoot/SmallGameUI/gameBody/btnGetMoney");
             game.See(string.Format(game.Lang("SmallGame_Error_HasNum"), 3));
             for (int i = 0; i < 3; i++)
@@ -279,6 +274,7 @@ public class SlotTests
             string screen = game.See("UIRoot/SmallGameClosingUI/labMutl: label \"150%\"");
             Assert.Contains("UIRoot/SmallGameClosingUI/labGetMoney: label \"1,350\"", screen);
             Assert.DoesNotContain("gamea(Clone)", screen);
+            Assert.True(game.Until(() => game.Sent(5016) == 1));
             Assert.Contains("\"score\":1.5", ((string[])game.Server.Log.ToArray()).Last(l => l.StartsWith("5016")));
             Assert.True(game.Until(() => ServerGold(game) == (ulong)game.Get("AppPool.MData.Gold1")));
             game.Run(7);
@@ -402,7 +398,7 @@ public class SlotTests
             game.Run(0.5f);
             game.Do("click " + Tiles + "ThemeItem4/btnOpenTheme");
             string screen = game.See("UIRoot/ThemeActivityChallengeUI/zone2/labMaxAward: label \"200,000\"");
-            Assert.Equal(1, Count(game, 5050));
+            Assert.Equal(1, game.Sent(5050));
             game.Do("click UIRoot/ThemeActivityChallengeUI/zone2/btnChallenge");
             screen = game.See("UIRoot/ThemeUI/lblTotalAmount: label \"4,500\"");
             Assert.Contains("UIRoot/ThemeUI/lblBetting: label \"500\"", screen);
@@ -426,7 +422,7 @@ public class SlotTests
             game.Do(Spin);
             game.Run(6);
             game.Do("click UIRoot/ThemeActivityRankUI/btnLookRank");
-            Assert.True(game.Until(() => Count(game, 5053) == 1));
+            Assert.True(game.Until(() => game.Sent(5053) == 1));
             string screen = game.See("UIRoot/ThemeActivityRankUI/leftContent/listGrid/activityRandItem(Clone)/labRank: label \"1\"");
             Assert.Contains("activityRandItem(Clone)/labScore: label", screen);
             game.Do("click UIRoot/ThemeActivityRankUI/btnLookAward");

@@ -6,12 +6,6 @@ using Xunit;
 
 public class StartTests
 {
-    static int Count(GameRun game, string prefix)
-    {
-        List<string> log = game.Server.Log;
-        lock (log) return log.Count(l => l.StartsWith(prefix));
-    }
-
     [Fact]
     public void StartShowsTheLoginScreenAfterTheVersionCheck()
     {
@@ -100,15 +94,15 @@ public class StartTests
         using (var game = new GameRun())
         {
             game.Login();
-            int beats = Count(game, "6008 ");
+            int beats = game.Sent(6008);
             game.Run(61);
-            Assert.True(game.Until(() => Count(game, "6008 ") >= beats + 2), "beats " + Count(game, "6008 "));
-            beats = Count(game, "6008 ");
+            Assert.True(game.Until(() => game.Sent(6008) >= beats + 2), "beats " + game.Sent(6008));
+            beats = game.Sent(6008);
             game.Call("UnityEngine.UnityHost", "Pause", true);
             game.Run(1);
             game.Call("UnityEngine.UnityHost", "Pause", false);
             game.Run(0.1f);
-            Assert.True(game.Until(() => Count(game, "6008 ") == beats + 1));
+            Assert.True(game.Until(() => game.Sent(6008) == beats + 1));
         }
     }
 
@@ -126,7 +120,7 @@ public class StartTests
             game.Do("type UIRoot/LoginUI/goLoginView/inputAccount tester");
             game.Do("type UIRoot/LoginUI/goLoginView/inputPwd secret");
             game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
-            Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "Lobby", 30), game.Screen());
+            game.UntilLobby(2);
             game.Server.Ban(game.Server.Account("tester"));
             game.See(game.Lang("System_BanAccount"));
             game.Do("click UIRoot/OffLineUI/btnOk");

@@ -73,7 +73,8 @@ public class WheelTests
             var player = game.Server.Account("tester");
             player.DiamondWheels = 101;
             game.Server.Push(6007, new { user = game.Server.User(player) }, player);
-            Assert.True(game.Until(() => (int)game.Get("WheelDataPool.zslNum") == 101));
+            Assert.True(game.Until(() => (int)game.Get("WheelDataPool.zslNum") == 101 && (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme1")));
+            game.Run(0.5f);
             game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem1/btnOpenTheme");
             game.See("ThemeUI/btnMaxSpin");
             game.Do("click UIRoot/OneThemeUI/DiamondWheel");
