@@ -69,13 +69,11 @@ namespace BestHTTP
     {
         public Uri Address { get; set; }
         public Credentials Credentials { get; set; }
-        public bool IsTransparent { get; set; }
 
         public HTTPProxy(Uri address, Credentials credentials, bool isTransparent)
         {
             Address = address;
             Credentials = credentials;
-            IsTransparent = isTransparent;
         }
 
         internal IWebProxy ToWebProxy()

@@ -23,7 +23,6 @@ namespace BestHTTP
         public OnRequestFinishedDelegate Callback;
         public HTTPRequestStates State { get; internal set; }
         public HTTPResponse Response { get; internal set; }
-        public Exception Exception { get; internal set; }
         public TimeSpan Timeout = TimeSpan.FromSeconds(60);
         public bool DisableCache;
         public HTTPProxy Proxy = HTTPManager.Proxy;
@@ -49,7 +48,6 @@ namespace BestHTTP
         {
             HTTPRequestStates state;
             HTTPResponse response = null;
-            Exception error = null;
             using (CancellationTokenSource cts = new CancellationTokenSource(Timeout))
             {
                 try
@@ -65,7 +63,6 @@ namespace BestHTTP
                 }
                 catch (Exception e)
                 {
-                    error = e;
                     state = cts.IsCancellationRequested ? HTTPRequestStates.TimedOut
                         : IsConnectTimeout(e) ? HTTPRequestStates.ConnectionTimedOut : HTTPRequestStates.Error;
                 }
@@ -74,7 +71,6 @@ namespace BestHTTP
             {
                 State = state;
                 Response = response;
-                Exception = error;
                 if (Callback != null) Callback(this, response);
             });
         }
@@ -91,7 +87,6 @@ namespace BestHTTP
     {
         public int StatusCode { get; internal set; }
         public string Message { get; internal set; }
-        public bool IsSuccess { get { return (StatusCode >= 200 && StatusCode < 300) || StatusCode == 304; } }
         public byte[] Data { get; internal set; }
         public string DataAsText { get { return Data == null ? "" : Encoding.UTF8.GetString(Data); } }
 

@@ -76,7 +76,6 @@ namespace BestHTTP.WebSocket
                 HTTPManager.Post(() =>
                 {
                     InternalRequest.State = HTTPRequestStates.Error;
-                    InternalRequest.Exception = e;
                     if (status != 0) InternalRequest.Response = new HTTPResponse { StatusCode = status, Message = ((System.Net.HttpStatusCode)status).ToString() };
                     if (OnError != null) OnError(this, e);
                 });

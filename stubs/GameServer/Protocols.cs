@@ -119,6 +119,19 @@ namespace GameServer
             Later(() => Push(6003, data));
         }
 
+        // A diamond-wheel prize of 100 or more is told to everyone, in a marquee type by its size.
+        void DiamondMarquee(Player p, ulong diamonds)
+        {
+            if (diamonds >= 100) Marquee(diamonds >= 10000 ? 6 : diamonds >= 1000 ? 5 : 4, p, diamonds);
+        }
+
+        // The jackpot pools (6002) as they are now, pushed to everyone once the answer is out.
+        void PushPools()
+        {
+            var pools = PoolData();
+            Later(() => Push(6002, pools));
+        }
+
         // The week's ranking by coins won (5052, 5031).
         List<object> Ranking(int type)
         {
@@ -234,7 +247,7 @@ namespace GameServer
                     p.DiamondWheels--;
                     ulong diamonds = DiamondWheel[Pick(DiamondWeights)];
                     p.Gold2 += diamonds;
-                    if (diamonds >= 100) Marquee(diamonds >= 10000 ? 6 : diamonds >= 1000 ? 5 : 4, p, diamonds);
+                    DiamondMarquee(p, diamonds);
                     return new Reply(1, new { prize = diamonds });
                 case 5030:
                     int count = (int?)req["count"] ?? 100;
@@ -244,7 +257,7 @@ namespace GameServer
                     var counts = DiamondWheel.Select(v => new { count = draws.Count(d => d == v), prize = v }).ToList();
                     ulong total = (ulong)draws.Sum(d => (long)d);
                     p.Gold2 += total;
-                    if (draws.Max() >= 100) Marquee(draws.Max() >= 10000 ? 6 : draws.Max() >= 1000 ? 5 : 4, p, draws.Max());
+                    DiamondMarquee(p, draws.Max());
                     return new Reply(1, new { total, list = counts });
                 case 5034: return new Reply(1, new { list = FreeWheel.Select((w, i) => new { rotary_id = i + 1, rotary_type = w.Item1, rotary_prize = w.Item2, rotary_name = w.Item3 }) });
                 case 5035:
@@ -430,8 +443,7 @@ namespace GameServer
             if (cost >= 100)
             {
                 Pools[p.Theme] = Pool(p.Theme) + cost / 100;
-                var pools = PoolData();
-                Later(() => Push(6002, pools));
+                PushPools();
             }
         }
 
@@ -442,14 +454,14 @@ namespace GameServer
             {
                 prize += Pool(p.Theme);
                 Pools[p.Theme] = PoolBase;
-                var pools = PoolData();
-                Later(() => Push(6002, pools));
+                PushPools();
             }
             p.Gold1 += prize; p.Integral += prize;
             p.LastPrize = prize; p.Stake = 0; p.PatCount = 0;
-            if (p.Area > 0 && Running(p.Theme) != null)
+            var contest = p.Area > 0 ? Running(p.Theme) : null;
+            if (contest != null)
             {
-                string key = p.Theme + ":" + p.Area + ":" + Running(p.Theme).Start;
+                string key = p.Theme + ":" + p.Area + ":" + contest.Start;
                 if (p.ContestKey != key) { p.ContestKey = key; p.ContestScore = 0; }
                 p.ContestScore += prize;
             }

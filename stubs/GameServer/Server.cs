@@ -223,13 +223,17 @@ namespace GameServer
 
         readonly ConcurrentDictionary<WebSocket, Task> outbox = new ConcurrentDictionary<WebSocket, Task>();
 
-        // Queues a frame on the socket; frames go out in the order queued, nobody waits for them.
+        // Queues an operation on the socket; they run in the order queued, nobody waits for them.
+        Task Enqueue(WebSocket ws, Func<Task> op)
+        {
+            lock (ws) return outbox[ws] = outbox.GetOrAdd(ws, Task.CompletedTask).ContinueWith(t => op()).Unwrap();
+        }
+
+        // Queues a frame on the socket.
         Task Send(WebSocket ws, string text)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(text);
-            lock (ws)
-                return outbox[ws] = outbox.GetOrAdd(ws, Task.CompletedTask)
-                    .ContinueWith(t => ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None)).Unwrap();
+            return Enqueue(ws, () => ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None));
         }
 
         // Pushes a message to the sockets of one player (or all players when player is null).
@@ -249,8 +253,7 @@ namespace GameServer
         {
             foreach (var pair in sockets.ToArray())
                 if (pair.Value == player)
-                    lock (pair.Key) outbox[pair.Key] = outbox.GetOrAdd(pair.Key, Task.CompletedTask)
-                        .ContinueWith(t => pair.Key.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None)).Unwrap();
+                    Enqueue(pair.Key, () => pair.Key.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None));
         }
 
         void Unbind(Player player)

@@ -14,8 +14,6 @@ public class EventDelegate
 	public EventDelegate() { }
 	public EventDelegate(Callback call) { mCallback = call; }
 
-	public bool isValid { get { return mCallback != null; } }
-
 	public bool Execute()
 	{
 		if (mCallback == null) return false;
@@ -51,15 +49,6 @@ public class EventDelegate
 		}
 	}
 
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
-	}
-
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
@@ -81,13 +70,5 @@ public class EventDelegate
 		EventDelegate copy = new EventDelegate(ev.mCallback);
 		copy.oneShot = oneShot;
 		list.Add(copy);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i)
-			if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-		return false;
 	}
 }

@@ -14,14 +14,9 @@ public static class NGUIHost
 		return true;
 	}
 
-	static void Send(GameObject go, string message, object arg)
+	static void Send(GameObject go, string message, object arg = null)
 	{
-		if (go != null && go.activeInHierarchy) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
-	}
-
-	static void Send(GameObject go, string message)
-	{
-		if (go != null && go.activeInHierarchy) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+		if (go != null) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public static void Press(GameObject go)

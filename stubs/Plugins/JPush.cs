@@ -1,17 +1,15 @@
-// Stand-in for the JPush push-notification plug-in: no pushes here; it keeps what it was told (receiver, stopped or not).
+// Stand-in for the JPush push-notification plug-in: no pushes here, so its calls do nothing.
 namespace JPush
 {
     public static class JPushBinding
     {
-        public static string gameObjectName;
-        public static void initJPush(string gameObject, string func) { gameObjectName = gameObject; }
+        public static void initJPush(string gameObject, string func) { }
     }
 
     public static class JPushTriggerManager
     {
-        public static bool stopped;
-        public static void triggerResumeJPush(string eventName) { stopped = false; }
-        public static void triggerStopJPush(string eventName) { stopped = true; }
+        public static void triggerResumeJPush(string eventName) { }
+        public static void triggerStopJPush(string eventName) { }
     }
 
     public static class CustomEventObj

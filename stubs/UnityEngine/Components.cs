@@ -124,13 +124,6 @@ namespace UnityEngine
     }
     public class EllipsoidParticleEmitter : ParticleEmitter { }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-    }
-
     public class Collider : Behaviour
     {
         public bool isTrigger;
@@ -228,11 +221,12 @@ namespace UnityEngine
             }
             if (bodies.Count == 0) { touching.Clear(); return; }
             HashSet<long> now = new HashSet<long>();
+            List<Rigidbody> attached = cols.ConvertAll(c => c.attachedRigidbody);
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = attached[i], rb = attached[j];
                     if ((ra == null && rb == null) || ra == rb || !a.bounds.Intersects(b.bounds)) continue;
                     long key = Math.Min(a.id, b.id) * 1000003L + Math.Max(a.id, b.id);
                     now.Add(key);

@@ -129,16 +129,9 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             bool got = false;
             foreach (Component c in comps.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) got |= Engine.Call((MonoBehaviour)c, m, arg, true);
+                if (c is MonoBehaviour && !c.destroyed) got |= Engine.Call((MonoBehaviour)c, m, arg);
             if (!got && o == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + m + " has no receiver!");
-        }
-        public void BroadcastMessage(string m) { BroadcastMessage(m, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string m, object arg) { BroadcastMessage(m, arg, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string m, object arg, SendMessageOptions o)
-        {
-            foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>())
-                Engine.Call(b, m, arg, true);
         }
 
         public static GameObject Find(string name)

@@ -21,7 +21,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { owner = this, root = routine };
+            Coroutine c = new Coroutine { owner = this };
             c.stack.Push(routine);
             Engine.routines.Add(c);
             Engine.Advance(c);
@@ -33,13 +33,8 @@ namespace UnityEngine
             MethodInfo m = Engine.Method(GetType(), methodName);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             IEnumerator e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            Coroutine c = StartCoroutine(e);
-            if (c != null) c.method = methodName;
-            return c;
+            return StartCoroutine(e);
         }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, c => c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopRoutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { Engine.StopRoutines(this, c => c.method == methodName); }
         public void StopAllCoroutines() { Engine.StopRoutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { mb = this, method = methodName, at = Time.time + time, rate = -1 }); }
@@ -49,8 +44,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.mb == this); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.mb == this && i.method == methodName); }
-        public bool IsInvoking() { return Engine.invokes.Exists(i => i.mb == this); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.mb == this && i.method == methodName); }
     }
 
     public class YieldInstruction { }
@@ -58,8 +51,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int frame;
@@ -74,14 +65,6 @@ namespace UnityEngine
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
 
     public class AsyncOperation : YieldInstruction
     {

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         static int lastId;
         internal int id = ++lastId;
-        internal bool destroyed, doomed;
+        internal bool destroyed;
         internal string objName = "";
         public HideFlags hideFlags;
 
@@ -85,9 +85,6 @@ namespace UnityEngine
         public void SendMessage(string m, object arg) { go.SendMessage(m, arg); }
         public void SendMessage(string m, object arg, SendMessageOptions o) { go.SendMessage(m, arg, o); }
         public void SendMessage(string m, SendMessageOptions o) { go.SendMessage(m, null, o); }
-        public void BroadcastMessage(string m) { go.BroadcastMessage(m); }
-        public void BroadcastMessage(string m, object arg) { go.BroadcastMessage(m, arg); }
-        public void BroadcastMessage(string m, object arg, SendMessageOptions o) { go.BroadcastMessage(m, arg, o); }
         // engine components (AudioSource, colliders...) hear when they start or stop being active and enabled
         internal virtual void Activated(bool on) { }
     }

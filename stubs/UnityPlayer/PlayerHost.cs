@@ -15,12 +15,9 @@ public class PlayerHost
     public static string FindRoot()
     {
         string dir = Directory.GetCurrentDirectory();
-        for (string d = dir; d != null; d = Path.GetDirectoryName(d))
-            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
-        for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
-            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
-        for (string d = SourceDir(); d != null; d = Path.GetDirectoryName(d))
-            if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
+        foreach (string start in new[] { dir, AppContext.BaseDirectory, SourceDir() })
+            for (string d = start; d != null; d = Path.GetDirectoryName(d))
+                if (File.Exists(Path.Combine(d, "Game.sln"))) return d;
         return dir;
     }
 

@@ -8,13 +8,15 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
+        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
         internal static Object Clone(Object o, Transform parent, bool place, Vector3 pos, Quaternion rot)
         {
             if (Object.Dead(o)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
             if (src == null)
             {
-                Object copy = o is Material ? new Material((Material)o) : (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+                Object copy = o is Material ? new Material((Material)o) : (Object)memberwiseClone.Invoke(o, null);
                 copy.id = new Object().id;
                 copy.name = o.name + "(Clone)";
                 return copy;
@@ -110,10 +112,9 @@ namespace UnityEngine
             }
             if (Deep(t))
             {
-                object c = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
-                for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
-                    foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(c, typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute), false) ? null : Copy(f.GetValue(v), map, depth + 1));
+                object c = memberwiseClone.Invoke(v, null);
+                foreach (FieldInfo f in Growth.Fields(t))
+                    f.SetValue(c, typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute), false) ? null : Copy(f.GetValue(v), map, depth + 1));
                 return c;
             }
             return v;

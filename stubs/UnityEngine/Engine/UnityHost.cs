@@ -20,7 +20,6 @@ namespace UnityEngine
         public static bool QuitRequested;
         public static RuntimePlatform Platform = RuntimePlatform.Android;
         public static List<string> GuiLines = new List<string>();
-        public static List<Exception> Exceptions = new List<Exception>();
 
         public static void LoadScene(string name) { Engine.LoadScene(name, false); }
 
@@ -113,7 +112,6 @@ namespace UnityEngine
             Screen.orientation = ScreenOrientation.LandscapeLeft;
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
             GuiLines.Clear();
-            Exceptions.Clear();
             QuitRequested = false;
         }
     }
@@ -176,7 +174,6 @@ namespace UnityEngine
         internal static void Report(Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            UnityHost.Exceptions.Add(e);
             Console.WriteLine("Exception: " + e);
         }
 
@@ -193,7 +190,7 @@ namespace UnityEngine
         }
 
         // calls a message method (private ones included); an IEnumerator result runs as a coroutine
-        internal static bool Call(MonoBehaviour mb, string name, object arg, bool withArg)
+        internal static bool Call(MonoBehaviour mb, string name, object arg)
         {
             MethodInfo m = Method(mb.GetType(), name);
             if (m == null) return false;
@@ -218,13 +215,13 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.started && mb.on && !mb.destroyed && Method(mb.GetType(), message) != null && mb.go.Live)
-                    Call(mb, message, null, false);
+                    Call(mb, message, null);
         }
 
         internal static void Broadcast(string message, object arg)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed && mb.go.Live) Call(mb, message, arg, true);
+                if (!mb.destroyed && mb.go.Live) Call(mb, message, arg);
         }
 
         static void RunStarts()
@@ -235,7 +232,7 @@ namespace UnityEngine
                 if (!mb.started && mb.awoken && mb.on && !mb.destroyed && mb.go.Live)
                 {
                     mb.started = true;
-                    Call(mb, "Start", null, false);
+                    Call(mb, "Start", null);
                 }
             }
         }
@@ -247,16 +244,16 @@ namespace UnityEngine
             if (!mb.awoken)
             {
                 mb.awoken = true;
-                Call(mb, "Awake", null, false);
+                Call(mb, "Awake", null);
             }
-            if (mb.on && !mb.destroyed && mb.go.Live) Call(mb, "OnEnable", null, false);
+            if (mb.on && !mb.destroyed && mb.go.Live) Call(mb, "OnEnable", null);
         }
 
         internal static void EnabledChanged(Behaviour b, bool on)
         {
             MonoBehaviour mb = b as MonoBehaviour;
             if (mb == null) b.Activated(on);
-            else if (mb.awoken) Call(mb, on ? "OnEnable" : "OnDisable", null, false);
+            else if (mb.awoken) Call(mb, on ? "OnEnable" : "OnDisable", null);
         }
 
         internal static void ActivationChanged(GameObject g, bool on)
@@ -271,7 +268,7 @@ namespace UnityEngine
                     else if (c is MonoBehaviour)
                     {
                         MonoBehaviour mb = (MonoBehaviour)c;
-                        if (mb.awoken && mb.on) Call(mb, "OnDisable", null, false);
+                        if (mb.awoken && mb.on) Call(mb, "OnDisable", null);
                         StopRoutines(mb, r => true);
                     }
                     else c.Activated(false);
@@ -286,7 +283,6 @@ namespace UnityEngine
 
         internal static void Doom(Object o, float t)
         {
-            if (t <= 0) o.doomed = true;
             doomed.Add(new KeyValuePair<Object, float>(o, t <= 0 ? float.MinValue : Time.time + t));
         }
 
@@ -318,8 +314,8 @@ namespace UnityEngine
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
-                if (live && mb.on && mb.awoken) Call(mb, "OnDisable", null, false);
-                if (mb.awoken) Call(mb, "OnDestroy", null, false);
+                if (live && mb.on && mb.awoken) Call(mb, "OnDisable", null);
+                if (mb.awoken) Call(mb, "OnDestroy", null);
                 StopRoutines(mb, r => true);
                 invokes.RemoveAll(i => i.mb == mb);
                 behaviours.Remove(mb);
@@ -385,7 +381,7 @@ namespace UnityEngine
                 if (i.at > Time.time || !invokes.Contains(i)) continue;
                 if (i.rate < 0) invokes.Remove(i);
                 else i.at += Math.Max(i.rate, 0.001f);
-                if (!Call(i.mb, i.method, null, false))
+                if (!Call(i.mb, i.method, null))
                     Debug.LogError("Trying to Invoke method: " + i.mb.GetType().Name + "." + i.method + " couldn't be called.");
             }
         }
