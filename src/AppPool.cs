@@ -72,7 +72,7 @@ public static class AppPool
         get
         {
             if (_serverUTCTime == 0)
-                return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+                return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             return _serverUTCTime + (int)(Time.realtimeSinceStartup - _syncRealTime);
         }
     }

@@ -121,11 +121,4 @@ public static class CommonFunc
             return (money / 1000d).ToString("#,0.##") + "K";
         return money.ToMoney();
     }
-
-    public static string GetMoneyK(ulong money)
-    {
-        if (money >= 1000)
-            return (money / 1000d).ToString("#,0.##") + "K";
-        return money.ToMoney();
-    }
 }

@@ -81,11 +81,9 @@ public static class Confirm
         lab.pivot = _pivot;
         lab.text = _text;
 
-        EventDelegate onOk = _onOk;
-        EventDelegate onCancel = _onCancel;
-        setButton(t.Find("btnOk").gameObject, true, AppPool.Lang.Comm_Button_Confirm, onOk);
-        setButton(t.Find("btnCancel").gameObject, _hasCancel, AppPool.Lang.Comm_Button_Cancel, onCancel);
-        setButton(t.Find("btnClose").gameObject, _hasClose, null, onCancel);
+        setButton(t.Find("btnOk").gameObject, true, AppPool.Lang.Comm_Button_Confirm, _onOk);
+        setButton(t.Find("btnCancel").gameObject, _hasCancel, AppPool.Lang.Comm_Button_Cancel, _onCancel);
+        setButton(t.Find("btnClose").gameObject, _hasClose, null, _onCancel);
     }
 
     private static void setButton(GameObject btn, bool isShow, string caption, EventDelegate callback)
@@ -93,7 +91,6 @@ public static class Confirm
         btn.SetActive(isShow);
         if (!isShow)
             return;
-        btn.GetComponent<UIButton>();
         if (caption != null)
             BaseFrame.LabelValue(btn.GetComponentInChildren<UILabel>(), caption);
         UIEventListener.Get(btn).onClick = go =>

@@ -31,7 +31,6 @@ public class LoaderTask : ResourceTask
 
     public void StartLoad(bool isBuildIn)
     {
-        _obj.Status = LoadStatus.Loading;
         if (isBuildIn)
         {
             if (_obj.IsAsync)

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public class PrefabPool
 {
-    public string ResID;
     public Transform Prefab;
     public GameObject PrefabGameObject;
     public SpawnPool SpawnPool;
@@ -18,7 +17,6 @@ public class PrefabPool
 
     public PrefabPool(string resID, Transform prefab)
     {
-        ResID = resID;
         Prefab = prefab;
         PrefabGameObject = prefab.gameObject;
     }

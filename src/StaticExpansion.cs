@@ -1,6 +1,5 @@
 global using Nuof1Tools;
 using System;
-using System.Collections;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -40,46 +39,17 @@ namespace Nuof1Tools
         }
 
         /// <summary>
-        /// 解析JSON: 对象为IDictionary(Hashtable), 数组为object[]
+        /// 解析JSON数组为object[], 每行为JsonData(IDictionary)
         /// </summary>
         public static T JsonDeserialize<T>(string json)
         {
-            return (T)toObject(JsonMapper.ToObject(json));
-        }
-
-        private static object toObject(JsonData data)
-        {
-            if (data == null)
-                return null;
-            if (data.IsArray)
+            JsonData data = JsonMapper.ToObject(json);
+            object[] rows = new object[data.Count];
+            for (int i = 0; i < data.Count; i++)
             {
-                object[] arr = new object[data.Count];
-                for (int i = 0; i < data.Count; i++)
-                {
-                    arr[i] = toObject(data[i]);
-                }
-                return arr;
+                rows[i] = data[i];
             }
-            if (data.IsObject)
-            {
-                Hashtable table = new Hashtable();
-                foreach (string key in data.Keys)
-                {
-                    table[key] = toObject(data[key]);
-                }
-                return table;
-            }
-            if (data.IsString)
-                return (string)data;
-            if (data.IsBoolean)
-                return (bool)data;
-            if (data.IsInt)
-                return (int)data;
-            if (data.IsLong)
-                return (long)data;
-            if (data.IsDouble)
-                return (double)data;
-            return null;
+            return (T)(object)rows;
         }
 
         /// <summary>

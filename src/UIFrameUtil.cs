@@ -8,9 +8,7 @@ public static class UIFrameUtil
 {
     public static T GetFrame<T>(FrameID id) where T : BaseFrame
     {
-        if (MainUIWidget.UI == null)
-            return null;
-        return MainUIWidget.UI.GetFrame(id) as T;
+        return getFrame(id) as T;
     }
 
     public static void Active(FrameID id)
