@@ -222,11 +222,8 @@ public class BonusTests
     // loaded; the odds of 7001 are on the bet buttons.
     static void OpenMary(GameRun game, Action<dynamic> prepare = null)
     {
-        game.Login();
-        if (prepare != null) prepare(game.Server.Account("tester"));
-        Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "UI/MaryGame/MaryGameUI")));
-        game.Run(0.5f);
-        game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem3/btnOpenTheme");
+        game.Login(prepare);
+        game.OpenTheme(3, "UI/MaryGame/MaryGameUI");
         game.See("bet8/Symbol08/labWinVal: label \"50\"");
     }
 

@@ -95,12 +95,18 @@ public sealed class GameRun : IDisposable
 
     public string Lang(string key) { return (string)Get("AppPool.Lang." + key); }
 
-    // Registers the account on the server and logs in through the login screen; ends in the lobby.
-    public void Login(string name = "tester", string password = "secret")
+    // Registers the account on the server, where prepare may set its state, and signs in; ends in the lobby.
+    public void Login(Action<dynamic> prepare = null, string name = "tester", string password = "secret")
     {
         See("LoginUI/btnOpenLogin");
-        string hash = (string)Call("CommonFunc", "MD5Encrypt", password);
-        Server.Register(name, hash, name + "@example.com");
+        dynamic player = Server.Register(name, (string)Call("CommonFunc", "MD5Encrypt", password), name + "@example.com");
+        if (prepare != null) prepare(player);
+        SignIn(name, password);
+    }
+
+    // Signs in through the login screen; ends in the lobby.
+    public void SignIn(string name, string password)
+    {
         Do("click UIRoot/LoginUI/btnOpenLogin");
         Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
         Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
@@ -136,17 +142,22 @@ public static class GameRunExtras
     // The game object at a path as `screen` prints it (dynamic: activeSelf, transform...); fails when missing.
     public static dynamic Find(this GameRun game, string path) { return game.Host.Find(path); }
 
-    // Logs in as Login does, after prepare has set the new account's state on the server.
-    public static void Login(this GameRun game, Action<dynamic> prepare, string name = "tester", string password = "secret")
+    // The server's log of requests, a line each.
+    public static string Log(this GameRun game)
     {
-        game.See("LoginUI/btnOpenLogin");
-        prepare(game.Server.Register(name, (string)game.Call("CommonFunc", "MD5Encrypt", password), name + "@example.com"));
-        game.Do("click UIRoot/LoginUI/btnOpenLogin");
-        game.Do("type UIRoot/LoginUI/goLoginView/inputAccount " + name);
-        game.Do("type UIRoot/LoginUI/goLoginView/inputPwd " + password);
-        int bound = game.Sent(6001);
-        game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
-        game.UntilLobby(bound + 1);
+        System.Collections.Generic.List<string> log = game.Server.Log;
+        lock (log) return string.Join("\n", log);
+    }
+
+    // A text as `screen` prints it (line breaks escaped).
+    public static string Shown(object text) { return text.ToString().Replace("\n", "\\n"); }
+
+    // Opens the theme by its lobby tile once the tile has loaded the theme (asset, by default Themes/Theme<n>).
+    public static void OpenTheme(this GameRun game, int theme, string asset = null)
+    {
+        Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", asset ?? "Themes/Theme" + theme)));
+        game.Run(0.5f);
+        game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem" + theme + "/btnOpenTheme");
     }
 
     // Logs in through the Facebook button (the SDK stand-in's user, FB_USER); ends in the lobby.

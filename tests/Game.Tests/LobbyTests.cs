@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
+using static GameRunExtras;
 
 public class LobbyTests
 {
@@ -9,7 +10,6 @@ public class LobbyTests
     static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
     // A text as the screen prints it.
-    static string Shown(object text) { return text.ToString().Replace("\n", "\\n"); }
 
     static bool Sent(GameRun game, string start, string part = "")
     {

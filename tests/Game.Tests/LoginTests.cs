@@ -39,9 +39,7 @@ public class LoginTests
     {
         using (var game = new GameRun())
         {
-            game.See("LoginUI/btnFBLogin");
-            game.Do("click UIRoot/LoginUI/btnFBLogin");
-            Assert.True(game.Until(() => Level(game) == "Lobby", 30), game.Screen());
+            game.LoginFacebook();
             Assert.Equal("Player", game.Get("AppPool.GData.RoleName"));
             Assert.Equal("Player", (string)game.Server.Account("100001").RoleName);
         }

@@ -15,7 +15,6 @@ public class RoleMainTests
         return game;
     }
 
-    static string Log(GameRun game) { return string.Join("\n", game.Server.Log); }
 
     [Fact]
     public void RoleInfoTabShowsThePlayer()
@@ -26,7 +25,7 @@ public class RoleMainTests
             string screen = game.See("RoleInfo/labLeftMoney: label \"100,000\"");
             Assert.Contains("RoleInfo/labLeftDiamond: label \"100\"", screen);
             Assert.Contains(Tab + "0: toggle on", screen);
-            Assert.Contains("5051 ", Log(game));
+            Assert.Contains("5051 ", game.Log());
         }
     }
 
@@ -44,7 +43,7 @@ public class RoleMainTests
             Assert.DoesNotContain("AchieveInfoItem201/spStateBG1", screen);
             Assert.Equal(101000UL, game.Get("AppPool.MData.Gold1"));
             Assert.Equal(101UL, game.Get("AppPool.MData.Gold2"));
-            Assert.Matches("5302 .*\"type\":2[\\s\\S]*5303 .*\"aid\":201", Log(game));
+            Assert.Matches("5302 .*\"type\":2[\\s\\S]*5303 .*\"aid\":201", game.Log());
         }
     }
 
@@ -61,7 +60,7 @@ public class RoleMainTests
             Assert.Contains("Ranking/listGrid/ThemeActRankingItem/labName: label \"tester\"", screen);
             game.Do("click UIRoot/RoleMainUI/Ranking/toogleType1");
             game.See("Ranking/ranking30/labName: label \"---\"");
-            Assert.Contains("5052 {\"roleName\":\"tester\",\"roleId\":10001,\"type\":2}", Log(game));
+            Assert.Contains("5052 {\"roleName\":\"tester\",\"roleId\":10001,\"type\":2}", game.Log());
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using Xunit;
+using static GameRunExtras;
 
 // Diamond shop, redemption history, buying coins, the piggy bank and the VIP screen.
 public class ShopTests
@@ -26,7 +27,6 @@ public class ShopTests
         game.Do("click UIRoot/ShopItemInfoUI/btnGet");
     }
 
-    static string Log(GameRun game) { return string.Join("\n", game.Server.Log); }
 
     [Fact]
     public void SerialGoodsAreRedeemedThroughTheBuyerForm()
@@ -41,11 +41,11 @@ public class ShopTests
             game.Do("type UIRoot/ShopItemBuyUI/inputEmail ann.example.com");
             game.Do("click UIRoot/ShopItemBuyUI/btnBuy");
             game.See(game.Lang("Shop_CheckEmail"));
-            Assert.DoesNotContain("5402 ", Log(game));
+            Assert.DoesNotContain("5402 ", game.Log());
             game.Do("type UIRoot/ShopItemBuyUI/inputEmail ann@example.com");
             game.Do("click UIRoot/ShopItemBuyUI/btnBuy");
             game.See("ShopItemBuyMessageUI/labContinueTitle");
-            Assert.Contains("\"info\":{\"first_name\":\"Ann\",\"last_name\":\"Lee\",\"email\":\"ann@example.com\"}", Log(game));
+            Assert.Contains("\"info\":{\"first_name\":\"Ann\",\"last_name\":\"Lee\",\"email\":\"ann@example.com\"}", game.Log());
             Assert.Equal(60UL, game.Get("AppPool.MData.Gold2"));
             game.See("ShopUI/offset/labDiamond: label \"60\"");
         }
@@ -59,8 +59,8 @@ public class ShopTests
             game.Do("click UIRoot/ShopUI/offset/typeScrollView/typeGrid/GoodsTypeItem_002/togBackground");
             game.See("ShopItem003/labLeftNum");
             Redeem(game, "ShopItem003");
-            game.See(string.Format(game.Lang("Shop_BuyState_NoInventory"), "Mug").Replace("\n", "\\n"));
-            Assert.DoesNotContain("5402 ", Log(game));
+            game.See(Shown(string.Format(game.Lang("Shop_BuyState_NoInventory"), "Mug")));
+            Assert.DoesNotContain("5402 ", game.Log());
         }
     }
 
@@ -78,7 +78,7 @@ public class ShopTests
             string screen = game.See("ShopItemBuyLogItem4/labGoodsName: label \"" + string.Format(game.Lang("Shop_Log_Convert"), "Auto-spin pass") + "\"");
             Assert.Contains("ShopItemBuyLogItem4/labUseMoney: label \"" + game.Lang("Shop_Log_Use") + "50,000\"", screen);
             Assert.Equal(50000UL, game.Get("AppPool.MData.Gold1"));
-            Assert.Contains("5404 ", Log(game));
+            Assert.Contains("5404 ", game.Log());
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Xunit;
+using static GameRunExtras;
 
 // The slot screen (theme): stake and lines, spins on the server's grid, wins, free spins, the after-spin games.
 public class SlotTests
@@ -18,14 +19,12 @@ public class SlotTests
     {
         var game = new GameRun();
         game.Login();
-        Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme" + theme)));
-        game.Run(0.5f);
-        game.Do("click " + Tiles + "ThemeItem" + theme + "/btnOpenTheme");
+        game.OpenTheme(theme);
         game.See("UIRoot/ThemeUI/lblTotalAmount");
         return game;
     }
 
-    static bool Active(GameRun game, string path) { return game.Host.Find(path).activeInHierarchy; }
+    static bool Active(GameRun game, string path) { return game.Find(path).activeInHierarchy; }
 
     static ulong ServerGold(GameRun game) { return game.Server.Account("tester").Gold1; }
 
@@ -50,7 +49,7 @@ public class SlotTests
             game.Do("click UIRoot/ThemeUI/btnBettingAdd");
             game.See("UIRoot/ThemeUI/lblTotalAmount: label \"1,800\"");
             game.Do("click UIRoot/ThemeUI/btnBettingAdd");
-            string screen = game.See(string.Format(game.Lang("Theme_OpenMoneyLimit"), 1800).Replace("\n", "\\n"));
+            string screen = game.See(Shown(string.Format(game.Lang("Theme_OpenMoneyLimit"), 1800)));
             Assert.Contains("UIRoot/ThemeUI/lblBetting: label \"200\"", screen);
             game.Do("click UIRoot/ThemeUI/btnLineAdd");
             screen = game.See("UIRoot/ThemeUI/lblLineNumber: label \"1\"");
@@ -104,14 +103,14 @@ public class SlotTests
         {
             for (int i = 0; i < 5; i++) game.Server.NextReels.Enqueue(NoWin);
             game.Do("click UIRoot/ThemeUI/btnAtuoRoll");
-            game.See(string.Format(game.Lang("Theme_StopNum"), 19).Replace("\n", "\\n"));
+            game.See(Shown(string.Format(game.Lang("Theme_StopNum"), 19)));
             Assert.True(game.Until(() => game.Sent(5008) >= 3, 30));
             game.Do("click UIRoot/ThemeUI/btnAtuoRoll");
             game.Run(8);
             int spins = game.Sent(5008);
             game.Run(5);
             Assert.Equal(spins, game.Sent(5008));
-            Assert.Contains(string.Format(game.Lang("Theme_TurnNum"), 20).Replace("\n", "\\n"), game.Screen());
+            Assert.Contains(Shown(string.Format(game.Lang("Theme_TurnNum"), 20)), game.Screen());
         }
     }
 
@@ -302,7 +301,7 @@ public class SlotTests
         {
             game.Do("click UIRoot/ThemeUI/btnLadbrokes");
             game.See("UIRoot/RuleExplainUI/scrollView/pageGrild/page2/TitleRuleSC: label \"" + game.Lang("Rule_Title_RuleSC") + "\"");
-            dynamic center = game.Host.Find("UIRoot/RuleExplainUI/scrollView").GetComponent(game.Type("UICenterOnChild"));
+            dynamic center = game.Find("UIRoot/RuleExplainUI/scrollView").GetComponent(game.Type("UICenterOnChild"));
             game.Do("click UIRoot/RuleExplainUI/btnLeft");
             Assert.Equal("page3", (string)center.centeredObject.name);
             game.Do("click UIRoot/RuleExplainUI/btnRight");
@@ -394,9 +393,7 @@ public class SlotTests
         using (var game = new GameRun())
         {
             game.Login();
-            Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme4")));
-            game.Run(0.5f);
-            game.Do("click " + Tiles + "ThemeItem4/btnOpenTheme");
+            game.OpenTheme(4);
             string screen = game.See("UIRoot/ThemeActivityChallengeUI/zone2/labMaxAward: label \"200,000\"");
             Assert.Equal(1, game.Sent(5050));
             game.Do("click UIRoot/ThemeActivityChallengeUI/zone2/btnChallenge");
@@ -412,9 +409,7 @@ public class SlotTests
         using (var game = new GameRun())
         {
             game.Login();
-            Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme4")));
-            game.Run(0.5f);
-            game.Do("click " + Tiles + "ThemeItem4/btnOpenTheme");
+            game.OpenTheme(4);
             game.See("UIRoot/ThemeActivityChallengeUI/zone1/btnChallenge");
             game.Do("click UIRoot/ThemeActivityChallengeUI/zone1/btnChallenge");
             game.See("UIRoot/ThemeUI/lblTotalAmount");

@@ -116,11 +116,7 @@ public class StartTests
             game.See(game.Lang("System_Error_LineKill"));
             game.Do("click UIRoot/OffLineUI/btnOk");
             game.See("LoginUI/btnOpenLogin");
-            game.Do("click UIRoot/LoginUI/btnOpenLogin");
-            game.Do("type UIRoot/LoginUI/goLoginView/inputAccount tester");
-            game.Do("type UIRoot/LoginUI/goLoginView/inputPwd secret");
-            game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
-            game.UntilLobby(2);
+            game.SignIn("tester", "secret");
             game.Server.Ban(game.Server.Account("tester"));
             game.See(game.Lang("System_BanAccount"));
             game.Do("click UIRoot/OffLineUI/btnOk");

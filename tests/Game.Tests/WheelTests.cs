@@ -4,7 +4,6 @@ using Xunit;
 // The money wheel (with buying a spin and sharing luck), the diamond wheel and the free wheel.
 public class WheelTests
 {
-    static string Log(GameRun game) { return string.Join("\n", game.Server.Log); }
 
     [Fact]
     public void MoneyWheelSpinPaysAndABoughtSpinStaysUnpaid()
@@ -52,13 +51,13 @@ public class WheelTests
             if (hour == 12 || hour == 17 || hour == 21)
             {
                 game.See(game.Lang("WheelWorship_Title_CanGet"));
-                Assert.Contains("5032 ", Log(game));
+                Assert.Contains("5032 ", game.Log());
                 Assert.Equal(game.Server.Account("tester").Gold1, game.Get("AppPool.MData.Gold1"));
             }
             else
             {
                 game.See(game.Lang("WheelWorship_Title_NotTime"));
-                Assert.DoesNotContain("5032 ", Log(game));
+                Assert.DoesNotContain("5032 ", game.Log());
             }
         }
     }
@@ -73,9 +72,8 @@ public class WheelTests
             var player = game.Server.Account("tester");
             player.DiamondWheels = 101;
             game.Server.Push(6007, new { user = game.Server.User(player) }, player);
-            Assert.True(game.Until(() => (int)game.Get("WheelDataPool.zslNum") == 101 && (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme1")));
-            game.Run(0.5f);
-            game.Do("click UIRoot/LobbyUI/gridthemePage/themePageItem(Clone)/gridTheme/ThemeItem1/btnOpenTheme");
+            Assert.True(game.Until(() => (int)game.Get("WheelDataPool.zslNum") == 101));
+            game.OpenTheme(1);
             game.See("ThemeUI/btnMaxSpin");
             game.Do("click UIRoot/OneThemeUI/DiamondWheel");
             game.See("DiamondWheelUI/labLeftNum: label \"101\"");
@@ -94,7 +92,7 @@ public class WheelTests
             Assert.Equal(game.Server.Account("tester").Gold2, game.Get("AppPool.MData.Gold2"));
             game.Do("click UIRoot/DiamondWheelUI/btnSpin");
             game.See(game.Lang("Wheel_Error_NotNum"));
-            Assert.Matches("5028 [\\s\\S]*5030 .*\"count\":100[\\s\\S]*5029 ", Log(game));
+            Assert.Matches("5028 [\\s\\S]*5030 .*\"count\":100[\\s\\S]*5029 ", game.Log());
         }
     }
 
@@ -112,7 +110,7 @@ public class WheelTests
             game.See("FreeWheelUI/labLeftNum: label \"0\"", 10);
             Assert.Equal(game.Server.Account("tester").Gold1, game.Get("AppPool.MData.Gold1"));
             Assert.Equal(game.Server.Account("tester").Gold2, game.Get("AppPool.MData.Gold2"));
-            Assert.Contains("5034 ", Log(game));
+            Assert.Contains("5034 ", game.Log());
             game.Do("click UIRoot/FreeWheelUI/btnSpin");
             game.See(game.Lang("Wheel_Error_NotNum"));
         }
