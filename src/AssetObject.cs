@@ -18,6 +18,8 @@ public class AssetObject
     WWW _www;
     bool _started;
     bool _done;
+    bool _canRetry;
+    static bool _prompted;
 
     public AssetObject(string path, string assetName, Action<AssetObject> onLoaded, Action<AssetObject> onError = null, bool loadNow = true)
     {
@@ -58,6 +60,12 @@ public class AssetObject
         AssetBundle bundle = LoadAsset.GetBundle(path);
         if (bundle == null)
         {
+            if (!_prompted && Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
+            {
+                // 非WiFi网络下载前提示一次
+                _prompted = true;
+                AppPool.Dispatch("RESOURCE_PROMPTMESSAGE", AppPool.Lang.Res_Loading, (int)Application.internetReachability);
+            }
             _www = new WWW(LoadAsset.GetURL(path));
             AppPool.Dispatch("RESOURCE_DOWNLOADPROGRESSINFO", AppPool.Lang.Res_Loading, 0f);
             while (!_www.isDone)
@@ -66,6 +74,7 @@ public class AssetObject
                 yield return null;
             }
             error = _www.error;
+            _canRetry = !string.IsNullOrEmpty(error) && _www.responseHeaders.Count == 0;
             if (string.IsNullOrEmpty(error))
             {
                 bundle = _www.assetBundle;
@@ -107,7 +116,15 @@ public class AssetObject
         else
         {
             Debug.LogError("AssetObject " + path + ": " + error);
-            AppPool.Dispatch("RESOURCE_ERRORMESSAGE", error);
+            if (_canRetry)
+            {
+                // 网络错误或超时: 可重试
+                AppPool.Dispatch("RESOURCE_MESSAGE", AppPool.Lang.Res_LoadError);
+            }
+            else
+            {
+                AppPool.Dispatch("RESOURCE_ERRORMESSAGE", error);
+            }
         }
     }
 }

@@ -87,7 +87,8 @@ public class BonusGame_H_GameManager : MonoBehaviour
 	public void StartGame(float gameTime, int magnification, int lives)
 	{
 		GameTime = gameTime;
-		Magnification = magnification;
+		// a pick loses 0, 25 or 50 (five times game F's 5 and 10), so the pick is held on the same scale
+		Magnification = magnification * 5;
 		Lives = lives;
 	}
 	

@@ -26,6 +26,9 @@ public class LobbyController : AbsController {
 		if (WheelDataPool.LeftNum > 0 && lobbyFrame.Actived && !lobbyFrame.IsDisabled) {
 			wheelFrame.Active ();
 		}
+		if (WheelDataPool.FreeNum > 0 && lobbyFrame.Actived && !lobbyFrame.IsDisabled) {
+			wheelFreeFrame.Active ();
+		}
 		UpdateMoney ();
 		UpdateDiamond ();
 		if (lobbyFrame.Actived) {

@@ -38,6 +38,9 @@ public class LobbyFrame : BaseFrame {
 		if(!UIFrameUtil.GetFrame<HelperFrame>(FrameID.Helper).Actived &&WheelDataPool.LeftNum > 0){
 			UIFrameUtil.GetFrame<WheelFrame>(FrameID.Wheel).Active();
 		}
+		if(!UIFrameUtil.GetFrame<HelperFrame>(FrameID.Helper).Actived &&WheelDataPool.FreeNum > 0){
+			UIFrameUtil.GetFrame<FreeWheelFrame>(FrameID.FreeWheel).Active();
+		}
 		GoogleAnalyticsHelper.LogScreen("大廳");
 		setEmailState (null);
 		setVIPLevel (null);
@@ -166,6 +169,9 @@ public class LobbyFrame : BaseFrame {
 	}
 
 	public void UpdateBottonBill () {	// 显示底部banner
+		if (ui == null) {
+			return;
+		}
 		ui.bottonBillBar.gameObject.SetActive (false);
 		BottonBillData billDate = BillDataPool.GetBillLocationData (EBillLocation.LobbyBotton);
 		if (billDate != null) {

@@ -570,7 +570,7 @@ public class MaryGameFrame : BaseFrame
 
     public void ProcessBetAgainButtonEnabled()
     {
-        var _isEnabeld = MaryGameDataPool.AutoSpin <= 0 && MaryGameDataPool.RollResultWinMoney > 0 && !MaryGameDataPool.IsWinJS();
+        var _isEnabeld = MaryGameDataPool.AutoSpin <= 0 && MaryGameDataPool.heatFree == 0 && MaryGameDataPool.RollResultWinMoney > 0 && !MaryGameDataPool.IsWinJS();
         SetBetAgainButtonEnabled(_isEnabeld);
     }
 

@@ -105,7 +105,7 @@ public class ShopItemBuyFrame : BaseFrame
         SetLabelValue(ui.TitleLastName, AppPool.Lang.Shop_Title_LastName);
         SetLabelValue(ui.TitleEmail, AppPool.Lang.Shop_Title_Email);
         SetLabelValue(ui.TitleToggleRemember, AppPool.Lang.Shop_Title_Remember);
-        SetLabelValue(ui.TitleNote, AppPool.Lang.Shop_Title_Note1 + "\n" + AppPool.Lang.Shop_Title_Note2 + "\n" + AppPool.Lang.Shop_Title_Note1);
+        SetLabelValue(ui.TitleNote, AppPool.Lang.Shop_Title_Note1 + "\n" + AppPool.Lang.Shop_Title_Note2 + "\n" + AppPool.Lang.Shop_Title_Note3);
     }
 
 

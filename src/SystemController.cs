@@ -69,7 +69,12 @@ public class SystemController : AbsController
                 msg = AppPool.Lang.System_Error_LineClose;
                 break;
         }
+        offLine(msg, type == EScoketCloseType.BanAccount || type == EScoketCloseType.VersionUpdate);
+    }
 
+    // 断线提示: 登录中可重新登录, 已登录则显示断线框后返回登录
+    private void offLine(string msg, bool exit)
+    {
         if (!isLogined)
         {
             // 登录过程中断开: 提示后可重新登录
@@ -84,7 +89,7 @@ public class SystemController : AbsController
 
         Hashtable data = new Hashtable();
         data.Add("msg", msg);
-        data.Add("exit", type == EScoketCloseType.BanAccount || type == EScoketCloseType.VersionUpdate);
+        data.Add("exit", exit);
         UIFrameUtil.Active(FrameID.OffLine, data);
     }
 
@@ -96,8 +101,7 @@ public class SystemController : AbsController
 
     private void requestTimeOut(TriggerEventArgs args)
     {
-        MsgBox.Show(AppPool.Lang.System_Error_LineTimeOut);
-        AppPool.GetController<LoginController>().LoginFailure();
+        offLine(AppPool.Lang.System_Error_LineTimeOut, false);
     }
 
     /// <summary>

@@ -339,6 +339,8 @@ public class TopBarFrame : BaseFrame
     /// </summary>
     public void UpdateTopBill()
     {
+        if (ui == null)
+            return;
         ui.imgTopBill.gameObject.SetActive(false);
         BottonBillData billingData = BillDataPool.GetBillLocationData(EBillLocation.LobbyTop);
         if (billingData != null)

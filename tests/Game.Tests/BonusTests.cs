@@ -128,7 +128,7 @@ public class BonusTests
             Assert.Empty(scores);
             game.Do("click gameh(Clone)/UI/Sprite_10");
             Assert.Single(scores);
-            Assert.InRange(scores[0], 25, 175);
+            Assert.InRange(scores[0], 325, 475); // 100 + three picks of 25 on the balls' scale, less 0, 25 or 50 each
             Assert.Equal(scores[0], (int)game.Get("BonusGame_H_GameManager.Instance.nScore"));
             game.See("label_GameOver_Center: label \"Complete!\"");
         }
@@ -147,8 +147,11 @@ public class BonusTests
                 game.Run(1);
                 Assert.Null(Find(game, ball));
             }
-            Assert.Single(scores);
-            Assert.Contains(scores[0], new[] { 10, 35, 60, 85, 110, 135, 160 }); // 100 + three picks of 20, less 0, 25 or 50 each
+            // each pick's "+N%" label (a clone of Label_Add_Score) is what it added: 20 on the balls' scale, less 0, 25 or 50
+            int[] shown = System.Text.RegularExpressions.Regex.Matches(game.Screen(), @"Label_Add_Score\(Clone\): label ""\+(-?\d+)%""").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(3, shown.Length);
+            Assert.All(shown, n => Assert.Contains(n, new[] { 100, 75, 50 }));
+            Assert.Equal(new[] { 100 + shown.Sum() }, scores);
             game.See("label_GameOver_Center: label \"Complete!\"");
         }
     }
@@ -289,7 +292,10 @@ public class BonusTests
             game.Do("click " + Mary + "btnAuto");
             game.See(Mary + "goCrazy/btnCZ0: button", 20);
             ulong gold = (ulong)game.Get("AppPool.MData.Gold1");
-            Assert.True(game.Until(() => game.Sent(7002) == 4, 60), game.Screen());
+            // no Double Up between the free crazy spins
+            bool doubleUp = false;
+            Assert.True(game.Until(() => (doubleUp |= (int)game.Get("MaryGameDataPool.heatFree") > 0 && game.Screen().Contains(Mary + "btnBetAgain: button\n")) || game.Sent(7002) == 4, 60), game.Screen());
+            Assert.False(doubleUp);
             game.Until(() => !game.Screen().Contains("goCrazy/"), 20);
             Assert.DoesNotContain("goCrazy/", game.Screen());
             Assert.True((ulong)game.Get("AppPool.MData.Gold1") >= gold);

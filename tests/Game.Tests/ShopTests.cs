@@ -36,6 +36,7 @@ public class ShopTests
             Assert.Contains("ShopItem001/labOffPre: label \"20%\\nOFF\"", game.Screen());
             Redeem(game, "ShopItem001");
             game.See("ShopItemBuyUI/labGoodsName: label \"7-11 voucher 100\"");
+            Assert.Contains(Shown(game.Lang("Shop_Title_Note2") + "\n" + game.Lang("Shop_Title_Note3")) + "\"", game.Screen());
             game.Do("type UIRoot/ShopItemBuyUI/inputFirstName Ann");
             game.Do("type UIRoot/ShopItemBuyUI/inputLastName Lee");
             game.Do("type UIRoot/ShopItemBuyUI/inputEmail ann.example.com");

@@ -165,16 +165,19 @@ public class SlotTests
     }
 
     [Fact]
-    public void ARequestTimeOutShowsItsDialogAndTheLateResultIsNotShown()
+    public void ARequestTimeOutGoesOffLineAndBackToLoginWithoutTheLateResult()
     {
         using (var game = Enter(1))
         {
             game.Server.NextReels.Enqueue(LineOneWin);
             game.Do(Spin);
             game.Call("AppPool", "Dispatch", "HTTP_REQUEST_TIMEOUT", new object[0]);
-            game.See(game.Lang("System_Error_LineTimeOut"));
+            game.See("OffLineUI/labContent: label \"" + game.Lang("System_Error_LineTimeOut"));
             game.Run(6);
             Assert.Contains("UIRoot/ThemeUI/lblWinMoney: label \"0\"", game.Screen());
+            game.Do("click UIRoot/OffLineUI/btnOk");
+            game.See("LoginUI/btnOpenLogin");
+            game.SignIn("tester", "secret");
         }
     }
 

@@ -75,16 +75,19 @@ public class StartTests
     }
 
     [Fact]
-    public void FailedDownloadShowsTheErrorDialogThatQuits()
+    public void FailedDownloadOffersToTryAgain()
     {
         using (var game = new GameRun())
         {
             game.See("LoginUI/btnOpenLogin");
             game.Server.Stop();
             game.Do("click UIRoot/LoginUI/btnOpenReg");
-            game.See("DownloadErrorMsgBoxUI/lblInfoLabel");
-            game.Do("click UIRoot/DownloadErrorMsgBoxUI/btnQuitListener");
-            Assert.True(game.Until(() => game.Host.Quit));
+            game.See("DownloadMsgBoxUI/lblInfoLabel: label \"" + game.Lang("Res_LoadError"));
+            game.Type("PlayerHost").GetField("Server").SetValue(game.Host, game.Type("GameServer.Server").GetMethod("Start").Invoke(null, new object[] { game.Server.Port, game.Server.BundlesRoot }));
+            game.Do("click UIRoot/DownloadMsgBoxUI/btnTryListener");
+            game.See("LoginUI/btnOpenReg");
+            game.Do("click UIRoot/LoginUI/btnOpenReg");
+            game.See("RegisterUI/btnConfirm");
         }
     }
 

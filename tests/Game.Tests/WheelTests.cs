@@ -101,9 +101,8 @@ public class WheelTests
     {
         using (var game = new GameRun())
         {
-            game.Login();
-            // Nothing in the game opens the free wheel; the test opens it as a frame.
-            game.Call("UIFrameUtil", "Active", Enum.Parse(game.Type("FrameID"), "FreeWheel"));
+            // past the new-player guide, which the lobby shows first, a player with a free spin sees the free wheel open
+            game.Login(p => p.LeadProgress = 5UL);
             game.See("FreeWheelUI/goWhele/slot7/labAward");
             game.See("FreeWheelUI/labLeftNum: label \"1\"");
             game.Do("click UIRoot/FreeWheelUI/btnSpin");

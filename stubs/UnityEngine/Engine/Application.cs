@@ -11,7 +11,7 @@ namespace UnityEngine
         internal static int levelIndex = -1;
         public static int targetFrameRate = -1;
         public static bool runInBackground;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability;
 
         public static string loadedLevelName { get { return level; } }
         public static int loadedLevel { get { return levelIndex; } }
@@ -68,7 +68,8 @@ namespace UnityEngine
             levelIndex = -1;
             targetFrameRate = -1;
             runInBackground = false;
-            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            // the setting GAME_NETWORK=carrier puts the device on a carrier-data network
+            internetReachability = Environment.GetEnvironmentVariable("GAME_NETWORK") == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.ReachableViaLocalAreaNetwork;
         }
     }
 }
