@@ -30,7 +30,7 @@ namespace GameServer
         // Reels the next slot spins stop on (15 symbols, row by row) and cells the next Mary spins light (1-based).
         public readonly Queue<int[]> NextReels = new Queue<int[]>(), NextMary = new Queue<int[]>();
         // The themes (ThemeConfig ids), their jackpot pools and what a pool starts from after a win.
-        public int[] Themes = { 1, 2, 3, 4, 5, 6, 7, 8 };
+        public int[] Themes = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 };
         public readonly Dictionary<int, ulong> Pools = new Dictionary<int, ulong>();
         public ulong PoolBase = 1000000;
         // The Mary board (EMarySymbolType of cells 1..24), how often each cell lights, the odds per symbol type and the

@@ -116,6 +116,19 @@ public class PlayerHost
                     RunFor(0.1f, true);
                     foreach (KeyCode k in keys.Take(keys.Length - 1)) UnityHost.KeyUp(k);
                     break;
+                case "touch":
+                    // one finger at X, Y (down, or moved there); no point lifts it
+                    if (parts.Length < 3) UnityHost.SetTouches();
+                    else UnityHost.SetTouches(new Touch { position = new Vector2(float.Parse(parts[1]), float.Parse(parts[2])) });
+                    break;
+                case "pause":
+                    // the device puts the game in the background: no frames for SECONDS of real time
+                    UnityHost.Focus(false);
+                    UnityHost.Pause(true);
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(float.Parse(parts[1])));
+                    UnityHost.Pause(false);
+                    UnityHost.Focus(true);
+                    break;
                 case "wait": RunFor(float.Parse(parts[1]), true); return "";
                 case "quit": Quit = true; return "";
                 default: return "unknown command " + parts[0] + "\n";

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: builds the game's scenes, runs its frames and feeds it the commands typed on
-// standard input (screen, click, press, release, type, key, drag, wait, quit).
+// standard input (screen, click, press, release, type, key, drag, touch, pause, wait, quit).
 using System;
 using System.Collections.Concurrent;
 using System.Threading;

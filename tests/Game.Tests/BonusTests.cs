@@ -26,16 +26,9 @@ public class BonusTests
     // Puts one finger on the screen over the world point (no point: lifts it).
     static void Touch(GameRun game, dynamic world)
     {
-        Type touchType = game.Type("UnityEngine.Touch");
-        Array touches = Array.CreateInstance(touchType, world == null ? 0 : 1);
-        if (world != null)
-        {
-            dynamic screen = ((dynamic)game.Get("UnityEngine.Camera.main")).WorldToScreenPoint(world);
-            object touch = Activator.CreateInstance(touchType);
-            touchType.GetField("position").SetValue(touch, Activator.CreateInstance(game.Type("UnityEngine.Vector2"), (float)screen.x, (float)screen.y));
-            touches.SetValue(touch, 0);
-        }
-        game.Type("UnityEngine.UnityHost").GetMethod("SetTouches").Invoke(null, new object[] { touches });
+        if (world == null) { game.Do("touch"); return; }
+        dynamic screen = ((dynamic)game.Get("UnityEngine.Camera.main")).WorldToScreenPoint(world);
+        game.Do("touch " + (float)screen.x + " " + (float)screen.y);
     }
 
     static dynamic[] Tagged(GameRun game, string tag) { return ((Array)game.Call("UnityEngine.GameObject", "FindGameObjectsWithTag", tag)).Cast<dynamic>().ToArray(); }

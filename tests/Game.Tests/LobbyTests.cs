@@ -39,7 +39,7 @@ public class LobbyTests
             Assert.Contains(Tiles + "ThemeItem6/btnOpenTheme: button (disabled)", screen);
             Assert.Contains(Tiles + "ThemeItem8/goLock/labUnLockLevel: label \"?\"", screen);
             var dots = game.Find("UIRoot/LobbyUI/gridSwitchPage").transform;
-            Assert.Equal(3, (int)dots.childCount);
+            Assert.Equal(4, (int)dots.childCount);
             Assert.True((bool)dots.GetChild(0).Find("imgHighlight").gameObject.activeSelf);
             Assert.DoesNotContain("LobbyUI/btnLeft", screen);
             game.Do("click UIRoot/LobbyUI/btnRight");

@@ -101,10 +101,7 @@ public class StartTests
             game.Run(61);
             Assert.True(game.Until(() => game.Sent(6008) >= beats + 2), "beats " + game.Sent(6008));
             beats = game.Sent(6008);
-            game.Call("UnityEngine.UnityHost", "Pause", true);
-            game.Run(1);
-            game.Call("UnityEngine.UnityHost", "Pause", false);
-            game.Run(0.1f);
+            game.Do("pause 1");
             Assert.True(game.Until(() => game.Sent(6008) == beats + 1));
         }
     }
