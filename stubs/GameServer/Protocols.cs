@@ -282,7 +282,7 @@ namespace GameServer
                 case 5020:
                     return new Reply(1, new
                     {
-                        list = new[] { 0.99, 4.99, 9.99, 19.99 }.Select((usd, i) => new { USD = usd, bonus = i * 10, gold = (ulong)(usd * 100000), gift = (ulong)(i * 10000), zzl = i, zsl = i * 10, rotaryCount = i, activity = 0 }),
+                        list = new[] { 0.99, 4.99, 9.99, 19.99 }.Select((usd, i) => new { USD = usd, bonus = i * 10, gold = (ulong)Math.Round(usd * 100000), gift = (ulong)(i * 10000), zzl = i, zsl = i * 10, rotaryCount = i, activity = 0 }),
                         activity = new { name = "Limited pack", gold = 500000, etime = Now + 86400, lastCount = 1, limitCount = 1, zzlNum = 1 }
                     });
                 case 5021: return new Reply(1, new { gold = p.PiggyGold, heapBreak = p.HeapBreak });
@@ -341,7 +341,8 @@ namespace GameServer
                     if (card.Length == 0) return new Reply(104);
                     if (!ExchangeCodes.TryGetValue(card, out gift)) return new Reply(103);
                     if (!p.UsedCodes.Add(card)) return new Reply(105);
-                    p.Gold1 += (ulong)gift[0]; p.Gold2 += (ulong)gift[1];
+                    // The reward goes to the mailbox, as the game tells the player: an award mail taken in Mail.
+                    AddMail(p, 2, "Exchange code " + card + ": your reward.", (ulong)gift[0], (ulong)gift[1]);
                     return new Reply(1);
                 case 5602: return new Reply(1, new { telephone = "000-000", fax = "000-001", email = "service@localhost", description = "Customer service", appraisal = BaseUrl, fans = BaseUrl });
                 case 5004:

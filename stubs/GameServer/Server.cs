@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the version-check, platform and game HTTP endpoints, the WebSocket and the
 // asset files under Assets/Bundles, on loopback. Every POST path takes the envelope {protocol, action, time, data, sign}
 // and answers {protocol, code, msg, data} with data a JSON string; GET serves the asset files (unknown: empty body).
-// The socket also carries what the server pushes on its own and the operator's Kick, Ban, Maintenance and Notice.
+// The socket also carries what the server pushes on its own and the operator's commands (Command: kick, ban, mute,
+// maintenance, notice, reels), which the server run alone reads on standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -281,6 +282,56 @@ namespace GameServer
         }
 
         static object TipData(Tip t) { return new { id = t.Id, type = t.Type, content = t.Content, etime = t.End }; }
+
+        // Operator: runs one command line and answers a line (an unknown command or name answers "unknown ...", a
+        // malformed one "error, usage: ..."):
+        //   kick NAME, ban NAME, mute NAME, maintenance, notice TYPE TEXT (1 scrolls, 2 pops up),
+        //   reels S1 ... S15 (the next spin's symbols, row by row, as NextReels takes them).
+        public string Command(string line)
+        {
+            string[] words = (line ?? "").Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return "";
+            string verb = words[0].ToLowerInvariant();
+            Player p = null;
+            if (verb == "kick" || verb == "ban" || verb == "mute")
+            {
+                if (words.Length != 2) return "error, usage: " + verb + " NAME";
+                lock (this) p = Account(words[1]);
+                if (p == null) return "unknown player: " + words[1];
+            }
+            switch (verb)
+            {
+                case "kick":
+                    Kick(p);
+                    return "kicked " + p.Name;
+                case "ban":
+                    Ban(p);
+                    return "banned " + p.Name;
+                case "mute":
+                    lock (this) p.ChatBanned = true;
+                    return "muted " + p.Name;
+                case "maintenance":
+                    Maintenance();
+                    return "maintenance: the version check answers closed";
+                case "notice":
+                    int type;
+                    if (words.Length < 3 || !int.TryParse(words[1], out type) || type < 1 || type > 2) return "error, usage: notice TYPE TEXT (TYPE 1 scrolls, 2 pops up)";
+                    string text = line.Trim().Substring(words[0].Length).TrimStart();
+                    text = text.Substring(words[1].Length).Trim();
+                    Notice(text, type);
+                    return "notice " + type + ": " + text;
+                case "reels":
+                    int[] grid = new int[words.Length - 1];
+                    int[] known = PlainSymbols.Concat(new[] { Wild, Bonus, Scatter }).ToArray();
+                    bool valid = grid.Length == 15;
+                    for (int i = 0; valid && i < grid.Length; i++) valid = int.TryParse(words[i + 1], out grid[i]) && known.Contains(grid[i]);
+                    if (!valid)
+                        return "error, usage: reels S1 ... S15 (15 symbols " + string.Join(",", known) + ", row by row)";
+                    lock (this) NextReels.Enqueue(grid);
+                    return "next reels: " + string.Join(" ", grid);
+            }
+            return "unknown command: " + words[0];
+        }
 
         // Operator: kicks the player out of the game (6006 status 3).
         public void Kick(Player player)

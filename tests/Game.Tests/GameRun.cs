@@ -142,6 +142,15 @@ public static class GameRunExtras
     // The game object at a path as `screen` prints it (dynamic: activeSelf, transform...); fails when missing.
     public static dynamic Find(this GameRun game, string path) { return game.Host.Find(path); }
 
+    // Runs an operator command line on the server (as typed to the server run alone); fails on an unknown or
+    // malformed command.
+    public static string Command(this GameRun game, string line)
+    {
+        string answer = game.Server.Command(line);
+        Assert.True(!answer.StartsWith("error") && !answer.StartsWith("unknown"), line + ": " + answer);
+        return answer;
+    }
+
     // The server's log of requests, a line each.
     public static string Log(this GameRun game)
     {

@@ -135,7 +135,7 @@ public class LobbyTests
             game.Server.Push(6003, new { id = 5, type = 2, content = "", etime = Now + 3600,
                 info = new { roleName = "bob", point = 1, prize = 50000UL, goodsName = "" } });
             game.See(Shown(string.Format(game.Lang("Notice_Type2"), "bob", game.Call("ThemeDataPool", "GetThemeName", 1), "50,000")), 60);
-            game.Server.Notice("Big event tonight", 2);
+            game.Command("notice 2 Big event tonight");
             game.See("NoticeTipUI/labNotice: label \"Big event tonight\"");
             game.Do("click UIRoot/NoticeTipUI/btnClose");
             game.Run(0.5f);
@@ -180,7 +180,8 @@ public class LobbyTests
     {
         using (var game = new GameRun())
         {
-            game.Login(p => p.ChatBanned = true);
+            game.Login();
+            game.Command("mute tester");
             game.Do("click UIRoot/TopBarUI/btnChat");
             game.See("ChatUI/input");
             game.Do("type UIRoot/ChatUI/input hello");

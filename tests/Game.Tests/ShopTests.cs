@@ -92,7 +92,7 @@ public class ShopTests
             game.Do("click UIRoot/TopBarUI/btnAddMoney");
             game.See("buyMoneyItemPrefab(Clone)/labUsd: label \"US$0.99\"");
             string screen = game.See("BuyMoneyUI/labBtnActivityBuy: label \"" + string.Format(game.Lang("BuyMoney_Title_BuyLeftNum"), 1) + "\"");
-            Assert.Contains("buyMoneyItemPrefab(Clone)/labTotalMoney: label \"2,028,999\"", screen);
+            Assert.Contains("buyMoneyItemPrefab(Clone)/labTotalMoney: label \"2,029,000\"", screen);
             game.Do("click UIRoot/BuyMoneyUI/listGrid/buyMoneyItemPrefab(Clone)/btnBuy");
             game.Do("click UIRoot/BuyMoneyUI/btnActivityBuy");
             game.See("BuyMoneyUI/btnActivityBuy: button (disabled)");

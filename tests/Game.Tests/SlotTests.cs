@@ -28,6 +28,9 @@ public class SlotTests
 
     static ulong ServerGold(GameRun game) { return game.Server.Account("tester").Gold1; }
 
+    // The next spin's grid, by the operator's command.
+    static void Reels(GameRun game, int[] grid) { game.Command("reels " + string.Join(" ", grid)); }
+
     [Fact]
     public void EnteringAThemeShowsItsStakeAndLines()
     {
@@ -63,7 +66,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(LineOneWin);
+            Reels(game, LineOneWin);
             game.Do(Spin);
             Assert.Contains("UIRoot/ThemeUI/btnMaxSpin: button (disabled)", game.Screen());
             string screen = game.See("UIRoot/WinEffectUI/goNormalWinEff/labNormalWinEff: label \"2,000\"");
@@ -88,7 +91,7 @@ public class SlotTests
         {
             game.Do("click UIRoot/ThemeUI/btnLineSub");
             game.See("UIRoot/ThemeUI/lblLineNumber: label \"8\"");
-            game.Server.NextReels.Enqueue(NoWin);
+            Reels(game, NoWin);
             game.Do("click UIRoot/ThemeUI/btnMaxSpin");
             game.See("UIRoot/ThemeUI/lblLineNumber: label \"9\"");
             Assert.True(game.Until(() => game.Sent(5008) == 1));
@@ -101,7 +104,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            for (int i = 0; i < 5; i++) game.Server.NextReels.Enqueue(NoWin);
+            for (int i = 0; i < 5; i++) Reels(game, NoWin);
             game.Do("click UIRoot/ThemeUI/btnAtuoRoll");
             game.See(Shown(string.Format(game.Lang("Theme_StopNum"), 19)));
             Assert.True(game.Until(() => game.Sent(5008) >= 3, 30));
@@ -119,8 +122,8 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(new[] { 11, 3, 4, 5, 11, 7, 8, 1, 2, 3, 4, 5, 11, 7, 8 });
-            for (int i = 0; i < 5; i++) game.Server.NextReels.Enqueue(NoWin);
+            Reels(game, new[] { 11, 3, 4, 5, 11, 7, 8, 1, 2, 3, 4, 5, 11, 7, 8 });
+            for (int i = 0; i < 5; i++) Reels(game, NoWin);
             game.Do(Spin);
             game.See("UIRoot/OneThemeUI/goFreeNotice/lblFreeNotice: label \"5\"");
             ulong gold = (ulong)game.Get("AppPool.MData.Gold1");
@@ -141,7 +144,7 @@ public class SlotTests
             game.Do(Spin);
             game.See(string.Format(game.Lang("Error_Code"), 5008, 102));
             game.Server.MaxBet = 100000;
-            game.Server.NextReels.Enqueue(LineOneWin);
+            Reels(game, LineOneWin);
             game.Do(Spin);
             Assert.True(game.Until(() => game.Sent(5008) == 2));
             game.See("UIRoot/ThemeUI/lblWinMoney: label \"2,000\"");
@@ -169,7 +172,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(LineOneWin);
+            Reels(game, LineOneWin);
             game.Do(Spin);
             game.Call("AppPool", "Dispatch", "HTTP_REQUEST_TIMEOUT", new object[0]);
             game.See("OffLineUI/labContent: label \"" + game.Lang("System_Error_LineTimeOut"));
@@ -186,7 +189,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(new[] { 2, 3, 4, 5, 6, 3, 3, 3, 3, 3, 3, 4, 5, 6, 7 });
+            Reels(game, new[] { 2, 3, 4, 5, 6, 3, 3, 3, 3, 3, 3, 4, 5, 6, 7 });
             game.Do(Spin);
             string screen = game.See("UIRoot/WinEffectUI/goWinEff/labWinEffMoney: label \"6,000\"");
             Assert.Contains("goWinEff/btnGrid/btnWinEffectAgain", screen);
@@ -197,7 +200,7 @@ public class SlotTests
             Assert.DoesNotContain("UIRoot/ThemeUI/btnMaxSpin: button (disabled)", game.Screen());
             Assert.DoesNotContain("labWinEffMoney", game.Screen());
 
-            game.Server.NextReels.Enqueue(new[] { 2, 3, 4, 5, 6, 9, 9, 9, 9, 9, 3, 4, 5, 6, 7 });
+            Reels(game, new[] { 2, 3, 4, 5, 6, 9, 9, 9, 9, 9, 3, 4, 5, 6, 7 });
             game.Do(Spin);
             Assert.True(game.Until(() => (ulong)game.Get("ThemeDataPool.betOtherInfo.prizeTotal") > 40000));
             ulong jackpot = (ulong)game.Get("ThemeDataPool.betOtherInfo.prizeTotal");
@@ -211,7 +214,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(LineOneWin);
+            Reels(game, LineOneWin);
             game.Do(Spin);
             game.See("UIRoot/ThemeUI/lblWinMoney: label \"2,000\"");
             game.Run(0.5f);
@@ -236,7 +239,7 @@ public class SlotTests
     {
         using (var game = Enter(5))
         {
-            game.Server.NextReels.Enqueue(ThreeBonus);
+            Reels(game, ThreeBonus);
             game.Do(Spin);
             game.See("UIRoot/SmallGameUI/gameBody/labAutoOpen", 30);
             Assert.Equal(1, game.Sent(5015));
@@ -268,7 +271,7 @@ public class SlotTests
     {
         using (var game = Enter(1))
         {
-            game.Server.NextReels.Enqueue(ThreeBonus);
+            Reels(game, ThreeBonus);
             game.Do(Spin);
             Assert.True(game.Until(() => game.Screen().Contains("gamea(Clone)"), 30));
             Assert.DoesNotContain("UIRoot/ThemeUI", game.Screen());
@@ -416,7 +419,7 @@ public class SlotTests
             game.See("UIRoot/ThemeActivityChallengeUI/zone1/btnChallenge");
             game.Do("click UIRoot/ThemeActivityChallengeUI/zone1/btnChallenge");
             game.See("UIRoot/ThemeUI/lblTotalAmount");
-            game.Server.NextReels.Enqueue(LineOneWin);
+            Reels(game, LineOneWin);
             game.Do(Spin);
             game.Run(6);
             game.Do("click UIRoot/ThemeActivityRankUI/btnLookRank");

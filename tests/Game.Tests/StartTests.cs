@@ -112,12 +112,12 @@ public class StartTests
         using (var game = new GameRun())
         {
             game.Login();
-            game.Server.Kick(game.Server.Account("tester"));
+            game.Command("kick tester");
             game.See(game.Lang("System_Error_LineKill"));
             game.Do("click UIRoot/OffLineUI/btnOk");
             game.See("LoginUI/btnOpenLogin");
             game.SignIn("tester", "secret");
-            game.Server.Ban(game.Server.Account("tester"));
+            game.Command("ban tester");
             game.See(game.Lang("System_BanAccount"));
             game.Do("click UIRoot/OffLineUI/btnOk");
             Assert.True(game.Until(() => game.Host.Quit));
@@ -125,7 +125,7 @@ public class StartTests
         using (var game = new GameRun())
         {
             game.Login();
-            game.Server.Maintenance();
+            game.Command("maintenance");
             game.See(game.Lang("System_VersionUpdate"));
             game.Run(11);
             Assert.True(game.Until(() => game.Host.Quit));
