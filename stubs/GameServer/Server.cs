@@ -316,8 +316,7 @@ namespace GameServer
                 case "notice":
                     int type;
                     if (words.Length < 3 || !int.TryParse(words[1], out type) || type < 1 || type > 2) return "error, usage: notice TYPE TEXT (TYPE 1 scrolls, 2 pops up)";
-                    string text = line.Trim().Substring(words[0].Length).TrimStart();
-                    text = text.Substring(words[1].Length).Trim();
+                    string text = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries)[2];
                     Notice(text, type);
                     return "notice " + type + ": " + text;
                 case "reels":
