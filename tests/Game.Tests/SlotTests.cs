@@ -342,7 +342,7 @@ public class SlotTests
             {
                 int id = (int)game.Get("ThemeSkinDataPool._currLoadingId");
                 if (id != -1 && (loading.Count == 0 || loading.Last() != id)) loading.Add(id);
-                return new[] { "Themes/Theme1", "Themes/Theme2", "UI/MaryGame/MaryGameUI", "Themes/Theme4", "Themes/Theme5" }
+                return new[] { "Themes/Theme1", "Themes/Theme2", "UI/MaryGame/MaryGameUI", "Themes/Theme4", "Themes/Theme5", "Themes/Theme7", "Themes/Theme9", "Themes/Theme10", "Themes/Theme11" }
                     .All(p => (bool)game.Call("LoadAsset", "IsCached", p));
             }));
             Assert.Equal(loading.OrderBy(i => i).Distinct(), loading);
