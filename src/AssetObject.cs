@@ -18,7 +18,6 @@ public class AssetObject
     WWW _www;
     bool _started;
     bool _done;
-    bool _canRetry;
     static bool _prompted;
 
     public AssetObject(string path, string assetName, Action<AssetObject> onLoaded, Action<AssetObject> onError = null, bool loadNow = true)
@@ -58,6 +57,7 @@ public class AssetObject
     IEnumerator load()
     {
         AssetBundle bundle = LoadAsset.GetBundle(path);
+        bool canRetry = false;
         if (bundle == null)
         {
             if (!_prompted && Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
@@ -74,7 +74,7 @@ public class AssetObject
                 yield return null;
             }
             error = _www.error;
-            _canRetry = !string.IsNullOrEmpty(error) && _www.responseHeaders.Count == 0;
+            canRetry = !string.IsNullOrEmpty(error) && _www.responseHeaders.Count == 0;
             if (string.IsNullOrEmpty(error))
             {
                 bundle = _www.assetBundle;
@@ -116,7 +116,7 @@ public class AssetObject
         else
         {
             Debug.LogError("AssetObject " + path + ": " + error);
-            if (_canRetry)
+            if (canRetry)
             {
                 // 网络错误或超时: 可重试
                 AppPool.Dispatch("RESOURCE_MESSAGE", AppPool.Lang.Res_LoadError);

@@ -23,11 +23,9 @@ public class LobbyController : AbsController {
 	}
 
 	public void LoginUpdate () {
-		if (WheelDataPool.LeftNum > 0 && lobbyFrame.Actived && !lobbyFrame.IsDisabled) {
-			wheelFrame.Active ();
-		}
-		if (WheelDataPool.FreeNum > 0 && lobbyFrame.Actived && !lobbyFrame.IsDisabled) {
-			wheelFreeFrame.Active ();
+		if (lobbyFrame.Actived && !lobbyFrame.IsDisabled) {
+			if (WheelDataPool.LeftNum > 0) wheelFrame.Active ();
+			if (WheelDataPool.FreeNum > 0) wheelFreeFrame.Active ();
 		}
 		UpdateMoney ();
 		UpdateDiamond ();

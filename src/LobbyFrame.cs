@@ -35,11 +35,9 @@ public class LobbyFrame : BaseFrame {
 		InitData ();
 		ui.btnLeft.gameObject.SetActive (false);
 		AppPool.GetController<SystemController>().ShowHelp (4);
-		if(!UIFrameUtil.GetFrame<HelperFrame>(FrameID.Helper).Actived &&WheelDataPool.LeftNum > 0){
-			UIFrameUtil.GetFrame<WheelFrame>(FrameID.Wheel).Active();
-		}
-		if(!UIFrameUtil.GetFrame<HelperFrame>(FrameID.Helper).Actived &&WheelDataPool.FreeNum > 0){
-			UIFrameUtil.GetFrame<FreeWheelFrame>(FrameID.FreeWheel).Active();
+		if(!UIFrameUtil.GetFrame<HelperFrame>(FrameID.Helper).Actived){
+			if(WheelDataPool.LeftNum > 0) UIFrameUtil.GetFrame<WheelFrame>(FrameID.Wheel).Active();
+			if(WheelDataPool.FreeNum > 0) UIFrameUtil.GetFrame<FreeWheelFrame>(FrameID.FreeWheel).Active();
 		}
 		GoogleAnalyticsHelper.LogScreen("大廳");
 		setEmailState (null);

@@ -13,7 +13,7 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
         readonly Task<KeyValuePair<byte[], string>> task;
         readonly string urlText;
-        bool done, answered;
+        bool done;
         byte[] data;
         string err;
         Texture2D tex;
@@ -53,7 +53,6 @@ namespace UnityEngine
                 {
                     data = task.Result.Key ?? new byte[0];
                     err = task.Result.Value;
-                    answered = task.Result.Key != null;
                     done = true;
                 }
                 return done;
@@ -63,7 +62,7 @@ namespace UnityEngine
         public float uploadProgress { get { return isDone ? 1 : 0; } }
         public string error { get { return isDone ? err : null; } }
         // the server's status line when it answered; none after a network error or a time-out
-        public Dictionary<string, string> responseHeaders { get { return isDone && answered ? new Dictionary<string, string> { { "STATUS", "HTTP/1.1 " + (err ?? "200 OK") } } : new Dictionary<string, string>(); } }
+        public Dictionary<string, string> responseHeaders { get { return isDone && task.Result.Key != null ? new Dictionary<string, string> { { "STATUS", "HTTP/1.1 " + (err ?? "200 OK") } } : new Dictionary<string, string>(); } }
         public byte[] bytes { get { return isDone ? data : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public int bytesDownloaded { get { return bytes.Length; } }
