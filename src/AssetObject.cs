@@ -66,6 +66,8 @@ public class AssetObject
                 _prompted = true;
                 AppPool.Dispatch("RESOURCE_PROMPTMESSAGE", AppPool.Lang.Res_Loading, (int)Application.internetReachability);
             }
+            // 提示确认前不下载
+            while (_prompted && UIFrameUtil.GetFrame<DownloadPromptFrame>(FrameID.DownloadPrompt).Actived) yield return null;
             _www = new WWW(LoadAsset.GetURL(path));
             AppPool.Dispatch("RESOURCE_DOWNLOADPROGRESSINFO", AppPool.Lang.Res_Loading, 0f);
             while (!_www.isDone)

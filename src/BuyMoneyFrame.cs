@@ -109,7 +109,7 @@ public class BuyMoneyFrame : BaseFrame
             BuyMoneyDataPool.lastPayIsActivity = true;
             vp_Timer.In(10f, () =>
             {
-                this.RefreshActivity();
+                if (this.ui) this.RefreshActivity();
             });
         };
     }

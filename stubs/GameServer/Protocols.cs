@@ -223,7 +223,7 @@ namespace GameServer
                     // The card game pays the spin's total bet x the cards' multiples, a bonus mini-game its score.
                     if (p.BonusBn == 0) return new Reply(104);
                     float score = (float?)req["score"] ?? 0;
-                    ulong award = score > 0 ? (ulong)(p.LastBet * Math.Min(score, 100f)) : p.LastBet * (ulong)(p.Multiples ?? new int[0]).Sum();
+                    ulong award = score > 0 ? p.LastBet * (ulong)Math.Round(Math.Min(score, 100f) * 100) / 100 : p.LastBet * (ulong)(p.Multiples ?? new int[0]).Sum();
                     p.BonusBn = 0; p.Multiples = null;
                     p.Gold1 += award; p.Integral += award;
                     if (p.ContestKey != null && Running(p.Theme) != null) p.ContestScore += award;

@@ -63,18 +63,29 @@ public class PlayerHost
         return UnityHost.RunUntil(condition, seconds);
     }
 
-    // The active objects that show something, as "path: what", and what OnGUI drew.
+    // The active objects that show something, as "path: what", the others a touch or click can hit
+    // (an enabled collider) as "path: target X,Y" at their screen point, and what OnGUI drew.
     public string Screen()
     {
         var text = new StringBuilder();
+        // the scene's own main camera (Camera.main would make a blank one; GetComponents grows nothing on a blank object)
+        Camera cam = GameObject.FindGameObjectsWithTag("MainCamera").SelectMany(g => g.GetComponents<Camera>()).FirstOrDefault(c => c.enabled);
         foreach (GameObject go in UnityHost.AllObjects())
         {
             if (go == null || !go.activeInHierarchy) continue;
-            string what = NGUIHost.Describe(go);
+            string what = NGUIHost.Describe(go) ?? Target(go, cam);
             if (what != null) text.Append(UnityHost.PathOf(go)).Append(": ").Append(what).Append('\n');
         }
         foreach (string line in UnityHost.GuiLines) text.Append("gui: ").Append(line).Append('\n');
         return text.ToString();
+    }
+
+    static string Target(GameObject go, Camera cam)
+    {
+        Collider c = go.GetComponents<Collider>().FirstOrDefault(k => k.enabled);
+        if (c == null) return null;
+        Vector3 p = cam != null ? cam.WorldToScreenPoint(c.bounds.center) : c.bounds.center;
+        return "target " + Math.Round(p.x) + "," + Math.Round(p.y);
     }
 
     public GameObject Find(string path)

@@ -158,6 +158,17 @@ public static class GameRunExtras
         lock (log) return string.Join("\n", log);
     }
 
+    // What the program writes on the console while the steps run.
+    public static string Console(Action steps)
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        var output = new StringWriter();
+        System.Console.SetOut(output);
+        try { steps(); }
+        finally { System.Console.SetOut(console); }
+        return output.ToString();
+    }
+
     // A text as `screen` prints it (line breaks escaped).
     public static string Shown(object text) { return text.ToString().Replace("\n", "\\n"); }
 

@@ -22,17 +22,12 @@ public class LobbyTests
         using (var game = new GameRun())
         {
             // the lobby entered in real time, as the player runs: its answers may come while its screen still loads
-            System.IO.TextWriter console = Console.Out;
-            var output = new System.IO.StringWriter();
-            Console.SetOut(output);
-            try
+            Assert.DoesNotContain("Exception", Console(() =>
             {
                 game.See("LoginUI/btnFBLogin");
                 game.Do("click UIRoot/LoginUI/btnFBLogin");
                 game.Host.RunFor(8f, true);
-            }
-            finally { Console.SetOut(console); }
-            Assert.DoesNotContain("Exception", output.ToString());
+            }));
             string screen = game.Screen();
             Assert.Contains(Tiles + "ThemeItem1/btnOpenTheme: button\n", screen);
             Assert.Contains(Tiles + "ThemeItem6/goLock/labUnLockLevel: label \"5\"", screen);

@@ -98,6 +98,13 @@ public class ShopTests
             game.See("BuyMoneyUI/btnActivityBuy: button (disabled)");
             game.Run(11);
             game.See("BuyMoneyUI/btnActivityBuy: button\n");
+            // the offer tapped and the window closed before its 10 s refresh
+            Assert.DoesNotContain("Exception", Console(() =>
+            {
+                game.Do("click UIRoot/BuyMoneyUI/btnActivityBuy");
+                game.Do("click UIRoot/BuyMoneyUI/btnClose");
+                game.Run(11);
+            }));
             Assert.Equal(100000UL, game.Get("AppPool.MData.Gold1"));
             Assert.Equal(100000UL, game.Server.Account("tester").Gold1);
         }

@@ -275,13 +275,13 @@ public class SlotTests
             game.Do(Spin);
             Assert.True(game.Until(() => game.Screen().Contains("gamea(Clone)"), 30));
             Assert.DoesNotContain("UIRoot/ThemeUI", game.Screen());
-            ((dynamic)game.Get("BonusGame_Mgr.Instance")).EndGame(150);
-            string screen = game.See("UIRoot/SmallGameClosingUI/labMutl: label \"150%\"");
-            Assert.Contains("UIRoot/SmallGameClosingUI/labGetMoney: label \"1,350\"", screen);
+            ulong before = ServerGold(game);
+            ((dynamic)game.Get("BonusGame_Mgr.Instance")).EndGame(105);
+            string screen = game.See("UIRoot/SmallGameClosingUI/labMutl: label \"105%\"");
+            Assert.Contains("UIRoot/SmallGameClosingUI/labGetMoney: label \"945\"", screen);
             Assert.DoesNotContain("gamea(Clone)", screen);
             Assert.True(game.Until(() => game.Sent(5016) == 1));
-            Assert.Contains("\"score\":1.5", ((string[])game.Server.Log.ToArray()).Last(l => l.StartsWith("5016")));
-            Assert.True(game.Until(() => ServerGold(game) == (ulong)game.Get("AppPool.MData.Gold1")));
+            Assert.True(game.Until(() => ServerGold(game) == before + 945 && ServerGold(game) == (ulong)game.Get("AppPool.MData.Gold1")));
             game.Run(7);
             Assert.DoesNotContain("SmallGameClosingUI", game.Screen());
             Assert.DoesNotContain("UIRoot/ThemeUI/btnMaxSpin: button (disabled)", game.Screen());

@@ -89,6 +89,16 @@ public class StartTests
             game.Do("click UIRoot/LoginUI/btnOpenReg");
             game.See("RegisterUI/btnConfirm");
         }
+        // on a carrier-data network nothing is fetched until the prompt's OK
+        using (var game = new GameRun(before: g => g.Type("UnityEngine.Application").GetField("internetReachability").SetValue(null, Enum.ToObject(g.Type("UnityEngine.NetworkReachability"), 1))))
+        {
+            game.See("DownloadPromptUI/lblInfoLabel");
+            game.Run(3);
+            Assert.DoesNotContain("LoginUI", game.Screen());
+            Assert.False((bool)game.Call("LoadAsset", "IsCached", "UI/Login/LoginUI"));
+            game.Do("click UIRoot/DownloadPromptUI/btnOkListener");
+            game.See("LoginUI/btnOpenLogin");
+        }
     }
 
     [Fact]
