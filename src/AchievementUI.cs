@@ -28,6 +28,10 @@ public class AchievementUI : BaseUIContent
 
 	public override void Refresh()
 	{
+		foreach (AchieveTypeItem type in _listTypeItem.Values) 
+		{
+			DestroyImmediate(type.gameObject);
+		}
 		_listTypeItem.Clear();
 		foreach (AchievementType AcType in AchievementDataPool.typeList) 
 		{

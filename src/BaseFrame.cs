@@ -161,6 +161,10 @@ public class BaseFrame : IFrame
                     loadComplete(UnityEngine.Object.Instantiate(assobj.asset) as GameObject);
                 }, null, true);
             }
+            else
+            {
+                loadComplete(UnityEngine.Object.Instantiate(Resources.Load(reqPath)) as GameObject);
+            }
         } else {  //Resources.Load
             // The Resources path loads and instantiates at once, so loadComplete runs before Load
             // returns.
@@ -169,20 +173,25 @@ public class BaseFrame : IFrame
     }
 
     private void loadComplete(GameObject go) {
-        // Only a non-null object clears reqPath and is attached.
-        if (go)
+        // Only a non-null object clears reqPath and is attached; one that ends after the screen
+        // already holds an object (a load started again by DeActive and Active) is destroyed.
+        if (go && frameObj)
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+        else if (go)
         {
             reqPath = string.Empty;
             frameObj = go;
             MainUIWidget.UI.AttachUIObj(frameObj);
-            // Init runs on every load; InitOnce runs only on the first load since creation or the
-            // last Release.
-            Init();
+            // InitOnce runs only on the first load since creation or the last Release, before
+            // Init, which runs on every load.
             if (!firstLoad)
             {
                 firstLoad = true;
                 InitOnce();
             }
+            Init();
         }
     }
    

@@ -40,7 +40,7 @@ public class BonusGame_2_MainCameraControl : MonoBehaviour {
 				y *= Magnitude * damper;
 				// Places the camera at a random x and y within ±Magnitude × damper and keeps the
 				// saved z.
-				Camera.main.transform.position = new Vector3(x, y, v3OrgPosition.z);
+				Camera.main.transform.position = new Vector3(v3OrgPosition.x + x, v3OrgPosition.y + y, v3OrgPosition.z);
 			}
 			else
 			{

@@ -190,7 +190,7 @@ public class BonusGame_C_GameManager : MonoBehaviour
             bGameStart = true;
         }
 
-        if (bGameStart)
+        if (bGameStart && !bEndGame)
         {
             if (fCountdown < GameTime)
             {

@@ -182,7 +182,7 @@ public class BonusGame_Dessert_GameManager : MonoBehaviour {
 		
 		bGameStart = true;
 		
-		if(bGameStart)
+		if(bGameStart && !bEndGame)
 		{
 			if(fCountdown < GameTime)
 			{

@@ -211,7 +211,7 @@ public class BonusGame_E_GameManager : MonoBehaviour
 		// Set start
 		bGameStart = true;
 
-		if(bGameStart)
+		if(bGameStart && !bEndGame)
 		{
 			if(fCountdown < GameTime)
 				fCountdown += Time.deltaTime;

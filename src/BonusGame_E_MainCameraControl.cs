@@ -68,7 +68,7 @@ public class BonusGame_E_MainCameraControl : MonoBehaviour
 				x *= Magnitude * damper;
 				y *= Magnitude * damper;
 				
-				Camera.main.transform.position = new Vector3(x, y, v3OrgPosition.z);
+				Camera.main.transform.position = new Vector3(v3OrgPosition.x + x, v3OrgPosition.y + y, v3OrgPosition.z);
 			}
 			else
 			{

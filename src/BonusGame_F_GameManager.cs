@@ -195,7 +195,7 @@ public class BonusGame_F_GameManager : MonoBehaviour
 		// Set start
 		bGameStart = true;
 		
-		if(bGameStart)
+		if(bGameStart && !bEndGame)
 		{
 			// Check is Game over
 			if(fCountdown < GameTime)

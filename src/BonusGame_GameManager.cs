@@ -217,7 +217,7 @@ public class BonusGame_GameManager : MonoBehaviour
 
         bGameStart = true;
 
-        if (bGameStart)
+        if (bGameStart && !bGameOver)
         {
             if (fCountdown < GameTime)
             {

@@ -42,7 +42,7 @@ public class BonusGame_MainCameraControl : MonoBehaviour
                 float y = Random.value * 2.0f - 1.0f;
                 x *= Magnitude * damper;
                 y *= Magnitude * damper;
-                Camera.main.transform.position = new Vector3(x, y, v3OrgPosition.z);
+                Camera.main.transform.position = new Vector3(v3OrgPosition.x + x, v3OrgPosition.y + y, v3OrgPosition.z);
             }
             else
             {

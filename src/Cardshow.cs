@@ -22,7 +22,7 @@ public class Cardshow : MonoBehaviour {
 		if (nType == 0) {
 			spriteMain.spriteName = "P2";
 		}
-		if (spriteMain) {
+		else if (spriteMain) {
 			// The face sprite name is the type number itself, so the atlas needs sprites named 1
 			// to 12.
 			spriteMain.spriteName = "" + nType;

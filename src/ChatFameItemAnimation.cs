@@ -51,6 +51,7 @@ public class ChatFameItemAnimation : MonoBehaviour {
     }
 
     void OnEnable() {
+        StopAllCoroutines();
         StartCoroutine(SetSpriteImg());
     }
 

@@ -166,8 +166,8 @@ public class ChatImageTextLable : MonoBehaviour {
                 spriteImg.spriteName = text;
                 imgObj.transform.localPosition = new Vector3((float)(x - FillBlankWidth / 2), (float)(-lineNum * oneTextHeigh - ShowHeight / 2), 0);
                 ChatFameItemAnimation insetImgAnimation = imgObj.AddComponent<ChatFameItemAnimation>();
-                insetImgAnimation.oneImgHeight = ImageWidth;
-                insetImgAnimation.oneImgWidth = ImageHeight;
+                insetImgAnimation.oneImgHeight = ImageHeight;
+                insetImgAnimation.oneImgWidth = ImageWidth;
                 insetImgAnimation.showHeight = ShowHeight;
                 insetImgAnimation.showWidth = ShowWidth;
                 if (!listImgLine.ContainsKey(lineNum)) {
@@ -237,7 +237,7 @@ public class ChatImageTextLable : MonoBehaviour {
         else {
             str = str.TrimEnd(new char[]{'\n'});
         }
-        str = r0.Replace(str, FillBlank);
+        str = r0.Replace(str, mc => faceAtlas.GetSprite(getFaceName(mc.Value)) != null ? FillBlank : mc.Value);
         thisLab.text = str;
         return string.Empty;
     }

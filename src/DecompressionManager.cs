@@ -12,8 +12,8 @@ public class DecompressionManager
     internal void DeCompress(LoaderObject resObj)
     {
         DecompressionTask task = new DecompressionTask(resObj, Loader.Root, this);
-        task.StartDecompress();
         _taskList.Add(task);
+        task.StartDecompress();
     }
 
     internal void OnDecompressed(DecompressionTask task, UnityEngine.Object asset)

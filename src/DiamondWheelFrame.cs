@@ -162,8 +162,10 @@ public class DiamondWheelFrame : BaseFrame
 			}
 		}
 		
-          if (index == -1) // 这个意思没有抽中
-          {          	
+          if (index == -1) // 没找到对应的值
+          {
+          	mySequence.Clear();// 停下转动
+          	wheelComplete(money, wheelNum);
           	return;
           }
 	  

@@ -40,15 +40,15 @@ public class FBFriendFrame : BaseFrame {
         if (FB.IsInitialized && FB.IsLoggedIn)
         {
             base.Active();
+            AppPool.GetController<LobbyController>().IsShowLobbyEffect(false);
         }
-        AppPool.GetController<LobbyController>().IsShowLobbyEffect(false);
     }
 
     public override void DeActive()
     {
         if (ui != null)
         {
-            ui.tpFBFriend.AddOnFinished(() =>
+            ui.tpFBFriend.SetOnFinished(() =>
             {
                 AppPool.RemoveListener("FBEvent_UpdateFriend", UpdateFriendList);
                 _pageIndex = 0;

@@ -89,7 +89,15 @@ public class FBFriendItem : MonoBehaviour {
     protected void Callback(FBResult result)
     {
         Debug.Log(result);
+        if (string.IsNullOrEmpty(result.Text))
+        {
+            return;
+        }
         LitJson.JsonData resultJson = LitJson.JsonMapper.ToObject(result.Text);
+        if (!resultJson.ContainsKey("to"))
+        {
+            return;
+        }
         LitJson.JsonData toJson = resultJson["to"];
         if (toJson.IsArray)
         {
@@ -105,8 +113,12 @@ public class FBFriendItem : MonoBehaviour {
         WWW www = new WWW(_data.faceUrl);
         yield return www;
 
-        _data.faceTexture = www.texture;
-        SetFace();
+        if (string.IsNullOrEmpty(www.error))
+        {
+            _data.faceTexture = www.texture;
+            SetFace();
+        }
+        www.Dispose();
     }
 
 }

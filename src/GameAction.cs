@@ -27,8 +27,6 @@ public sealed class GameAction
         _gameSocket.Trigger.AddListener("OnConnectFailure", arg => AppPool.Dispatch("OnConnectFailure", arg.Data), true);
 
         _gameSocket.Trigger.AddListener("OnDisconnect", arg => AppPool.Dispatch("OnDisconnect", arg.Data), true);
-
-        _gameSocket.Trigger.AddListener("OnDisconnect", arg => AppPool.Dispatch("OnDisconnect", arg.Data), true);
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ public class GuessIcon : MonoBehaviour
             lblMultiple.text = mult.ToString();
             lblMultiple.gameObject.SetActive(true);
             SymbolType[] arrTemp = AppSettings.DicSmallGameMultiple[Mathf.Clamp(mult,1,5)];
-            imgGuessIcon.mainTexture = ThemeResources.GetSymbol(arrTemp[UnityEngine.Random.Range(0,arrTemp.Length-1)]);
+            imgGuessIcon.mainTexture = ThemeResources.GetSymbol(arrTemp[UnityEngine.Random.Range(0,arrTemp.Length)]);
             imgGuessIcon.gameObject.SetActive(true);
         });
         seq.Append(HOTween.To(this.gameObject.transform,0.25f,new TweenParms().Prop("rotation",(Vector3.zero)).Ease(EaseType.Linear).Delay(0.25f)));

@@ -46,14 +46,14 @@ public class HeartBeatMgr : MonoBehaviour
         isFocus = true;
     }
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool pause)
     {
-        if (!isPause)
+        if (pause)
         {
             pauseTime = DateTime.Now;
             isPause = true;
         }
-        else
+        else if (isPause)
         {
             isPause = false;
 
@@ -79,9 +79,9 @@ public class HeartBeatMgr : MonoBehaviour
     //是否聚焦
     bool isFocus = true;
 
-    void OnApplicationFocus()
+    void OnApplicationFocus(bool focus)
     {
-        if (isFocus)
+        if (!focus)
         {
             AudioHelper.AudioToggle(false);
             isFocus = false;

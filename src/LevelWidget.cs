@@ -92,7 +92,7 @@ public abstract class LevelWidget : BaseWidget
                 LoaderLevelHelper.LoadAsync(LevelHelper.LoadingLevel);
                 break;
             case LoadType.AssetBundle:
-                LoaderLevelHelper.LoadFromAssetAsync(GameSettings.AssetURL + "minigame/gamea", "gamea");
+                LoaderLevelHelper.LoadFromAssetAsync(GameSettings.AssetURL + LevelHelper.LoadingChildPath + LevelHelper.LoadingLevel, LevelHelper.LoadingLevel);
                 break;
         }
     }

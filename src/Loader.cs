@@ -274,7 +274,7 @@ public static class Loader
             case LoadObjectType.Text:
                 if (resObj.IsBuildIn)
                 {
-                    resObj.ResText = ((TextAsset)task.Asset).text;
+                    resObj.ResText = task.Asset != null ? ((TextAsset)task.Asset).text : string.Empty;
                 }
                 else
                 {
@@ -294,7 +294,7 @@ public static class Loader
             case LoadObjectType.Bytes:
                 if (resObj.IsBuildIn)
                 {
-                    resObj.ResBytes = ((TextAsset)task.Asset).bytes;
+                    resObj.ResBytes = task.Asset != null ? ((TextAsset)task.Asset).bytes : new byte[0];
                 }
                 else
                 {

@@ -28,7 +28,7 @@ public static class LoaderLevelHelper
 					{
 						return false;
 					}
-					if (LoaderLevelHelper._www.isDone && LoaderLevelHelper._www.progress >= 0.9f)
+					if (LoaderLevelHelper._www.isDone && LoaderLevelHelper._asyncLevel != null && LoaderLevelHelper._asyncLevel.progress >= 0.9f)
 					{
 						return true;
 					}
@@ -42,13 +42,13 @@ public static class LoaderLevelHelper
 	{
 		get
 		{
-			if(LoaderLevelHelper._www != null)
-			{
-				return LoaderLevelHelper._www.progress;
-			}
 			if (LoaderLevelHelper._asyncLevel != null)
 			{
 				return LoaderLevelHelper._asyncLevel.progress;
+			}
+			if(LoaderLevelHelper._www != null)
+			{
+				return LoaderLevelHelper._www.progress;
 			}
 			return 0f;
 		}
@@ -198,6 +198,8 @@ public static class LoaderLevelHelper
 		if(!string.IsNullOrEmpty(LoaderLevelHelper._www.error))
 		{
 		   MonoBehaviour.print("load error:" + LoaderLevelHelper._www.error);	
+		   AppPool.Dispatch("RESOURCE_ERRORMESSAGE", LoaderLevelHelper._www.error);
+		   yield break;
 		}
 		AssetBundle ab = LoaderLevelHelper._www.assetBundle;
 		LoaderLevelHelper._asyncLevel = Application.LoadLevelAsync(name);
@@ -212,6 +214,11 @@ public static class LoaderLevelHelper
 		LoaderLevelHelper._levelIndex = index;
 		LoaderLevelHelper._www = LoaderLevelHelper.CreateWWW(assetPath);
 		yield return LoaderLevelHelper._www;
+		if (!string.IsNullOrEmpty(LoaderLevelHelper._www.error))
+		{
+			AppPool.Dispatch("RESOURCE_ERRORMESSAGE", LoaderLevelHelper._www.error);
+			yield break;
+		}
 		LoaderLevelHelper._asyncLevel = Application.LoadLevelAsync(index);
 		LoaderLevelHelper._asyncLevel.allowSceneActivation = false;
 		yield break;
@@ -225,6 +232,11 @@ public static class LoaderLevelHelper
 		LoaderLevelHelper._levelIndex = -1;
 		LoaderLevelHelper._www = LoaderLevelHelper.CreateWWW(assetPath);
 		yield return LoaderLevelHelper._www;
+		if (!string.IsNullOrEmpty(LoaderLevelHelper._www.error))
+		{
+			AppPool.Dispatch("RESOURCE_ERRORMESSAGE", LoaderLevelHelper._www.error);
+			yield break;
+		}
 		LoaderLevelHelper._asyncLevel = Application.LoadLevelAdditiveAsync(name);
 		LoaderLevelHelper._asyncLevel.allowSceneActivation = false;
 		yield break;
@@ -237,6 +249,11 @@ public static class LoaderLevelHelper
 		LoaderLevelHelper._levelIndex = index;
 		LoaderLevelHelper._www = LoaderLevelHelper.CreateWWW(assetPath);
 		yield return LoaderLevelHelper._www;
+		if (!string.IsNullOrEmpty(LoaderLevelHelper._www.error))
+		{
+			AppPool.Dispatch("RESOURCE_ERRORMESSAGE", LoaderLevelHelper._www.error);
+			yield break;
+		}
 		LoaderLevelHelper._asyncLevel = Application.LoadLevelAdditiveAsync(index);
 		LoaderLevelHelper._asyncLevel.allowSceneActivation = false;
 		yield break;

@@ -245,6 +245,9 @@ public class LobbyFrame : BaseFrame {
 			else if (a.Sort == b.Sort && a.ThemeId < b.ThemeId) {
 				return -1;
 			}
+			else if (a.Sort == b.Sort && a.ThemeId == b.ThemeId) {
+				return 0;
+			}
 			return 1;
 		});
 		ThemePageItem themePageItem = null;

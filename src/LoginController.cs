@@ -21,7 +21,8 @@ public sealed class LoginController : AbsController
 		if(loginFrame.Actived){
 			LoginRequest_1002 request=new LoginRequest_1002(){
 				userName=name.Trim(),
-				pwd=CommonFunc.MD5Encrypt(pwd.Trim()),
+				// a remembered password is kept as its digest, marked "md5:"
+				pwd=pwd.Trim()==CacheData.Data.LoginPwd&&pwd.StartsWith("md5:")?pwd.Substring(4):CommonFunc.MD5Encrypt(pwd.Trim()),
 				mac=CommonFunc.GetMacAddress(),
 				os=CommonFunc.GetOSType(),
 				type=CommonFunc.GetLoginType(),

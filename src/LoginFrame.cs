@@ -95,7 +95,8 @@ public class LoginFrame:BaseFrame
 		GameSettings.LoginPlatform = ELoginPlatform.cy;
 		if (ui.rememberAccount.value) {
 			CacheData.Data.LoginName = ui.inputAccount.value;
-			CacheData.Data.LoginPwd = ui.inputPwd.value;
+			// only the digest that the login sends is kept, marked "md5:", not the password itself
+			CacheData.Data.LoginPwd = ui.inputPwd.value == CacheData.Data.LoginPwd && ui.inputPwd.value.StartsWith("md5:") ? ui.inputPwd.value : "md5:" + CommonFunc.MD5Encrypt(ui.inputPwd.value);
 		} else {
 			CacheData.Data.LoginName = string.Empty;
 			CacheData.Data.LoginPwd = string.Empty;

@@ -60,6 +60,11 @@ public class MailUI : BaseUIContent {
 	public override void Refresh(){
         RefreshContent();
 
+        foreach (MailItem item in _listItem.Values) {
+            DestroyImmediate(item.gameObject);
+        }
+        _listItem.Clear();
+
         if (MailDataPool.mailList.Count > 0) {
             foreach (Mail data in MailDataPool.mailList.Values) {
                 MailItem item = Instantiate(mailItemPrefab) as MailItem;

@@ -72,7 +72,7 @@ public class MainUIWidget : MonoBehaviour
         UI.Update();
         uiAtlasMgr.Update();
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             AppPool.GetController<SystemController>().ExitGame(true);
         }

@@ -240,9 +240,9 @@ public class MaryGameController : AbsController
         }
 
         MaryGameDataPool.RollResultWinMoney = rollResultWinMoney;
-        AppPool.GetController<LobbyController>().UpdateMoney(false, false, false);
         AppPool.MData.Gold1 -= MaryGameDataPool.TotalAmount;
         AppPool.MData.Gold1 += rollResultWinMoney;
+        AppPool.GetController<LobbyController>().UpdateMoney(false, false, false);
         MaryGameDataPool.RoundTotalWinMoney = 0;
         MaryGameDataPool.RoundLastTotalWinMoney = 0;
 

@@ -18,6 +18,7 @@ public class MaryGameFrame : BaseFrame
     private int _moveStep;
     private int[] czBtnListSpIndex = new int[5];
     private bool _isPressAuto;
+    private bool _isAutoByPress;
 
     private readonly Dictionary<string, GameObject> _goMovies = new Dictionary<string, GameObject>();
     private bool _isOnMovie = true;
@@ -166,6 +167,12 @@ public class MaryGameFrame : BaseFrame
 
         UIEventListener.Get(ui.btnAuto.gameObject).onClick = go =>
         {
+            // the release that ends a hold which started the auto spins is not a tap
+            if (_isAutoByPress)
+            {
+                _isAutoByPress = false;
+                return;
+            }
             AudioHelper.PlayButtonAudio(EAudioButton.ButtonClick);
 
             if (MaryGameDataPool.AutoSpin > 0 || (_isSpining && MaryGameDataPool.AutoSpin == 0))
@@ -190,10 +197,12 @@ public class MaryGameFrame : BaseFrame
         UIEventListener.Get(ui.btnAuto.gameObject).onPress = (go, isPress) =>
         {
             _isPressAuto = isPress;
+            if (isPress) _isAutoByPress = false;
             vp_Timer.In(0.7f, () =>
             {
                 if (_isPressAuto)
                 {
+                    _isAutoByPress = true;
                     MaryGameDataPool.AutoSpin = AutoSpinNum;
                     SpinBet();
                 }
@@ -836,7 +845,7 @@ public class MaryGameFrame : BaseFrame
     {
         if (_isUpdateHeadBar)
         {
-            if (ui.spHead.height > _headHeight - 2)
+            if (Mathf.Abs(ui.spHead.height - _headHeight) < 2)
             {
                 _headHeightF = _headHeight;
                 _isUpdateHeadBar = false;

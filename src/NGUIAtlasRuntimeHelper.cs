@@ -73,7 +73,7 @@ public static class NGUIAtlasRuntimeHelper {
 			else {
 				start_x = tarData.x+tarData.width+gap;
 			}
-			if (start_y+max_height>atlasTex.height) {
+			if (start_y+height>atlasTex.height) {
 				start_x = start_y = -1;
 			}
 		}
@@ -106,13 +106,17 @@ public static class NGUIAtlasRuntimeHelper {
 				Texture2D mask = (Texture2D)atlas.spriteMaterial.GetTexture("_MaskTex");
 				if (rect.width>mask.width || rect.height>mask.height) {
 					Texture2D mk = new Texture2D((int)rect.width, (int)rect.height, mask.format, false, false);
-					int x = (mk.width - mask.width)/2;
-					int y = (mk.height - mask.height)/2;
-					mk.SetPixels(x, y, mask.width, mask.height, mask.GetPixels());
+					int w = Mathf.Min(mk.width, mask.width);
+					int h = Mathf.Min(mk.height, mask.height);
+					int x = (mk.width - w)/2;
+					int y = (mk.height - h)/2;
+					mk.SetPixels(x, y, w, h, mask.GetPixels((mask.width - w)/2, (mask.height - h)/2, w, h));
 					iconMask.SetPixels((int)rect.x, (int)rect.y, (int)rect.width, (int)rect.height, mk.GetPixels());
+					Object.Destroy(mk);
 				}
 				else {
-					iconMask.SetPixels((int)rect.x, (int)rect.y, (int)rect.width, (int)rect.height, mask.GetPixels());
+					iconMask.SetPixels((int)rect.x, (int)rect.y, (int)rect.width, (int)rect.height,
+						mask.GetPixels((mask.width - (int)rect.width)/2, (mask.height - (int)rect.height)/2, (int)rect.width, (int)rect.height));
 				}
 				iconMask.Apply();
 

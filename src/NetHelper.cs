@@ -16,7 +16,7 @@ public static class NetHelper
 
     public static XmlNode GetMessageXMLMap(ushort msgType)
     {
-        return getAsXMLNode(msgType.ToString(), 1);
+        return getAsXMLNode(msgType.ToString(), 0);
     }
     private static XmlNode getAsXMLNode(string msgType, int position)
     {

@@ -34,6 +34,7 @@ public class OneThemeFrame : BaseFrame
     {
         UIFrameUtil.DeActive(FrameID.ThemeActivityRank);
         UIFrameUtil.DeActive(FrameID.WinEffect);
+        autoFreeHandle.Cancel();
         Clear();
         AppPool.RemoveListener("HTTP_REQUEST_TIMEOUT", TimeOut);
         AppPool.RemoveListener("Event_DiamondWheel_Change", UpdateDiamondWheel);
@@ -293,10 +294,12 @@ public class OneThemeFrame : BaseFrame
         ui.lblFreeNotice.text = addFreeNumber.ToString();
         vp_Timer.In(1.5f, ()=>
         {
+            if (ui == null) return;
             SetLabelValue(ui.lblFreeTitle, string.Format(AppPool.Lang.Theme_Title_FreeNum, (AppPool.GData.Free).ToString()));
             ui.goFreeTitle.SetActive(true);
         });
         vp_Timer.In(3.0f, ()=>{
+            if (ui == null) return;
             ui.goFreeNotice.SetActive(false);
             if (ThemeDataPool.betOtherInfo.maxBn == 0)
             {

@@ -298,9 +298,9 @@ public class PatBigSmallFrame : BaseFrame
                     * (long)((startMoney * 2) - startMoney)) / (ulong)winEffTimerHandle.IterationsTotal;
 
 
-                if (currMoney > currMoney * 2)
+                if (currMoney > startMoney * 2)
                 {
-                    currMoney *= 2;
+                    currMoney = startMoney * 2;
                 }
 
                 ui.labWinMoneyEff.text = StaticExpansion.ToMoney(currMoney);

@@ -72,6 +72,7 @@ public class ShopItemInfoFrame : BaseFrame {
         LoadAsset.LoadImg(data.goods_icon, ui.imgGoods);
         
         if(!string.IsNullOrEmpty(data.directions)) {
+            ui.labExplainLink.gameObject.SetActive(true);
             ui.labExplainLink.text = ui.labGoodsName.text + AppPool.Lang.Shop_exchangeExplain;
             UIEventListener.Get(ui.labExplainLink.gameObject).onClick = delegate(GameObject go) {
                 CommonFunc.OpenURL (data.directions,FrameID.Begin);
@@ -81,6 +82,7 @@ public class ShopItemInfoFrame : BaseFrame {
         }
 
         if(!string.IsNullOrEmpty(data.provision)) {
+            ui.labClauseLink.gameObject.SetActive(true);
             UIEventListener.Get(ui.labClauseLink.gameObject).onClick = delegate(GameObject go) {
                 CommonFunc.OpenURL (data.provision,FrameID.Begin);
             };

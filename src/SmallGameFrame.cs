@@ -143,7 +143,9 @@ public class SmallGameFrame : BaseFrame {
             if(openedCount == arrMultiple.Length) {
                 vp_Timer.In(1.5f,delegate {
                     OpenOther();
-                    _autoState = 2;
+                    if(_autoState != 3) {
+                        _autoState = 2;
+                    }
                 });
             }
         }
@@ -183,7 +185,7 @@ public class SmallGameFrame : BaseFrame {
                 if(lstClosedIndex.Count == 0) {
                     break;
                 }
-                int _rmd = lstClosedIndex[UnityEngine.Random.Range(0,lstClosedIndex.Count-1)];
+                int _rmd = lstClosedIndex[UnityEngine.Random.Range(0,lstClosedIndex.Count)];
                 OpenOne(lstGuessIcon[_rmd]);
                 lstClosedIndex.Remove(_rmd);
             }
@@ -193,6 +195,9 @@ public class SmallGameFrame : BaseFrame {
 
     private void GetAward()
     {
+        if(_autoState == 3) {
+            return;
+        }
         if(openedCount == arrMultiple.Length) {
             SmallGameRequest_5016 mm = new SmallGameRequest_5016() {
                 roleName = AppPool.GData.RoleName,

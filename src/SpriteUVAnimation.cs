@@ -45,6 +45,7 @@ public class SpriteUVAnimation : MonoBehaviour
 
 	void OnEnable ()
 	{
+		StopAllCoroutines();
 		StartCoroutine( SetSpriteImg() );
 	}
 

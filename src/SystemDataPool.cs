@@ -11,12 +11,9 @@ public static class SystemDataPool
         if (currHelperStep.ContainsKey(type))
         {
             HelperConfig curr = ConfigDataPool.Select<HelperConfig>(currHelperStep[type]);
-            if (curr != null)
+            if (curr == null)
             {
-                if (ConfigDataPool.Select<HelperConfig>(curr.NextId) != null)
-                {
-                    return true;
-                }
+                return true;
             }
         }
         return false;

@@ -341,13 +341,17 @@ public class ThemeFrame : BaseFrame
         BettingConfig bcfg = GetBettingConfig();
         ulong goldMoney = isCheckMoney ? AppPool.MData.Gold1 : ulong.MaxValue;
         // Each step asks ChangeLine for the gap between i and the current line count, so an
-        // accepted step sets lineNumber to i. For example, a stake of 500 and 3000 gold stops at 6
-        // lines, because 7 × 500 = 3500.
+        // accepted step sets lineNumber to i and a refused one ends the climb. For example, a
+        // stake of 500 and 3000 gold stops at 6 lines, because 7 × 500 = 3500.
         for (int i = lineNumber; i <= 9; i++)
         {
             if ((ulong)( i * BettingMoney[bettingMoneyIndex]) <= goldMoney)
             {
                 ChangeLine(i - lineNumber);
+                if (lineNumber != i)
+                {
+                    break;
+                }
             }
             else
             {

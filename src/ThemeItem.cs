@@ -105,6 +105,7 @@ public class ThemeItem : MonoBehaviour
                 assobj =>
                 {
                     ThemeSkinDataPool.LoadFailure();
+                    loadComplete();
                 }, false);
                 ThemeSkinDataPool.AddLoadAsset(ThemeId, _loadAsset);
             }

@@ -485,6 +485,7 @@ public class TopBarFrame : BaseFrame
             ui.goAddMoneyEffect.SetActive(true);
             vp_Timer.In(2.0f, () =>
             {
+                if (ui == null) return;
                 if (ui.goAddMoneyEffect != null)
                 {
                     ui.goAddMoneyEffect.SetActive(false);
@@ -514,6 +515,7 @@ public class TopBarFrame : BaseFrame
             ui.goAddDiamondEffect.SetActive(true);
             vp_Timer.In(2.0f, () =>
             {
+                if (ui == null) return;
                 if (ui.goAddDiamondEffect != null)
                 {
                     ui.goAddDiamondEffect.SetActive(false);

@@ -27,6 +27,8 @@ public class VipTurnPageItem : MonoBehaviour
         {
             VipTypeConfig type = item;
             VipConfig config = ConfigDataPool.SelectWheelOne<VipConfig>(q => q.type == type.id && q.lev == index);
+            if (config == null)
+                continue;
 
             VipTypeItem typeitem = GameObject.Instantiate(vipitem) as VipTypeItem;
             typeitem.Initialize(gird.gameObject, type, config);

@@ -125,6 +125,7 @@ public class WheelFrame : BaseFrame
         }
         if (index == -1) // 没找到对应的值
         {
+            mySequence.Clear();// 停下转动
             wheelComplete(money,isWorship);
             return;
         }

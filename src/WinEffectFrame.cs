@@ -134,7 +134,10 @@ public class WinEffectFrame : BaseFrame
         UIEventListener.Get(this.ui.btnWinEffectShare.gameObject).onClick = (go) =>
         {
             AudioHelper.PlayButtonAudio(EAudioButton.ButtonClick);
-            FacebookHelper.WimMoneyShare(ThemeDataPool.TotalAmount, ThemeDataPool.betOtherInfo.prizeTotal);
+            if (this._gameFrameId == FrameID.MaryGame)
+                FacebookHelper.WimMoneyShare(MaryGameDataPool.TotalAmount, MaryGameDataPool.RollResultWinMoney);
+            else
+                FacebookHelper.WimMoneyShare(ThemeDataPool.TotalAmount, ThemeDataPool.betOtherInfo.prizeTotal);
             this.CloseWinEffect(false);
         };
         this.show();

@@ -19,17 +19,25 @@ public static class NGUIHost
 		if (go != null) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 	}
 
+	static GameObject pressed;
+
 	public static void Press(GameObject go)
 	{
 		if (!TakesTouch(go)) return;
+		pressed = go;
 		UICamera.lastHit.point = go.transform.position;
 		Send(go, "OnPress", true);
 	}
 
+	// As in NGUI, the release of a press on the same object, not dragged, is a click.
 	public static void Release(GameObject go)
 	{
 		if (go == null) return;
 		Send(go, "OnPress", false);
+		if (go != pressed || !TakesTouch(go)) return;
+		pressed = null;
+		if (UICamera.onClick != null) UICamera.onClick(go);
+		Send(go, "OnClick");
 	}
 
 	public static void Click(GameObject go)
@@ -37,15 +45,13 @@ public static class NGUIHost
 		if (!TakesTouch(go)) return;
 		Press(go);
 		Release(go);
-		if (!TakesTouch(go)) return;
-		if (UICamera.onClick != null) UICamera.onClick(go);
-		Send(go, "OnClick");
 	}
 
 	public static void Drag(GameObject go, Vector2 delta)
 	{
 		if (!TakesTouch(go)) return;
 		Press(go);
+		pressed = null;
 		Send(go, "OnDragStart");
 		Send(go, "OnDrag", delta);
 		Send(go, "OnDragEnd");

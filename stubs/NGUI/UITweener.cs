@@ -124,6 +124,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
+	public void SetOnFinished(EventDelegate.Callback del) { onFinished.Clear(); EventDelegate.Add(onFinished, del); }
 
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{

@@ -173,6 +173,10 @@ public class BonusTests
             }
             Assert.Equal(new[] { 140 }, scores);
             game.See("label_GameOver_Center: label \"Game Over\"");
+            // the play time runs out later and leaves the end as it was
+            game.Run(25);
+            game.See("label_GameOver_Center: label \"Game Over\"");
+            Assert.Single(scores);
         }
     }
 
@@ -221,6 +225,28 @@ public class BonusTests
         game.Login(prepare);
         game.OpenTheme(3, "UI/MaryGame/MaryGameUI");
         game.See("bet8/Symbol08/labWinVal: label \"50\"");
+    }
+
+    [Fact]
+    public void MaryScreenClosedOrReopenedWhileLoadingOpensWhole()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "UI/MaryGame/MaryGameUI")));
+            object mary = Enum.Parse(game.Type("FrameID"), "MaryGame");
+            game.Call("UIFrameUtil", "Active", mary);
+            game.Call("UIFrameUtil", "DeActive", mary);
+            game.Run(1);
+            Assert.DoesNotContain("MaryGameUI", game.Screen());
+            game.Call("UIFrameUtil", "Active", mary);
+            game.Call("UIFrameUtil", "DeActive", mary);
+            game.Call("UIFrameUtil", "Active", mary);
+            game.See("bet8/Symbol08/labWinVal: label \"50\"");
+            game.Run(1);
+            Assert.Equal(24, (int)game.Get("MaryGameMgr.RollSymbolItems.Count"));
+            Assert.Single(((System.Collections.IEnumerable)game.Call("UnityEngine.UnityHost", "AllObjects")).Cast<dynamic>(), o => (string)o.name == "MaryGameUI");
+        }
     }
 
     [Fact]

@@ -88,6 +88,10 @@ public class LibraryTests
             g.Call("Loader", "LoadGameObject", "lobby", "UI/Lobby/LobbyUI", "LobbyUI", Fn(g.Type("GameObjectCallback"), a => lobby = a[1]), true, false);
             Assert.True(g.Until(() => lobby != null), "no prefab from the asset server");
             Assert.NotNull(((dynamic)lobby).GetComponent(g.Type("LobbyUI")));
+            object now = null;
+            g.Call("Loader", "LoadGameObject", "lobby-now", "UI/Lobby/LobbyUI", "LobbyUI", Fn(g.Type("GameObjectCallback"), a => now = a[1]), false, false);
+            Assert.True(g.Until(() => now != null));
+            Assert.Equal(0, (int)g.Get("Loader._decompressionManager._taskList.Count"));
         }
     }
 
@@ -184,9 +188,17 @@ public class LibraryTests
             var done = new List<object[]>();
             Delegate cb = Fn(typeof(Action<,,>).MakeGenericType(typeof(string), typeof(object), g.Type("UIAtlas")), a => done.Add(a));
             dynamic parent = New(g, "UnityEngine.GameObject", "Icons").transform;
-            Func<string, object> icon = name => { dynamic t = New(g, "UnityEngine.Texture2D", 600, 50); t.name = name; return t; };
+            Func<string, int, int, object> sized = (name, w, h) => { dynamic t = New(g, "UnityEngine.Texture2D", w, h); t.name = name; return t; };
+            Func<string, object> icon = name => sized(name, 600, 50);
+            // the icons' mask, 4 x 4 (a PNG's size), its pixels told apart by their red
+            Fixture(g, "Material/AtlasMat.txt", Encoding.UTF8.GetBytes("_MaskTex = Material/IconMask"));
+            Fixture(g, "Material/IconMask.png", new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 4, 0, 0, 0, 4, 8, 6, 0, 0, 0 });
             object wide = icon("wide");
             g.Call("NGUIAtlasRuntimeHelper", "CreateAtlas", wide, "icon", "first", parent, cb);
+            dynamic mask = ((dynamic)g.Call("NGUIAtlasRuntimeHelper", "GetAtlas", "wide", "icon")).spriteMaterial.GetTexture("_MaskTex");
+            Array reds = Array.CreateInstance(g.Type("UnityEngine.Color"), 16);
+            for (int i = 0; i < 16; i++) reds.SetValue(New(g, "UnityEngine.Color", i / 16f, 0f, 0f, 1f), i);
+            mask.SetPixels((dynamic)reds);
             g.Call("NGUIAtlasRuntimeHelper", "CreateAtlas", icon("wide2"), "icon", "second", parent, cb);
             Assert.Empty(done);
             g.Run(0.1f);
@@ -199,6 +211,16 @@ public class LibraryTests
             g.Call("NGUIAtlasRuntimeHelper", "CreateAtlas", wide, "icon", "again", parent, cb);
             Assert.Equal(3, done.Count);
             Assert.Same((object)atlas, done[2][2]);
+
+            // an icon taller than the rows left starts a new atlas; one smaller than the mask takes its middle
+            g.Call("NGUIAtlasRuntimeHelper", "CreateAtlas", sized("tall", 600, 1000), "icon", "tall", parent, cb);
+            g.Call("NGUIAtlasRuntimeHelper", "CreateAtlas", sized("small", 2, 2), "icon", "small", parent, cb);
+            g.Run(0.1f);
+            Assert.Equal("icon_2", (string)((dynamic)done[3][2]).name);
+            dynamic second = done[4][2];
+            dynamic small = second.spriteList[1];
+            Func<object, string> pixels = a => string.Join(",", ((Array)a).Cast<object>());
+            Assert.Equal(pixels(mask.GetPixels(1, 1, 2, 2)), pixels(second.spriteMaterial.GetTexture("_IconMaskTex").GetPixels((int)small.x, 1024 - (int)small.y - 2, 2, 2)));
         }
     }
 
@@ -209,7 +231,7 @@ public class LibraryTests
         {
             g.Call("NetHelper", "InitXMLProtocolMap");
             Assert.Equal("5058", ((XmlNode)g.Call("NetHelper", "GetMessageXMLMap", (ushort)5058)).Attributes["MsgType"].Value);
-            Assert.Null(g.Call("NetHelper", "GetMessageXMLMap", (ushort)0));
+            Assert.Equal("5001", ((XmlNode)g.Call("NetHelper", "GetMessageXMLMap", (ushort)5001)).Attributes["MsgType"].Value);
             Assert.Null(g.Call("NetHelper", "GetMessageXMLMap", (ushort)9999));
         }
     }
@@ -260,6 +282,14 @@ public class LibraryTests
                 Assert.Equal(new byte[] { 7, 8, 9 }, (byte[])received[0].GetBuffer());
             }
             Assert.True(g.Until(() => events.Contains("OnDisconnect")));
+
+            var disconnects = new List<object>();
+            g.Call("AppPool", "AddListener", "OnDisconnect", Fn(onEvent, a => disconnects.Add(a[0])), false);
+            New(g, "GameAction").GameConnect("127.0.0.1", port);
+            listener.AcceptTcpClient().Close();
+            Assert.True(g.Until(() => disconnects.Count > 0));
+            g.Run(0.2f);
+            Assert.Single(disconnects);
             listener.Stop();
 
             var forwarded = new List<object>();

@@ -163,6 +163,9 @@ public class LobbyTests
 
             game.Server.Push(6004, new { fromRoleId = 77, fromRoleName = "bob", type = 1, content = "hi there" });
             game.See("bob ：hi there");
+            // a face code with no face stays as it was typed
+            game.Server.Push(6004, new { fromRoleId = 77, fromRoleName = "bob", type = 1, content = "see [:99]" });
+            game.See("bob ：see [:99]");
             game.Do("click UIRoot/ChatUI/btnClose");
             game.Run(0.5f);
             game.Server.Push(6004, new { fromRoleId = 77, fromRoleName = "bob", type = 1, content = "again" });
@@ -236,6 +239,22 @@ public class LobbyTests
             game.Do("click UIRoot/LoginBillUI/btnClose");
             Assert.True(Sent(game, "5025 ", "\"leadProgress\":11112"));
             Assert.Equal("11112", game.Server.Account("tester").LeadProgress.ToString());
+            object newPlayer = Enum.Parse(game.Type("EHelperType"), "NewPlayer");
+            Assert.False((bool)game.Call("SystemDataPool", "HelpIsFinish", newPlayer));
+            game.Call("SystemDataPool", "SetCurrHelperStep", 5UL);
+            Assert.True((bool)game.Call("SystemDataPool", "HelpIsFinish", newPlayer));
+        }
+    }
+
+    [Fact]
+    public void WithWebLoadingOffAScreenOpensFromTheBuiltInResources()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Type("GameSettings").GetField("isWWWLoadRes").SetValue(null, false);
+            game.Do("click UIRoot/TopBarUI/btnWheel");
+            game.See("UIRoot/WheelUI/btnSpin");
         }
     }
 

@@ -29,8 +29,14 @@ public class LoginTests
             again.See("LoginUI/btnOpenLogin");
             again.Do("click UIRoot/LoginUI/btnOpenLogin");
             string screen = again.See("inputAccount: input \"amy\"");
-            Assert.Contains("inputPwd: input \"pw1\"", screen);
+            string digest = (string)again.Call("CommonFunc", "MD5Encrypt", "pw1");
+            Assert.Contains("inputPwd: input \"md5:" + digest + "\"", screen);
             Assert.Contains("rememberAccount: toggle on", screen);
+            // the saved data holds the digest that the login sends, not the password, and logs in
+            Assert.DoesNotContain("pw1", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataPath, "PlayerPrefs.json")));
+            again.Server.Register("amy", digest, "amy@example.com");
+            again.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
+            Assert.True(again.Until(() => Level(again) == "Lobby", 30), again.Screen());
         }
     }
 

@@ -16,6 +16,8 @@ public class RoleMainTests
     }
 
 
+    static int Count(string screen, string text) { return screen.Split(text).Length - 1; }
+
     [Fact]
     public void RoleInfoTabShowsThePlayer()
     {
@@ -36,6 +38,10 @@ public class RoleMainTests
         {
             game.Do("click " + Tab + "1");
             game.See("AchieveTypeItem_2/labTypeName");
+            // the profile button again, with the window open, refreshes the tab in place
+            game.Do("click UIRoot/TopBarUI/btnRoleRecord");
+            game.Run(0.5f);
+            Assert.Equal(1, Count(game.Screen(), "AchieveTypeItem_2/labTypeName"));
             game.Do("click UIRoot/RoleMainUI/Achievement/gridType/AchieveTypeItem_2/togBackground");
             game.See("AchieveInfoItem201/spStateBG1/btnGetAward");
             game.Do("click UIRoot/RoleMainUI/Achievement/gridInfo/AchieveInfoItem201/spStateBG1/btnGetAward");
@@ -70,6 +76,9 @@ public class RoleMainTests
         using (var game = OpenProfile("UIRoot/LobbyUI/btnMail"))
         {
             game.See("Mail/mailListGrid/MailItem00_1");
+            game.Do("click UIRoot/TopBarUI/btnRoleRecord");
+            game.Run(0.5f);
+            Assert.Equal(1, Count(game.Screen(), "MailItem00_1/labName"));
             game.Do("click UIRoot/RoleMainUI/Mail/mailListGrid/MailItem00_1/togBackground");
             game.See("Mail/labMailContent: label \"Welcome! A gift to start with.\"");
             game.See("Mail/btnGetAward: button \"" + game.Lang("Comm_Button_ClickGet") + "\"\n");

@@ -58,6 +58,13 @@ public class SlotTests
             screen = game.See("UIRoot/ThemeUI/lblLineNumber: label \"1\"");
             Assert.Contains("UIRoot/ThemeUI/lblTotalAmount: label \"200\"", screen);
             Assert.True(Active(game, "UIRoot/OneThemeUI/tsLineBox/01") && !Active(game, "UIRoot/OneThemeUI/tsLineBox/02"));
+            // the max-line spin climbs to the cap: 3 lines of 500, one notice for the fourth
+            game.Run(3.5f);
+            game.Do("click UIRoot/ThemeUI/btnBettingAdd");
+            game.See("UIRoot/ThemeUI/lblTotalAmount: label \"500\"");
+            game.Do("click UIRoot/ThemeUI/btnMaxSpin");
+            screen = game.See("UIRoot/ThemeUI/lblLineNumber: label \"3\"");
+            Assert.Equal(1, screen.Split(Shown(string.Format(game.Lang("Theme_OpenMoneyLimit"), 1800))).Length - 1);
         }
     }
 
@@ -132,6 +139,27 @@ public class SlotTests
             Assert.Equal(6, game.Sent(5008));
             Assert.Equal(gold, (ulong)game.Get("AppPool.MData.Gold1"));
             Assert.Equal(gold, ServerGold(game));
+        }
+    }
+
+    [Fact]
+    public void ThrownOutBeforeTheFreeSpinsStartStopsThem()
+    {
+        using (var game = Enter(1))
+        {
+            Reels(game, new[] { 11, 3, 4, 5, 11, 7, 8, 1, 2, 3, 4, 5, 11, 7, 8 });
+            game.Do(Spin);
+            game.See("UIRoot/OneThemeUI/goFreeNotice/lblFreeNotice: label \"5\"");
+            string console = Console(() =>
+            {
+                game.Command("kick tester");
+                game.See(game.Lang("System_Error_LineKill"));
+                game.Do("click UIRoot/OffLineUI/btnOk");
+                game.See("LoginUI/btnOpenLogin");
+                game.Run(4);
+            });
+            Assert.Equal(1, game.Sent(5008));
+            Assert.DoesNotContain("Exception", console);
         }
     }
 
@@ -251,7 +279,10 @@ public class SlotTests
                 game.Run(0.6f);
             }
             ulong before = ServerGold(game);
-            game.Do("click UIRoot/SmallGameUI/gameBody/btnGetMoney");
+            // two taps on collect in one frame
+            object collect = game.Find("UIRoot/SmallGameUI/gameBody/btnGetMoney");
+            game.Call("NGUIHost", "Click", collect);
+            game.Call("NGUIHost", "Click", collect);
             string screen = game.See("UIRoot/SmallGameUI/goEndInfo/labMutl");
             ulong sum = (ServerGold(game) - before) / 900;
             Assert.InRange(sum, 3UL, 12UL);
@@ -259,8 +290,9 @@ public class SlotTests
             Assert.Contains("goEndInfo/labBetMoney: label \"900\"", screen);
             Assert.Contains("goEndInfo/labGetMoney: label \"" + (900 * sum).ToString("N0") + "\"", screen);
             Assert.Equal(ServerGold(game), (ulong)game.Get("AppPool.MData.Gold1"));
-            game.Do("click UIRoot/SmallGameUI/goEndInfo/btnReturn");
-            game.Run(0.5f);
+            // the award is asked for once, and the screen leaves by itself
+            game.Run(7);
+            Assert.Equal(1, game.Sent(5016));
             Assert.DoesNotContain("SmallGameUI", game.Screen());
             Assert.DoesNotContain("UIRoot/ThemeUI/btnMaxSpin: button (disabled)", game.Screen());
         }
@@ -348,6 +380,31 @@ public class SlotTests
             Assert.Equal(loading.OrderBy(i => i).Distinct(), loading);
             Assert.False((bool)game.Call("LoadAsset", "IsCached", "Themes/Theme6"));
             Assert.Equal(-1, (int)game.Get("ThemeSkinDataPool._currLoadingId"));
+        }
+    }
+
+    [Fact]
+    public void AFailedSkinDownloadLeavesTheTileToOpen()
+    {
+        using (var game = new GameRun())
+        {
+            game.See("LoginUI/btnOpenLogin");
+            game.Server.Register("tester", (string)game.Call("CommonFunc", "MD5Encrypt", "secret"), "tester@example.com");
+            game.Do("click UIRoot/LoginUI/btnOpenLogin");
+            game.Do("type UIRoot/LoginUI/goLoginView/inputAccount tester");
+            game.Do("type UIRoot/LoginUI/goLoginView/inputPwd secret");
+            game.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
+            // the asset server can't be reached once the first skin is in
+            var url = game.Type("LoadAsset").GetField("_assetUrl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.True(game.Until(() => (bool)game.Call("LoadAsset", "IsCached", "Themes/Theme1"), 30));
+            object served = url.GetValue(null);
+            url.SetValue(null, "http://127.0.0.1:1/");
+            Assert.True(game.Until(() => (int)game.Get("ThemeSkinDataPool._currLoadingId") == -1));
+            Assert.False((bool)game.Call("LoadAsset", "IsCached", "Themes/Theme11"));
+            url.SetValue(null, served);
+            game.Run(0.5f);
+            game.Do("click " + Tiles + "ThemeItem11/btnOpenTheme");
+            game.See("UIRoot/ThemeUI/lblTotalAmount");
         }
     }
 

@@ -75,6 +75,26 @@ public class StartTests
     }
 
     [Fact]
+    public void ASceneFromTheAssetServerLoadsByItsPath()
+    {
+        using (var game = new GameRun())
+        {
+            game.See("LoginUI/btnOpenLogin");
+            ((dynamic)game.Get("AppPool.CurrentLevel")).GotoScene("minigame/gameb", (dynamic)Enum.Parse(game.Type("LoadType"), "AssetBundle"));
+            Assert.True(game.Until(() => (string)game.Get("UnityEngine.Application.loadedLevelName") == "gameb"), game.Screen());
+        }
+        // with the asset server gone the download's error shows and the scene stays
+        using (var game = new GameRun())
+        {
+            game.See("LoginUI/btnOpenLogin");
+            game.Server.Stop();
+            ((dynamic)game.Get("AppPool.CurrentLevel")).GotoScene("minigame/gameb", (dynamic)Enum.Parse(game.Type("LoadType"), "AssetBundle"));
+            game.See("DownloadErrorMsgBoxUI/lblInfoLabel");
+            Assert.Equal("GameLogin", (string)game.Get("UnityEngine.Application.loadedLevelName"));
+        }
+    }
+
+    [Fact]
     public void FailedDownloadOffersToTryAgain()
     {
         using (var game = new GameRun())
@@ -111,8 +131,19 @@ public class StartTests
             game.Run(61);
             Assert.True(game.Until(() => game.Sent(6008) >= beats + 2), "beats " + game.Sent(6008));
             beats = game.Sent(6008);
+            // focus and resume told with nothing lost before them, as the player tells them at its start
+            game.Call("UnityEngine.UnityHost", "Focus", true);
+            game.Call("UnityEngine.UnityHost", "Pause", false);
+            Assert.True((bool)game.Get("AudioHelper._isOn"));
+            // a second in the background moves the game's clock on by it
+            int serverTime = (int)game.Get("AppPool.ServerUTCTime");
+            game.Call("UnityEngine.UnityHost", "Pause", true);
+            System.Threading.Thread.Sleep(1000);
+            game.Call("UnityEngine.UnityHost", "Pause", false);
+            Assert.True((int)game.Get("AppPool.ServerUTCTime") >= serverTime + 1);
             game.Do("pause 1");
-            Assert.True(game.Until(() => game.Sent(6008) == beats + 1));
+            Assert.True(game.Until(() => game.Sent(6008) == beats + 2));
+            Assert.True((bool)game.Get("AudioHelper._isOn"));
         }
     }
 

@@ -33,6 +33,36 @@ public class WheelTests
     }
 
     [Fact]
+    public void APrizeOffTheWheelStillEndsTheSpin()
+    {
+        using (var game = new GameRun())
+        {
+            game.Login();
+            game.Do("click UIRoot/TopBarUI/btnWheel");
+            game.See("WheelUI/labAwardList7: label");
+            // none of the slots shown holds what the server pays
+            ulong[] slots = (ulong[])game.Get("WheelDataPool.RandonAward");
+            for (int i = 0; i < slots.Length; i++) slots[i] = 1;
+            game.Do("click UIRoot/WheelUI/btnSpin");
+            game.See("WheelUI/labLeftNum: label \"0\"", 10);
+            game.Do("click UIRoot/WheelUI/btnClose");
+            game.Run(0.5f);
+            Assert.DoesNotContain("WheelUI/", game.Screen());
+
+            game.OpenTheme(1);
+            game.See("ThemeUI/btnMaxSpin");
+            game.Do("click UIRoot/OneThemeUI/DiamondWheel");
+            game.See("DiamondWheelUI/labAwardList7: label");
+            slots = (ulong[])game.Get("WheelDataPool.diamondRandonAward");
+            for (int i = 0; i < slots.Length; i++) slots[i] = 7;
+            game.Do("click UIRoot/DiamondWheelUI/btnSpin");
+            game.See("DiamondWheelUI/labLeftNum: label \"99\"", 10);
+            game.See("DiamondWheelUI/btnSpin: button\n");
+            Assert.Equal(game.Server.Account("tester").Gold2, game.Get("AppPool.MData.Gold2"));
+        }
+    }
+
+    [Fact]
     public void WorshipShowsTheTopPlayerAndSharesLuckOnlyInItsHours()
     {
         using (var game = new GameRun())
