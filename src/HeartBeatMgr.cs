@@ -43,7 +43,6 @@ public class HeartBeatMgr : MonoBehaviour
     void OnEnable()
     {
         isPause = false;
-        isFocus = true;
     }
 
     void OnApplicationPause(bool pause)
@@ -76,20 +75,15 @@ public class HeartBeatMgr : MonoBehaviour
 
     #endregion
 
-    //是否聚焦
-    bool isFocus = true;
-
     void OnApplicationFocus(bool focus)
     {
         if (!focus)
         {
             AudioHelper.AudioToggle(false);
-            isFocus = false;
         }
         else
         {
             AudioHelper.AudioToggle(CacheData.Data.OnAudio);
-            isFocus = true;
         }
     }
 }
