@@ -27,7 +27,7 @@ public class VersionCheck : LevelWidget
 		{
             loadFrame.ChangeProgressText(AppPool.Lang.Res_Version);
             //更新URL值
-            AppPool.HttpGameAction.SentToVersionCheck<object>(1003, null, 999);
+            AppPool.HttpGameAction.SentToVersionCheck<object>(WebProtocol.VersionServerTime_1003, null, 999);
 		}
 		else
 		{
@@ -62,7 +62,7 @@ public class VersionCheck : LevelWidget
         VersionRequest_1001 request = new VersionRequest_1001();
         request.os = CommonFunc.GetOSType();
         request.mac = CommonFunc.GetMacAddress();
-        AppPool.HttpGameAction.SentToVersionCheck<VersionRequest_1001>(1001, request, 999);      
+        AppPool.HttpGameAction.SentToVersionCheck<VersionRequest_1001>(WebProtocol.Version_1001, request, 999);      
     }
 
     /// <summary>
