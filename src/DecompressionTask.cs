@@ -17,8 +17,7 @@ public class DecompressionTask : ResourceTask
         _obj.Status = LoadStatus.Decompression;
         if (string.IsNullOrEmpty(_obj.BundleName))
         {
-            UnityEngine.Object tmpObj = _obj.Asset;
-            OnDecompressed(tmpObj);
+            OnDecompressed(_obj.Asset);
         }
         else if (_obj.IsAsync && _obj.LoadType != LoadObjectType.General)
         {

@@ -33,7 +33,7 @@ public class SpriteUVMove : MonoBehaviour
 	}
 	void Update(){
 		if (isMove && moveDirection == UVMoveDirection.Vertical) {
-			borderval += (float)spend * Time.deltaTime;
+			borderval += spend * Time.deltaTime;
 			if (borderval >= _imgHeight - _sprite.height) {
 				borderval = 0;
 			} else if (borderval < 0) {
