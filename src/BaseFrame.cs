@@ -147,7 +147,7 @@ public class BaseFrame : IFrame
         reqPath = "UI/" + Name;        
         // For Name "Shop/ShopFrame", reqPath is "UI/Shop/ShopFrame" and the asset name is
         // "ShopFrame".
-        string path = Name.Substring(Name.LastIndexOf('/') + 1);
+        string assetName = Name.Substring(Name.LastIndexOf('/') + 1);
         if (IsWWWLoad) {
             //www
             if (GameSettings.isWWWLoadRes)
@@ -155,7 +155,7 @@ public class BaseFrame : IFrame
                 // The loading mask stays up until the load callback hides it.
                 MainUIWidget.UI.Root.loadMask.SetActive(true);
                 SetLabelValue(MainUIWidget.UI.Root.labLoading, AppPool.Lang.Res_UI_Loading);
-                AssetObject aObject = new AssetObject(reqPath, path, (assobj) =>
+                AssetObject aObject = new AssetObject(reqPath, assetName, (assobj) =>
                 {
                     MainUIWidget.UI.Root.loadMask.SetActive(false);
                     loadComplete(UnityEngine.Object.Instantiate(assobj.asset) as GameObject);

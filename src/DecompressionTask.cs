@@ -25,36 +25,36 @@ public class DecompressionTask : ResourceTask
         }
         else
         {
-            UnityEngine.Object tmpObj = null;
+            UnityEngine.Object asset = null;
             switch (_obj.LoadType)
             {
                 case LoadObjectType.Texture:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Texture));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Texture));
                     break;
                 case LoadObjectType.Animation:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Animation));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Animation));
                     break;
                 case LoadObjectType.Audio:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.AudioClip));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.AudioClip));
                     break;
                 case LoadObjectType.GameObject:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.GameObject));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.GameObject));
                     break;
                 case LoadObjectType.Mesh:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Mesh));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.Mesh));
                     break;
                 case LoadObjectType.Animator:
-                    tmpObj = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.RuntimeAnimatorController));
+                    asset = _obj.Asset.LoadAsset(_obj.BundleName, typeof(UnityEngine.RuntimeAnimatorController));
                     break;
                 case LoadObjectType.General:
                     _obj.Asset.LoadAllAssets();
-                    tmpObj = _obj.Asset.mainAsset;
+                    asset = _obj.Asset.mainAsset;
                     break;
                 default:
                     Debug.LogError("The resource with type:" + _obj.LoadType.ToString() + " does not need to be decompress!!");
                     return;
             }
-            OnDecompressed(tmpObj);
+            OnDecompressed(asset);
         }
     }
 

@@ -26,20 +26,20 @@ public static class LangHelper
         {
             txt = txt.DecompressText();
             JsonData config = JsonMapper.ToObject(txt);
-            foreach (System.Collections.IDictionary obj in config)
+            foreach (System.Collections.IDictionary row in config)
             {
                 // A row without Key or Content throws, which stops the rows after it from being
                 // applied.
-                if (!obj.Contains("Key"))
+                if (!row.Contains("Key"))
                 {
                     throw new Exception("文档格式错误, 未包含Key");
                 }
-                if (!obj.Contains("Content"))
+                if (!row.Contains("Content"))
                 {
                     throw new Exception("文档格式错误, 未包含Content");
                 }
-                string configKey = obj["Key"].ToString();
-                string configVal = obj["Content"].ToString();
+                string configKey = row["Key"].ToString();
+                string configVal = row["Content"].ToString();
                 if (langIns.GetType().GetField(configKey) != null)
                 {
                     langIns.GetType().GetField(configKey).SetValue(langIns, configVal);

@@ -75,9 +75,9 @@ public sealed class LoginLevel : LevelWidget {
 			loadAsset (GameSettings.InitLoadingAssets [0][0]);
 		}
 
-		private void loadAsset (string ass)
+		private void loadAsset (string assetPath)
 		{
-			currAssetLoad = new AssetObject (ass, null, delegate(AssetObject assobj) {
+			currAssetLoad = new AssetObject (assetPath, null, delegate(AssetObject assobj) {
 							loadedProess += float.Parse (GameSettings.InitLoadingAssets [loadIndex][1]) / countSize;
 							if (loadIndex < GameSettings.InitLoadingAssets.Length - 1) {
 									loadIndex++;

@@ -32,8 +32,8 @@ public class Main : StartUp
         // JPush功能点初始化
         JPushBinding.initJPush(gameObject.name,string.Empty);
 
-        GameObject jPushMsgListener = new GameObject("MainUI");
-        jPushMsgListener.AddComponent<MainUIWidget>();
+        GameObject mainUIGo = new GameObject("MainUI");
+        mainUIGo.AddComponent<MainUIWidget>();
 
 
         // 创建控制器

@@ -63,8 +63,8 @@ public class SpawnPool : MonoBehaviour
         ObjectPool.Pools.Remove(this);
         this.StopAllCoroutines();
         this.clearSpawnedInst();
-        foreach (PrefabPool list in _prefabPools)
-            list.Destroy();
+        foreach (PrefabPool prefabPool in _prefabPools)
+            prefabPool.Destroy();
         this._prefabPools.Clear();
         this.Prefabs.Clear();
     }
@@ -74,8 +74,8 @@ public class SpawnPool : MonoBehaviour
     /// </summary>
     public void CreatePrefabPool(PrefabPool prefabPool)
     {
-        PrefabPool dumpPrefapPool = GetPrefabPool(prefabPool.Prefab);
-        bool found = (dumpPrefapPool == null) ? false : true;
+        PrefabPool existingPool = GetPrefabPool(prefabPool.Prefab);
+        bool found = (existingPool == null) ? false : true;
         prefabPool.SpawnPool = this;
         if (!found)
         {
@@ -157,14 +157,14 @@ public class SpawnPool : MonoBehaviour
         // set, before the first instance is taken.
         prefabPool = new PrefabPool(resID,prefab);
         this.CreatePrefabPool(prefabPool);
-        Transform trans2 = prefabPool.SpawnInstance(pos, rot);
+        Transform instance = prefabPool.SpawnInstance(pos, rot);
         if (parent != null)
-            trans2.parent = parent;
+            instance.parent = parent;
         else
-            trans2.parent = this.transform;
+            instance.parent = this.transform;
             
-        this.recordSpawnedInst(trans2);
-        return trans2;
+        this.recordSpawnedInst(instance);
+        return instance;
     }
     public Transform Spawn(string resID,Transform prefab)
     {
