@@ -340,190 +340,190 @@ public sealed class HttpGameAction
 
         switch (result.protocol)
         {
-            case 1001:
+            case WebProtocol.Version_1001:
                 ReceiveVersion_1001(result);
                 break;
-            case 1002:
+            case WebProtocol.Login_1002:
                 PlatformLogin_1002(result);
                 break;
-            case 1003:
+            case WebProtocol.VersionServerTime_1003:
                 ReceiveTimeStamp_1003(result);
                 break;
-            case 5001:
+            case WebProtocol.Login_5001:
                 GameServerLogin_5001(result);
                 break;
-            case 5002:
+            case WebProtocol.SelectTheme_5002:
                 ReceiveSelectTheme_5002(result);
                 break;
-            case 5003:
+            case WebProtocol.UserInfo_5003:
                 ReceiveUserData_5003(result);
                 break;
-            case 5004:
+            case WebProtocol.Chat_5004:
                 ReceiveChat_5004(result);
                 break;
-            case 5005:
+            case WebProtocol.GetTimeStamp_5005:
                 ReceiveTimeStamp_5005(result);
                 break;
-            case 5006:
+            case WebProtocol.GetThemeList_5006:
                 ReceiveTheme_5006(result);
                 break;
-            case 5008:
+            case WebProtocol.LotteryDraw_5008:
                 ReceiveLotteryDraw_5008(result);
                 break;
-            case 5010:
+            case WebProtocol.PatBigSmall_5010:
                 ReceiveBigSmall_5010(result);
                 break;
-            case 5012:
+            case WebProtocol.PatBigSmall_5012:
                 ReceiveBigSmall_5012(result);
                 break;
-            case 5015:
+            case WebProtocol.SmallGame_5015:
                 ReceiveSmallGame_5015(result);
                 break;
-            case 5013:
+            case WebProtocol.OnlineAward_5013:
                 ReceiveOnlineAward_5013(result);
                 break;
-            case 5014:
+            case WebProtocol.OnlineAwardGet_5014:
                 ReceiveOnlineAwardGet_5014(result);
                 break;
-            case 5016:
+            case WebProtocol.SmallGame_5016:
                 ReceiveSmallGame_5016(result);
                 break;
-            case 5018:
+            case WebProtocol.Wheel_5018:
                 ReceiveWheel_5018(result);
                 break;
-            case 5019:
+            case WebProtocol.Wheel_List_5019:
                 ReceiveWheelList_5019(result);
                 break;
-            case 5020:
+            case WebProtocol.BuyMoney_List_5020:
                 ReceiveBuyMoneyList_5020(result);
                 break;
-            case 5021:
+            case WebProtocol.PiggyBankeMoney_5021:
                 ReceivePiggyBankeMoney_5021(result);
                 break;
-            case 5022:
+            case WebProtocol.FBFriendMoney_5022:
                 ReceiveFBFriendMoney_5022(result);
                 break;
 
-            case 5026:
+            case WebProtocol.LoginBill_5026:
                 ReceiveLoginBill_5026(result);
                 break;
 
-            case 5027:
+            case WebProtocol.ShowBill_5027:
                 ReceiveBottonBill_5027(result);
                 break;
 
-            case 5029:
+            case WebProtocol.WheelDiamond_5029:
                 ReceiveDiamondWheel_5028(result);
                 break;
 
-            case 5028:
+            case WebProtocol.WheelDiamond_List_5028:
                 ReceiveDiamondWheelList_5029(result);
                 break;
 
-            case 5030:
+            case WebProtocol.WheelDiamond_More_5030:
                 ReceiveDiamondWheelList_5030(result);
                 break;
 
-            case 5031:
+            case WebProtocol.WheelWorshipRank_5031:
                 ReceiveWheelWorshipRank_5031(result);
                 break;
 
-            case 5032:
+            case WebProtocol.WheelWorship_5032:
                 ReceiveWheelWorship_5032(result);
                 break;
             
-            case 5033:
+            case WebProtocol.Buffer_5033:
                 ReceiveBuffer_5033(result);
                 break;
 
-            case 5034:
+            case WebProtocol.WheelFree_List_5034:
                 ReceiveFreeWheelList_5034(result);
                 break;
 
-            case 5035:
+            case WebProtocol.WheelFree_5035:
                 ReceiveFreeWheel_5035(result);
                 break;
 
-            case 5301:
+            case WebProtocol.UserAchievementType_5301:
                 ReceiveAchievementType_5301(result);
                 break;
 
-            case 5302:
+            case WebProtocol.UserAchievement_5302:
                 ReceiveAchievemen_5302(result);
                 break;
 
-            case 5303:
+            case WebProtocol.UserTakeAchievement_5303:
                 ReceiveTakeAchievement_5303(result);
                 break;
 
-            case 5304:
+            case WebProtocol.UserFightRecord_5304:
                 ReceiveFightRecord_5304(result);
                 break;
 
-            case 5050:
+            case WebProtocol.ThemeActivityAwardList_5050:
                 ReceiveThemeActivityAwardDataList_5050(result);
                 break;
-            case 5051:
+            case WebProtocol.ThemeActivityList_5051:
                 ReceiveActivityList_5051(result);
                 break;
-            case 5052:
+            case WebProtocol.ThemeActRanking_5052:
                 ReceiveRanking_5052(result);
                 break;
-            case 5053:
+            case WebProtocol.ThemeActivityRank_5053:
                 ReceiveThemeActivityRankDataList_5053(result);
                 break;
-            case 5401:
+            case WebProtocol.Goods_5401:
                 ReceiveGoodsList_5401(result);
                 break;
-            case 5402:
+            case WebProtocol.GoodsBuy_5402:
                 ReceiveBuyGoods_5402(result);
                 break;
 
-            case 5404:
+            case WebProtocol.GoodsByLog_5404:
                 ReceiveGoodsByLog_5404(result);
                 break;
 
-            case 5405:
+            case WebProtocol.GoodsBusinessByLog_5405:
                 ReceiveGoodsBusinessByLog_5405(result);
                 break;
 
-            case 5501:
+            case WebProtocol.MailList_5501:
                 ReceiveMailList_5501(result);
                 break;
 
-            case 5502:
+            case WebProtocol.MailContent_5502:
                 ReceiveMailContent_5502(result);
                 break;
 
-            case 5503:
+            case WebProtocol.MailTakeAward_5503:
                 ReceiveMailAward_5503(result);
                 break;
 
-            case 5601:
+            case WebProtocol.ExchangeCard_5601:
                 ReceiveExchangeCode_5601(result);
                 break;
 
-            case 5602:
+            case WebProtocol.SystemCustomerInfo_5602:
                 ReceiveCustomer_5602(result);
                 break;
 
-            case 5801:
+            case WebProtocol.AccRegister_5801:
                 ReceiveRegister_5801(result);
                 break;
 
-            case 5802:
+            case WebProtocol.AccAssociated_5802:
                 ReceiveAssociated_5802(result);
                 break;
 
-            case 7001:
+            case WebProtocol.MaryGameOdds_7001:
                 ReceiveMaryGameOdds_7001(result);
                 break;
 
-            case 7002:
+            case WebProtocol.MaryGameSpin_7002:
                 ReceiveMaryGameSpin_7002(result);
                 break;
 
-            case 7003:
+            case WebProtocol.MaryGameOutMoney_7003:
                 ReceiveMaryGameOutMoney_7003(result);
                 break;
         }
@@ -557,7 +557,7 @@ public sealed class HttpGameAction
                     data5001.other = other;
                 }
                 AppPool.GData.UserName = data5001.userName;
-                AppPool.HttpGameAction.SendToGameServer(5001, data5001);
+                AppPool.HttpGameAction.SendToGameServer(WebProtocol.Login_5001, data5001);
                 break;
 
             case 101:
@@ -593,12 +593,12 @@ public sealed class HttpGameAction
                 data.roleId = data5001Out.roleId;
                 AppPool.GData.RoleId = data.roleId;
                 AppPool.GData.RoleName = data.roleName;
-                AppPool.WSGameAction.Send(6001, data);
+                AppPool.WSGameAction.Send(WebProtocol.CheckLogin_6001, data);
 
                 UserDataRequest_5003 data1 = new UserDataRequest_5003();
                 data1.roleName = data5001Out.roleName;
                 data1.roleId = data5001Out.roleId;
-                AppPool.HttpGameAction.SendToGameServer(5003, data1);
+                AppPool.HttpGameAction.SendToGameServer(WebProtocol.UserInfo_5003, data1);
                 break;
             case 101:
                 MsgBox.Show(AppPool.Lang.Login_NamePwdError);
