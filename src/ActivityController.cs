@@ -25,7 +25,7 @@ public class ActivityController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId
         };
-        AppPool.HttpGameAction.SendToGameServer<ActivityListRequest_5051>(5051, request, 0);
+        AppPool.HttpGameAction.SendToGameServer<ActivityListRequest_5051>(WebProtocol.ThemeActivityList_5051, request, 0);
     }
 
     public void ThemeActivityRefresh()
@@ -47,7 +47,7 @@ public class ActivityController : AbsController
                 roleName = AppPool.GData.RoleName,
                 roleId = AppPool.GData.RoleId
             };
-            AppPool.HttpGameAction.SendToGameServer<ThemeActivityRankDataRequest_5053>(5053, request, 0);
+            AppPool.HttpGameAction.SendToGameServer<ThemeActivityRankDataRequest_5053>(WebProtocol.ThemeActivityRank_5053, request, 0);
         }
     }
 
@@ -58,7 +58,7 @@ public class ActivityController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId
         };
-        AppPool.HttpGameAction.SendToGameServer<ThemeActivityAwardDataRequest_5050>(5050, request, 0);
+        AppPool.HttpGameAction.SendToGameServer<ThemeActivityAwardDataRequest_5050>(WebProtocol.ThemeActivityAwardList_5050, request, 0);
     }
 
     public void ThemeActivityRankRefresh()

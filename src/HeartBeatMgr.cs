@@ -31,7 +31,7 @@ public class HeartBeatMgr : MonoBehaviour
         {
             interval = 0;
 
-            AppPool.WSGameAction.Send(6008, data);
+            AppPool.WSGameAction.Send(WebProtocol.HeartBeat_6008, data);
         }
     }
 

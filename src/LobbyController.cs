@@ -155,7 +155,7 @@ public class LobbyController : AbsController {
 		request.area = area;
 
 		ThemeDataPool.CurrentThemeId = request.point;
-		AppPool.HttpGameAction.SendToGameServer<SelectThemeRequest_5002> (5002, request);
+		AppPool.HttpGameAction.SendToGameServer<SelectThemeRequest_5002> (WebProtocol.SelectTheme_5002, request);
 	}
 	#endregion
 
@@ -165,11 +165,11 @@ public class LobbyController : AbsController {
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
 		if (type == EWheelType.Money) {
-			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (5019, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (WebProtocol.Wheel_List_5019, request);
 		} else if (type == EWheelType.Diamond) {
-			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (5028, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (WebProtocol.WheelDiamond_List_5028, request);
 		} else if (type == EWheelType.Free) {
-			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (5034, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelListRequest_5019> (WebProtocol.WheelFree_List_5034, request);
 		}
 	}
 
@@ -178,11 +178,11 @@ public class LobbyController : AbsController {
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
 		if (type == EWheelType.Money) {
-			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (5018, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (WebProtocol.Wheel_5018, request);
 		} else if (type == EWheelType.Diamond) {
-			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (5029, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (WebProtocol.WheelDiamond_5029, request);
 		} else if (type == EWheelType.Free) {
-			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (5035, request);
+			AppPool.HttpGameAction.SendToGameServer<WheelRequest_5018> (WebProtocol.WheelFree_5035, request);
 		}
 		WheelDataPool.wheelIsError = false;
 	}
@@ -192,7 +192,7 @@ public class LobbyController : AbsController {
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
 		request.count = num;
-		AppPool.HttpGameAction.SendToGameServer<WheelDiamondRequest_5030> (5030, request);
+		AppPool.HttpGameAction.SendToGameServer<WheelDiamondRequest_5030> (WebProtocol.WheelDiamond_More_5030, request);
 	}
 
 	public void RefreshWheel (EWheelType type) {
@@ -234,7 +234,7 @@ public class LobbyController : AbsController {
 		BuyMoneyRequest_5020 request = new BuyMoneyRequest_5020 ();
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
-		AppPool.HttpGameAction.SendToGameServer<BuyMoneyRequest_5020> (5020, request);
+		AppPool.HttpGameAction.SendToGameServer<BuyMoneyRequest_5020> (WebProtocol.BuyMoney_List_5020, request);
 	}
 
 	public void UpdateBuyMoneyList () {
@@ -258,7 +258,7 @@ public class LobbyController : AbsController {
 		request.roleId = AppPool.GData.RoleId;
 		request.FBFriendUid = FBFriendDataPool.GetFriendIds ();
 		if (request.FBFriendUid.Length > 0) {
-			AppPool.HttpGameAction.SendToGameServer<FBFriendMoneyRequest_5022> (5022, request);
+			AppPool.HttpGameAction.SendToGameServer<FBFriendMoneyRequest_5022> (WebProtocol.FBFriendMoney_5022, request);
 		}
 	}
 
@@ -276,7 +276,7 @@ public class LobbyController : AbsController {
 		FBFriendInviteRequest_5023 request = new FBFriendInviteRequest_5023 ();
 		request.roleId = AppPool.GData.RoleId;
 		request.uid = frienduid;
-		AppPool.HttpGameAction.SendToGameServer<FBFriendInviteRequest_5023> (5023, request);
+		AppPool.HttpGameAction.SendToGameServer<FBFriendInviteRequest_5023> (WebProtocol.FBFrinedInvite_5023, request);
 	}
 	#endregion
 
@@ -286,7 +286,7 @@ public class LobbyController : AbsController {
 		OnlineAwardRequest_5013 request = new OnlineAwardRequest_5013 ();
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
-		AppPool.HttpGameAction.SendToGameServer<OnlineAwardRequest_5013> (5013, request);
+		AppPool.HttpGameAction.SendToGameServer<OnlineAwardRequest_5013> (WebProtocol.OnlineAward_5013, request);
 	}
 
 	public void RequestOnlineAwardGet () {
@@ -294,7 +294,7 @@ public class LobbyController : AbsController {
 		OnlineAwardGetRequest_5014 request = new OnlineAwardGetRequest_5014 ();
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
-		AppPool.HttpGameAction.SendToGameServer<OnlineAwardGetRequest_5014> (5014, request);
+		AppPool.HttpGameAction.SendToGameServer<OnlineAwardGetRequest_5014> (WebProtocol.OnlineAwardGet_5014, request);
 	}
 
 	public void UpdateOnlineAward () {
@@ -324,7 +324,7 @@ public class LobbyController : AbsController {
 		LoginBillRequest_5026 request = new LoginBillRequest_5026 ();
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
-		AppPool.HttpGameAction.SendToGameServer<LoginBillRequest_5026> (5026, request);
+		AppPool.HttpGameAction.SendToGameServer<LoginBillRequest_5026> (WebProtocol.LoginBill_5026, request);
 	}
 
 	public void RequestShowBill () {
@@ -332,7 +332,7 @@ public class LobbyController : AbsController {
 		BottonBillRequest_5027 request = new BottonBillRequest_5027 ();
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
-		AppPool.HttpGameAction.SendToGameServer<BottonBillRequest_5027> (5027, request);
+		AppPool.HttpGameAction.SendToGameServer<BottonBillRequest_5027> (WebProtocol.ShowBill_5027, request);
 	}
 
 	public void UpdateBottonBill () {
@@ -352,7 +352,7 @@ public class LobbyController : AbsController {
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
 
-		AppPool.HttpGameAction.SendToGameServer<WheelWorshipRankRequest_5031> (5031, request);
+		AppPool.HttpGameAction.SendToGameServer<WheelWorshipRankRequest_5031> (WebProtocol.WheelWorshipRank_5031, request);
 	}
 
 	public void UpdateWorshipInfo () {
@@ -365,7 +365,7 @@ public class LobbyController : AbsController {
 		request.roleName = AppPool.GData.RoleName;
 		request.roleId = AppPool.GData.RoleId;
 
-		AppPool.HttpGameAction.SendToGameServer<WheelWorshipRequest_5032> (5032, request);
+		AppPool.HttpGameAction.SendToGameServer<WheelWorshipRequest_5032> (WebProtocol.WheelWorship_5032, request);
 		WheelDataPool.wheelIsError = false;
 	}
 

@@ -31,7 +31,7 @@ public sealed class LoginController : AbsController
 			if(token!=string.Empty){
 				request.other=new LoginOther(){input_token=token};
 			}
-			AppPool.HttpGameAction.SendToPlatform<LoginRequest_1002>(1002,request,0);
+			AppPool.HttpGameAction.SendToPlatform<LoginRequest_1002>(WebProtocol.Login_1002,request,0);
 		}
 	}
 

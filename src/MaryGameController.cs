@@ -75,7 +75,7 @@ public class MaryGameController : AbsController
             roleId = AppPool.GData.RoleId
         };
 
-        AppPool.HttpGameAction.SendToGameServer<MaryGameOddsRequest_7001>(7001, data, 0);
+        AppPool.HttpGameAction.SendToGameServer<MaryGameOddsRequest_7001>(WebProtocol.MaryGameOdds_7001, data, 0);
     }
 
     public void RequestOutMoney()
@@ -85,7 +85,7 @@ public class MaryGameController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId
         };
-        AppPool.HttpGameAction.SendToGameServer<MaryGameOutMoneyRequest_7003>(7003, data, 0);
+        AppPool.HttpGameAction.SendToGameServer<MaryGameOutMoneyRequest_7003>(WebProtocol.MaryGameOutMoney_7003, data, 0);
     }
 
     public void ShowOutMoney()
@@ -106,7 +106,7 @@ public class MaryGameController : AbsController
             bet = MaryGameDataPool.BetMoney
         };
 
-        AppPool.HttpGameAction.SendToGameServer<MaryGameSpinRequest_7002>(7002, data, 0);
+        AppPool.HttpGameAction.SendToGameServer<MaryGameSpinRequest_7002>(WebProtocol.MaryGameSpin_7002, data, 0);
     }
 
     public void ReceiveSpinResult()

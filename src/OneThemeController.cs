@@ -38,7 +38,7 @@ public class OneThemeController : AbsController
             line = lineNumber,
             bet = betMoney,
         };
-        AppPool.HttpGameAction.SendToGameServer<LotteryDrawRequest_5008>(5008, request_5008, 0);
+        AppPool.HttpGameAction.SendToGameServer<LotteryDrawRequest_5008>(WebProtocol.LotteryDraw_5008, request_5008, 0);
     }
 
     //请求大小游戏
@@ -49,7 +49,7 @@ public class OneThemeController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId,
         };
-        AppPool.HttpGameAction.SendToGameServer<PatBigSmallRequest_5010>(5010, request_5010, 0);
+        AppPool.HttpGameAction.SendToGameServer<PatBigSmallRequest_5010>(WebProtocol.PatBigSmall_5010, request_5010, 0);
     }
 
     //请求大小游戏领奖
@@ -60,7 +60,7 @@ public class OneThemeController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId,
         };
-        AppPool.HttpGameAction.SendToGameServer<PatBigSmallRequest_5012>(5012, request_5012, 0);
+        AppPool.HttpGameAction.SendToGameServer<PatBigSmallRequest_5012>(WebProtocol.PatBigSmall_5012, request_5012, 0);
     }
 
     #endregion
@@ -170,7 +170,7 @@ public class OneThemeController : AbsController
                 roleName = AppPool.GData.UserName,
                 roleId = AppPool.GData.RoleId,
             };
-            AppPool.HttpGameAction.SendToGameServer<UserDataRequest_5003>(5003, request_5003, 0);
+            AppPool.HttpGameAction.SendToGameServer<UserDataRequest_5003>(WebProtocol.UserInfo_5003, request_5003, 0);
         }, null);
     }
 

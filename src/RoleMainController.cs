@@ -28,7 +28,7 @@ public class RoleMainController : AbsController {
         AchievementTypeRequest_5301 data = new AchievementTypeRequest_5301();
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
-        AppPool.HttpGameAction.SendToGameServer<AchievementTypeRequest_5301>(5301, data);
+        AppPool.HttpGameAction.SendToGameServer<AchievementTypeRequest_5301>(WebProtocol.UserAchievementType_5301, data);
     }
     //请求成就列表
     public void RequestAchieveInfoList(int typeid) {
@@ -36,7 +36,7 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.type = typeid;
-        AppPool.HttpGameAction.SendToGameServer<AchievementListRequest_5302>(5302, data);
+        AppPool.HttpGameAction.SendToGameServer<AchievementListRequest_5302>(WebProtocol.UserAchievement_5302, data);
     }
     //请求领取成就奖励
     public void RequestAchieveGetAward(int achieveid) {
@@ -44,14 +44,14 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.aid = achieveid;
-        AppPool.HttpGameAction.SendToGameServer<AchievementGetRequest_5303>(5303, data);
+        AppPool.HttpGameAction.SendToGameServer<AchievementGetRequest_5303>(WebProtocol.UserTakeAchievement_5303, data);
     }
     //请求邮件列表
     public void RequestMailList() {
         MailListRequest_5501 data = new MailListRequest_5501();
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
-        AppPool.HttpGameAction.SendToGameServer<MailListRequest_5501>(5501, data);
+        AppPool.HttpGameAction.SendToGameServer<MailListRequest_5501>(WebProtocol.MailList_5501, data);
     }
     //请求邮件内容
     public void RequestMailContent(int mailid) {
@@ -59,7 +59,7 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.email_id = mailid;
-        AppPool.HttpGameAction.SendToGameServer<MailContentRequest_5502>(5502, data);
+        AppPool.HttpGameAction.SendToGameServer<MailContentRequest_5502>(WebProtocol.MailContent_5502, data);
     }
     //请求领取邮件奖励
     public void RequestMailGetAward(int id) {
@@ -67,7 +67,7 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.email_id = id;
-        AppPool.HttpGameAction.SendToGameServer<MailAwardRequest_5503>(5503, data);
+        AppPool.HttpGameAction.SendToGameServer<MailAwardRequest_5503>(WebProtocol.MailTakeAward_5503, data);
     }
     
     //请求当期排行榜数据
@@ -95,7 +95,7 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.type = type;
-        AppPool.HttpGameAction.SendToGameServer<ThemeActRankingRequest_5052>(5052, data);
+        AppPool.HttpGameAction.SendToGameServer<ThemeActRankingRequest_5052>(WebProtocol.ThemeActRanking_5052, data);
     }
     //请求cdkey兑换
     public void RequestExchangeCdKey(string card) {
@@ -103,14 +103,14 @@ public class RoleMainController : AbsController {
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
         data.card = card;
-        AppPool.HttpGameAction.SendToGameServer<ExchangeCodeRequest_5601>(5601, data);
+        AppPool.HttpGameAction.SendToGameServer<ExchangeCodeRequest_5601>(WebProtocol.ExchangeCard_5601, data);
     }
     //请求系统客服信息
     public void RequestContactsInfo() {
         SystemCustomerRequest_5602 data = new SystemCustomerRequest_5602();
         data.roleName = AppPool.GData.RoleName;
         data.roleId = AppPool.GData.RoleId;
-        AppPool.HttpGameAction.SendToGameServer<SystemCustomerRequest_5602>(5602, data);
+        AppPool.HttpGameAction.SendToGameServer<SystemCustomerRequest_5602>(WebProtocol.SystemCustomerInfo_5602, data);
     }
 
 

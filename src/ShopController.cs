@@ -34,7 +34,7 @@ public class ShopController : AbsController
             roleId = AppPool.GData.RoleId
         };
 
-        AppPool.HttpGameAction.SendToGameServer<GoodsBusinesssByLogRequest_5405>(5405, req);
+        AppPool.HttpGameAction.SendToGameServer<GoodsBusinesssByLogRequest_5405>(WebProtocol.GoodsBusinessByLog_5405, req);
     }
 
     public void RequestGoodsList(int typeid)
@@ -46,7 +46,7 @@ public class ShopController : AbsController
             type = typeid
         };
 
-        AppPool.HttpGameAction.SendToGameServer<GoodsRequest_5401>(5401, req);
+        AppPool.HttpGameAction.SendToGameServer<GoodsRequest_5401>(WebProtocol.Goods_5401, req);
     }
 
     public void RequestBuyGoods(int goodsId, GoodsBuyerInfo buyerinfo)
@@ -58,7 +58,7 @@ public class ShopController : AbsController
             goods_id = goodsId,
             info = buyerinfo
         };
-        AppPool.HttpGameAction.SendToGameServer<GoodsBuyRequest_5402>(5402, req);
+        AppPool.HttpGameAction.SendToGameServer<GoodsBuyRequest_5402>(WebProtocol.GoodsBuy_5402, req);
     }
 
     public void RequestGoodsByLog()
@@ -68,7 +68,7 @@ public class ShopController : AbsController
             roleId = AppPool.GData.RoleId,
             roleName = AppPool.GData.RoleName
         };
-        AppPool.HttpGameAction.SendToGameServer<GoodsByLogRequest_5404>(5404, req);
+        AppPool.HttpGameAction.SendToGameServer<GoodsByLogRequest_5404>(WebProtocol.GoodsByLog_5404, req);
     }
 
     #endregion

@@ -19,7 +19,7 @@ public class WindowsController : AbsController
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId
         };
-        AppPool.HttpGameAction.SendToGameServer(5021, req, 0);
+        AppPool.HttpGameAction.SendToGameServer(WebProtocol.PiggyBankeMoney_5021, req, 0);
     }
     /// <summary>
     /// 更新存钱罐数据
