@@ -413,15 +413,15 @@ public sealed class HttpGameAction
                 break;
 
             case WebProtocol.WheelDiamond_5029:
-                ReceiveDiamondWheel_5028(result);
+                ReceiveDiamondWheel_5029(result);
                 break;
 
             case WebProtocol.WheelDiamond_List_5028:
-                ReceiveDiamondWheelList_5029(result);
+                ReceiveDiamondWheelList_5028(result);
                 break;
 
             case WebProtocol.WheelDiamond_More_5030:
-                ReceiveDiamondWheelList_5030(result);
+                ReceiveDiamondWheelMore_5030(result);
                 break;
 
             case WebProtocol.WheelWorshipRank_5031:
@@ -1424,9 +1424,9 @@ public sealed class HttpGameAction
 
     #endregion
 
-    #region ===========5028========
+    #region ===========5029========
 
-    private void ReceiveDiamondWheel_5028(WebResponseResult result)
+    private void ReceiveDiamondWheel_5029(WebResponseResult result)
     {
         switch (result.code)
         {
@@ -1451,9 +1451,9 @@ public sealed class HttpGameAction
 
     #endregion
 
-    #region ===========5029========
+    #region ===========5028========
 
-    private void ReceiveDiamondWheelList_5029(WebResponseResult result)
+    private void ReceiveDiamondWheelList_5028(WebResponseResult result)
     {
         switch (result.code)
         {
@@ -1472,7 +1472,7 @@ public sealed class HttpGameAction
 
     #region ===========5030========
 
-    private void ReceiveDiamondWheelList_5030(WebResponseResult result)
+    private void ReceiveDiamondWheelMore_5030(WebResponseResult result)
     {
         switch (result.code)
         {
