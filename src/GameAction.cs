@@ -13,7 +13,7 @@ public sealed class GameAction
 {
     private GameSocket _gameSocket;
 
-    static Dictionary<ushort, Action<SocketMessage>> _dic = new Dictionary<ushort, Action<SocketMessage>>();
+    static Dictionary<ushort, Action<SocketMessage>> _handlers = new Dictionary<ushort, Action<SocketMessage>>();
 
     Queue<FlagsQuery5001> _queue5001Lobby = new Queue<FlagsQuery5001>();
 
@@ -36,13 +36,13 @@ public sealed class GameAction
     {
         _gameSocket.Trigger.AddListener(protocol.ToString(), DispatchProtocoEvent, false);
 
-        if (!_dic.ContainsKey(protocol))
+        if (!_handlers.ContainsKey(protocol))
         {
-            _dic.Add(protocol, handler);
+            _handlers.Add(protocol, handler);
         }
         else
         {
-            _dic[protocol] = handler;
+            _handlers[protocol] = handler;
         }
        
         NetProtocol.AddProtocol(protocol, ReceiveProtocel);
@@ -50,11 +50,11 @@ public sealed class GameAction
 
     private void DispatchProtocoEvent(TriggerEventArgs arg)
     {
-        SocketMessage s = arg.GetData<SocketMessage>();
+        SocketMessage msg = arg.GetData<SocketMessage>();
 
-        if (_dic.ContainsKey(s.MsgType))
+        if (_handlers.ContainsKey(msg.MsgType))
         {
-            _dic[s.MsgType].Invoke(s);
+            _handlers[msg.MsgType].Invoke(msg);
         }
     }
 

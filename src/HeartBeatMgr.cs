@@ -56,13 +56,13 @@ public class HeartBeatMgr : MonoBehaviour
         {
             isPause = false;
 
-            double minus = (DateTime.Now - pauseTime).TotalSeconds;
+            double pausedSeconds = (DateTime.Now - pauseTime).TotalSeconds;
 
-            if (minus > 0)
+            if (pausedSeconds > 0)
             {
-                AppPool.UpdateServerUTCTime(AppPool.ServerUTCTime + (int)minus);
+                AppPool.UpdateServerUTCTime(AppPool.ServerUTCTime + (int)pausedSeconds);
 
-                if (minus > 580 && Application.loadedLevelName == "Lobby")
+                if (pausedSeconds > 580 && Application.loadedLevelName == "Lobby")
                 {
                     AppPool.WSGameAction.Close();
                     AppPool.Dispatch("WEBSOCKET_CLOSED", EScoketCloseType.Close);

@@ -105,12 +105,12 @@ public static class NoticeDataPool
 
         vp_Timer.In(30, () =>
         {
-            foreach (NoticeData data2 in noticeDataList.Values)
+            foreach (NoticeData notice in noticeDataList.Values)
             {
-                if (data2.etime - intervalTime > AppPool.ServerUTCTime && AppPool.ServerUTCTime - data2.lastShowTime > intervalTime && !noticeList.Contains(data2.id))
+                if (notice.etime - intervalTime > AppPool.ServerUTCTime && AppPool.ServerUTCTime - notice.lastShowTime > intervalTime && !noticeList.Contains(notice.id))
                 {
-                    noticeList.Add(data2.id);
-                    data2.lastShowTime = AppPool.ServerUTCTime;
+                    noticeList.Add(notice.id);
+                    notice.lastShowTime = AppPool.ServerUTCTime;
                 }
             }
             if (noticeList.Count > 0)

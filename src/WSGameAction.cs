@@ -11,8 +11,8 @@ public sealed class  WSGameAction {
         switch (result.code)
         {
             case 1:
-                ThemeActivityDataResponse_6005 v = JsonFx.Json.JsonReader.Deserialize<ThemeActivityDataResponse_6005>(result.data);
-                ThemeActivityDataPool.UpdateActivityData(v);
+                ThemeActivityDataResponse_6005 data = JsonFx.Json.JsonReader.Deserialize<ThemeActivityDataResponse_6005>(result.data);
+                ThemeActivityDataPool.UpdateActivityData(data);
                 AppPool.GetController<LobbyController>().UpdateThemeActivity();
                 AppPool.GetController<ActivityController>().ThemeActivityRefresh();
                 break;
@@ -55,9 +55,9 @@ public sealed class  WSGameAction {
         switch (result.code)
         {
             case 1:
-                HeartBeatResponse_6008 m = JsonFx.Json.JsonReader.Deserialize<HeartBeatResponse_6008>(result.data);
-                AppPool.UpdateServerUTCTime(m.timestamp);
-                AppPool.LastReceiveHeartBeatTime = m.timestamp;
+                HeartBeatResponse_6008 data = JsonFx.Json.JsonReader.Deserialize<HeartBeatResponse_6008>(result.data);
+                AppPool.UpdateServerUTCTime(data.timestamp);
+                AppPool.LastReceiveHeartBeatTime = data.timestamp;
                 break;
             case 101:
             case 102:
@@ -85,8 +85,8 @@ public sealed class  WSGameAction {
         switch (result.code)
         {
             case 1:
-                NoticeResponse_6003 t = JsonFx.Json.JsonReader.Deserialize<NoticeResponse_6003>(result.data);
-                NoticeDataPool.AddNotice(t);
+                NoticeResponse_6003 data = JsonFx.Json.JsonReader.Deserialize<NoticeResponse_6003>(result.data);
+                NoticeDataPool.AddNotice(data);
                 break;
             case 2:
                 break;
@@ -101,8 +101,8 @@ public sealed class  WSGameAction {
         switch (result.code)
         {
             case 1:
-                NoticeTipDataResponse_6010 t = JsonFx.Json.JsonReader.Deserialize<NoticeTipDataResponse_6010>(result.data);
-                NoticeDataPool.UpdateTipData(t);
+                NoticeTipDataResponse_6010 data = JsonFx.Json.JsonReader.Deserialize<NoticeTipDataResponse_6010>(result.data);
+                NoticeDataPool.UpdateTipData(data);
                 break;
         }
     }
