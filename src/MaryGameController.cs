@@ -235,7 +235,7 @@ public class MaryGameController : AbsController
             MaryGameDataPool.Fans = 2000ul + (ulong)UnityEngine.Random.Range(-500, 500);
             if (MaryGameDataPool.headVal >= 200)
             {
-                MaryGameDataPool.heatFree = 3;
+                MaryGameDataPool.heatFree = MaryGameDataPool.MaxHeatFree;
             }
         }
 

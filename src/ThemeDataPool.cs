@@ -55,7 +55,7 @@ public static class ThemeDataPool {
             for(int i = 0; i < data.line.Count; i++) {
                 // With fewer than 9 lines bet, a line of 5 BN symbols is left out of the kept
                 // winning lines; with all 9 lines bet it is kept.
-                if (WayLineMgr.LineNumber < 9 && data.line[i].symbol == (int)SymbolType.BN && data.line[i].num == TotalColumn) {
+                if (WayLineMgr.LineNumber < TotalLine && data.line[i].symbol == (int)SymbolType.BN && data.line[i].num == TotalColumn) {
                     continue;
                 }
 
