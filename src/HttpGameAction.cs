@@ -553,7 +553,7 @@ public sealed class HttpGameAction
                 if (GameSettings.LoginPlatform == ELoginPlatform.FaceBook)
                 {
                     LoginOther_5001 other =new LoginOther_5001();
-                    other.nickName = FacebookHelper.UserName; ;
+                    other.nickName = FacebookHelper.UserName;
                     data5001.other = other;
                 }
                 AppPool.GData.UserName = data5001.userName;
