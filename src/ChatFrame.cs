@@ -87,7 +87,7 @@ public class ChatFrame : BaseFrame {
 
         int faceNum = ui.faceAnimationPrefab.GetComponent<UISprite>().atlas.spriteList.Count;
         for (int i = 0; i < faceNum; i++) {
-            ChatFameItemAnimation faceItem = UnityEngine.Object.Instantiate(ui.faceAnimationPrefab) as ChatFameItemAnimation;
+            ChatFameItemAnimation faceItem = UnityEngine.Object.Instantiate(ui.faceAnimationPrefab);
             faceItem.IsPressAnim = true;
             faceItem.transform.parent = ui.gridFaceList.transform;
             faceItem.transform.localScale = Vector3.zero;

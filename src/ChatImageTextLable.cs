@@ -35,7 +35,7 @@ public class ChatImageTextLable : MonoBehaviour {
         get {
             if (_fillBlank == null) {
                 float widthOfBlank = GetTextWH(" ").x;
-                int needBlankNum = (int)(Mathf.Ceil((float)ShowWidth / widthOfBlank));
+                int needBlankNum = (int)(Mathf.Ceil(ShowWidth / widthOfBlank));
                 _fillBlankWidth = 0;
                 for (int i = 0; i < needBlankNum; i++) {
                     _fillBlank += " ";
@@ -57,7 +57,7 @@ public class ChatImageTextLable : MonoBehaviour {
 
     private int NeedBR {
         get {
-            return (int)Mathf.Ceil((float)ShowHeight / oneTextHeigh);
+            return (int)Mathf.Ceil(ShowHeight / oneTextHeigh);
         }
     }
 
@@ -164,7 +164,7 @@ public class ChatImageTextLable : MonoBehaviour {
                 UISprite spriteImg = imgObj.AddComponent<UISprite>();
                 spriteImg.atlas = faceAtlas;
                 spriteImg.spriteName = text;
-                imgObj.transform.localPosition = new Vector3((float)(x - FillBlankWidth / 2), (float)(-lineNum * oneTextHeigh - ShowHeight / 2), 0);
+                imgObj.transform.localPosition = new Vector3(x - FillBlankWidth / 2, -lineNum * oneTextHeigh - ShowHeight / 2, 0);
                 ChatFameItemAnimation insetImgAnimation = imgObj.AddComponent<ChatFameItemAnimation>();
                 insetImgAnimation.oneImgHeight = ImageHeight;
                 insetImgAnimation.oneImgWidth = ImageWidth;

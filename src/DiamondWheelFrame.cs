@@ -14,7 +14,7 @@ public class DiamondWheelFrame : BaseFrame
 
 	Sequence mySequence;
 
-	private float speed = (float)1800;
+	private float speed = 1800f;
 
 	public override void Active()
 	{

@@ -131,7 +131,7 @@ public class FBFriendFrame : BaseFrame {
             return;
         }
         foreach (FBFriendData data in FBFriendDataPool.FriendDataList) {
-            FBFriendItem item = UnityEngine.Object.Instantiate(ui.friendItemPrefab) as FBFriendItem;
+            FBFriendItem item = UnityEngine.Object.Instantiate(ui.friendItemPrefab);
             item.Initialize(ui.listGrid.gameObject, data);
 
             _listItem.Add(item);

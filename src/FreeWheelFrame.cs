@@ -12,7 +12,7 @@ public class FreeWheelFrame : BaseFrame
 
 	Sequence mySequence;
 
-	private float speed = (float)1800;
+	private float speed = 1800f;
 
 	public override void Active()
 	{

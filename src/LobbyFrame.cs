@@ -254,16 +254,16 @@ public class LobbyFrame : BaseFrame {
 		for (int i = 0; i < dataList.Count; i++) {
 			if (i % 3 == 0) {
 				int ii = i / 3;
-				themePageItem = GameObject.Instantiate (ui.themePageItem) as ThemePageItem;
+				themePageItem = GameObject.Instantiate (ui.themePageItem);
 				themePageItem.Initialize (ui.gridthemePage.gameObject, ii);
 
-				SwitchPageItem switchPageItem = GameObject.Instantiate (ui.switchPageItem) as SwitchPageItem;
+				SwitchPageItem switchPageItem = GameObject.Instantiate (ui.switchPageItem);
 				switchPageItem.Initialize (ui.gridSwitchPage.gameObject, ii);
 
 				listThemePageItem.Add (themePageItem);
 				listSwitchPageItem.Add (switchPageItem);
 			}
-			ThemeItem themeItem = GameObject.Instantiate (ui.themeItem) as ThemeItem;
+			ThemeItem themeItem = GameObject.Instantiate (ui.themeItem);
 			themeItem.Initialize (themePageItem, dataList [i]);
 			themeItemList.Add (themeItem.ThemeId, themeItem);
 		}

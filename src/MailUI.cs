@@ -67,7 +67,7 @@ public class MailUI : BaseUIContent {
 
         if (MailDataPool.mailList.Count > 0) {
             foreach (Mail data in MailDataPool.mailList.Values) {
-                MailItem item = Instantiate(mailItemPrefab) as MailItem;
+                MailItem item = Instantiate(mailItemPrefab);
                 item.Initialize(mailListGrid.gameObject, data);
                 _listItem.Add(item.id, item);
             }

@@ -283,7 +283,7 @@ public class RankingUI : BaseUIContent {
 
         if(respData != null) {
             foreach(ThemeActRankingData data in respData.list) {
-                RankingListItem item = Instantiate(rankingListItemPrefab) as RankingListItem;
+                RankingListItem item = Instantiate(rankingListItemPrefab);
                 item.Initialize(listGrid.gameObject, data, this);
                 _listItem.Add(item);
             }

@@ -172,7 +172,7 @@ public class ShopFrame : BaseFrame
         bool selected = false;
         foreach (GoodsType goodstype in ShopDataPool.typeList)
         {
-            ShopTypeItem go = GameObject.Instantiate(ui.goodsTypeItemPrefab) as ShopTypeItem;
+            ShopTypeItem go = GameObject.Instantiate(ui.goodsTypeItemPrefab);
             go.Initialize(ui.typeGrid.gameObject, goodstype);
             if (!selected)
             {
@@ -206,13 +206,13 @@ public class ShopFrame : BaseFrame
             if (index % 3 == 0)
             {
                 int pageIndex = index / 3;
-                sp = GameObject.Instantiate(ui.shopItemPagePrefab) as ShopItemPage;
+                sp = GameObject.Instantiate(ui.shopItemPagePrefab);
                 sp.Initialize(ui.gridShopPage.gameObject, pageIndex);
                 _shopPageList.Add(sp);
 
             }
 
-            ShopItem display = GameObject.Instantiate(ui.showItemPrefab) as ShopItem;
+            ShopItem display = GameObject.Instantiate(ui.showItemPrefab);
             display.Initialize(sp, item);
             index++;
         }

@@ -77,7 +77,7 @@ public class ShopItemBuyLogFrame : BaseFrame
         {
             foreach (var item in ShopDataPool.goodsLogList)
             {
-                ShopItemBuyLogItem logItem = GameObject.Instantiate(ui.itemBuyLogItemPrefab) as ShopItemBuyLogItem;
+                ShopItemBuyLogItem logItem = GameObject.Instantiate(ui.itemBuyLogItemPrefab);
                 logItem.Initialize(ui.gridList.gameObject, item);
             }
             ui.gridList.Reposition();

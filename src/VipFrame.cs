@@ -95,17 +95,17 @@ public class VipFrame : BaseFrame
             VipConfig curr = ConfigDataPool.SelectWheelOne<VipConfig>(q => q.type == type.id && q.lev == VipDataPool.VipLevel);
             VipConfig next = ConfigDataPool.SelectWheelOne<VipConfig>(q => q.type == type.id && q.lev == VipDataPool.VipLevel + 1);
 
-            VipTypeItem leftItem = GameObject.Instantiate(ui.typeItemPrefab) as VipTypeItem;
+            VipTypeItem leftItem = GameObject.Instantiate(ui.typeItemPrefab);
             leftItem.Initialize(ui.gridLeftList.gameObject, type, curr);
 
-            VipTypeItem rightItem = GameObject.Instantiate(ui.typeItemPrefab) as VipTypeItem;
+            VipTypeItem rightItem = GameObject.Instantiate(ui.typeItemPrefab);
             rightItem.Initialize(ui.gridRightList.gameObject, type, next, curr);
         }
 
         List<VipConfig> vipTurnConfigs = ConfigDataPool.SelectWheel<VipConfig>(q => q.type == 1);
         for (int i = 0; i < vipTurnConfigs.Count; i++)
         {
-            VipTurnPageItem item = GameObject.Instantiate(ui.turnPrefab) as VipTurnPageItem;
+            VipTurnPageItem item = GameObject.Instantiate(ui.turnPrefab);
             item.Initialize(ui.turnGird.gameObject, i, ui.turnTypePrefab);
         }
     }
@@ -191,7 +191,7 @@ public class VipFrame : BaseFrame
             }
             else
             {
-                item = GameObject.Instantiate(ui.listItemPrefab) as VipListItem;
+                item = GameObject.Instantiate(ui.listItemPrefab);
                 item.Initialize(ui.listGrid.gameObject, c, page);
                 vipListItems.Add(c.id, item);
             }

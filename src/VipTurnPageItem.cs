@@ -30,7 +30,7 @@ public class VipTurnPageItem : MonoBehaviour
             if (config == null)
                 continue;
 
-            VipTypeItem typeitem = GameObject.Instantiate(vipitem) as VipTypeItem;
+            VipTypeItem typeitem = GameObject.Instantiate(vipitem);
             typeitem.Initialize(gird.gameObject, type, config);
         }
     }    
