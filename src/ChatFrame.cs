@@ -143,7 +143,7 @@ public class ChatFrame : BaseFrame {
         chatRequest.fromRoleId = AppPool.GData.RoleId;
         chatRequest.type = (int)_currChatType;
         chatRequest.content = ui.input.value.Trim();
-        AppPool.HttpGameAction.SendToGameServer<ChatRequest_5004>(5004, chatRequest, 0);
+        AppPool.HttpGameAction.SendToGameServer<ChatRequest_5004>(WebProtocol.Chat_5004, chatRequest, 0);
         UpdateMyChat(ui.input.value.Trim());
         UpdateChateContent();
         ui.input.value = string.Empty;
@@ -177,7 +177,7 @@ public class ChatFrame : BaseFrame {
         ChatDataPool.AddChat(new ChatResponse_6004() {
             fromRoleId = AppPool.GData.RoleId,
             content = content,
-            type = 1,
+            type = (int)EChatType.World,
         });
     }
 

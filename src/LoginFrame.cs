@@ -25,7 +25,7 @@ public class LoginFrame:BaseFrame
 
 		ui.goLoginView.SetActive (false);
 		ui.goLogining.SetActive (false);
-		AppPool.HttpGameAction.SendToGameServer<object> (5005, null, 0);
+		AppPool.HttpGameAction.SendToGameServer<object> (WebProtocol.GetTimeStamp_5005, null, 0);
 
 		UIEventListener.Get (ui.btnFBLogin.gameObject).onClick = delegate(GameObject go) {
 			AudioHelper.PlayButtonAudio(EAudioButton.ButtonClick);
@@ -66,8 +66,8 @@ public class LoginFrame:BaseFrame
 			ui.inputPwd.value = CacheData.Data.LoginPwd;
 		}
 
-		ui.btnOpenLogin.SetActive(GameSettings.GameVersionType == 0 || !GameSettings.IsCloseLogin);
-		ui.btnOpenReg.SetActive(GameSettings.GameVersionType == 0 || !GameSettings.IsCloseLogin);
+		ui.btnOpenLogin.SetActive(GameSettings.GameVersionType == EGameVersionType.TW || !GameSettings.IsCloseLogin);
+		ui.btnOpenReg.SetActive(GameSettings.GameVersionType == EGameVersionType.TW || !GameSettings.IsCloseLogin);
 		base.Init ();
 	}
 

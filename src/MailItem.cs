@@ -18,7 +18,7 @@ public class MailItem : MonoBehaviour
 		transform.localScale = Vector3.one;
 		name = "MailItem"+_data.status.ToString("00")+"_"+_data.email_id;
 		gameObject.SetActive(true);
-        spIconIsGetState.gameObject.SetActive(data.status != 2 && _data.type == (int)MailType.Award);
+        spIconIsGetState.gameObject.SetActive(data.status != (int)MailState.HaveGet && _data.type == (int)MailType.Award);
 		labName.text = MailDataPool.GetMailTypeName((MailType)_data.type) +" "+  _data.date;	
 		EventDelegate.Add(togBackground.onChange, Toggle);
         if(_data.type == (int)MailType.Award)

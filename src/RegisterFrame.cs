@@ -79,6 +79,6 @@ public class RegisterFrame : BaseFrame
 						passwd = CommonFunc.MD5Encrypt (ui.inputPwd.value),
 						email = ui.inputEmail.value
 				};
-				AppPool.HttpGameAction.SendToGameServer<RegisterRequest_5801> (5801, request, 0);
+				AppPool.HttpGameAction.SendToGameServer<RegisterRequest_5801> (WebProtocol.AccRegister_5801, request, 0);
 		}
 }
