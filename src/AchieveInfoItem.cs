@@ -83,8 +83,8 @@ public class AchieveInfoItem : MonoBehaviour
 		}
 		else
 		{
-			iconMoney.color = Color.white;;
-			iconDiamond.color = Color.white;;
+			iconMoney.color = Color.white;
+			iconDiamond.color = Color.white;
 		}
 		if(_data.status == (int)EAchievementState.GiveAward && !isInitupdate)
 		{

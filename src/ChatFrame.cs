@@ -97,8 +97,7 @@ public class ChatFrame : BaseFrame {
                 showHideFace(false);
             };
 
-            UISprite faceSprite = faceItem.GetComponent<UISprite>();
-            faceSprite.spriteName = "Face" + (i + 1);
+            faceItem.GetComponent<UISprite>().spriteName = "Face" + (i + 1);
             faceItem.gameObject.SetActive(true);
         }
         ui.gridFaceList.Reposition();

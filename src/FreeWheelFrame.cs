@@ -110,8 +110,7 @@ public class FreeWheelFrame : BaseFrame
 				AudioHelper.PlayEffectAudio(EAudioEffect.Dspinsound);
 				// 飞到中间
 				SetSpinEnabled(false);
-				var seqParms = new SequenceParms();
-				mySequence = new Sequence(seqParms);
+				mySequence = new Sequence(new SequenceParms());
 				ui.bcWheelCursor.isTrigger = false;
 				mySequence.Append(HOTween.To(ui.goWhele.transform, 0.3f, new TweenParms().Prop("localRotation", Vector3.forward * 45).Ease(EaseType.Linear)));
 				mySequence.Append(HOTween.To(ui.goWhele.transform, 100000, new TweenParms().Prop("localRotation", -Vector3.forward * speed * 100000).Ease(EaseType.Linear)));

@@ -89,8 +89,7 @@ public class HelperFrame : BaseFrame
             if(child != null)
                 return child;
 
-            var tt = t.GetChild(i);
-            var tf = findChild(tt, name);
+            var tf = findChild(t.GetChild(i), name);
             if(tf != null)
                 return tf;
         }

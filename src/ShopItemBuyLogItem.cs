@@ -21,7 +21,7 @@ public class ShopItemBuyLogItem : MonoBehaviour
         transform.localPosition = Vector3.zero;
         transform.localRotation = Quaternion.identity;
         transform.localScale = Vector3.one;
-        gameObject.name = "ShopItemBuyLogItem" + data.goods_id; ;
+        gameObject.name = "ShopItemBuyLogItem" + data.goods_id;
         gameObject.SetActive(true);
 
         System.DateTime time = data.time.Utc2DateTime();

@@ -129,7 +129,7 @@ public class ThemeItem : MonoBehaviour
 
     void loadActivityImg(string url)
     {
-        ImageObject _imgObj = new ImageObject(url, delegate (ImageObject obj) {
+        new ImageObject(url, delegate (ImageObject obj) {
             if (this != null) {
                 imgactivity.gameObject.SetActive(true);
                 imgactivity.mainTexture = obj.texture;
