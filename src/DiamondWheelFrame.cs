@@ -131,16 +131,16 @@ public class DiamondWheelFrame : BaseFrame
 		if (WheelDataPool.moreDiamondWheel != null)
 		{
 			int totalCount = 0;
-			int temp = 0;//临时
+			int maxPrize = 0;//临时
 			for (int i = 0; i < WheelDataPool.moreDiamondWheel.list.Count; i++)
 			{
 				totalCount += WheelDataPool.moreDiamondWheel.list[i].count;
 				if(WheelDataPool.moreDiamondWheel.list[i].count>0)
-				    temp = (int)Mathf.Max(WheelDataPool.moreDiamondWheel.list[i].prize ,temp);
+				    maxPrize = (int)Mathf.Max(WheelDataPool.moreDiamondWheel.list[i].prize ,maxPrize);
 			}
 			if (totalCount > 0)
 			{
-				ShowWheelAward((ulong)temp, totalCount);
+				ShowWheelAward((ulong)maxPrize, totalCount);
 			}
 		}
 	}
@@ -203,10 +203,10 @@ public class DiamondWheelFrame : BaseFrame
 	//设置列表奖励
 	void setMoreList()
 	{
-		vp_Timer.In(0.5f, ln);
+		vp_Timer.In(0.5f, showMoreList);
 	}
 
-	void ln()
+	void showMoreList()
 	{
 		if (ui == null)
 			return;

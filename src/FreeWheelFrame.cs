@@ -224,10 +224,10 @@ public class FreeWheelFrame : BaseFrame
 		ui.spAddAwardIcon.MakePixelPerfect();
 		ui.spAddAwardIcon.transform.localScale = Vector3.one * scal;
 		ui.tabAddAward.repositionNow = true;
-		TweenScale active = ui.tabAddAward.GetComponent<TweenScale>();
-		active.ResetToBeginning();
-		active.PlayForward();
-		EventDelegate.Add(active.onFinished, delegate()
+		TweenScale tween = ui.tabAddAward.GetComponent<TweenScale>();
+		tween.ResetToBeginning();
+		tween.PlayForward();
+		EventDelegate.Add(tween.onFinished, delegate()
 		{
 			ui.tabAddAward.gameObject.SetActive(false);
 		}, true);

@@ -89,9 +89,9 @@ public class HelperFrame : BaseFrame
             if(child != null)
                 return child;
 
-            var tf = findChild(t.GetChild(i), name);
-            if(tf != null)
-                return tf;
+            var found = findChild(t.GetChild(i), name);
+            if(found != null)
+                return found;
         }
         return null;
     }

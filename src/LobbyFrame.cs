@@ -253,12 +253,12 @@ public class LobbyFrame : BaseFrame {
 		ThemePageItem themePageItem = null;
 		for (int i = 0; i < dataList.Count; i++) {
 			if (i % 3 == 0) {
-				int ii = i / 3;
+				int page = i / 3;
 				themePageItem = GameObject.Instantiate (ui.themePageItem);
-				themePageItem.Initialize (ui.gridthemePage.gameObject, ii);
+				themePageItem.Initialize (ui.gridthemePage.gameObject, page);
 
 				SwitchPageItem switchPageItem = GameObject.Instantiate (ui.switchPageItem);
-				switchPageItem.Initialize (ui.gridSwitchPage.gameObject, ii);
+				switchPageItem.Initialize (ui.gridSwitchPage.gameObject, page);
 
 				listThemePageItem.Add (themePageItem);
 				listSwitchPageItem.Add (switchPageItem);
@@ -309,11 +309,11 @@ public class LobbyFrame : BaseFrame {
 	}
 
 	public void IsShowEffect (bool isShow) {	// lobbyseffect 是否显示
-		foreach (GameObject l in ui.lobbyEffectList) {
+		foreach (GameObject effect in ui.lobbyEffectList) {
 			if (isShow) {
-				NGUITools.SetLayer (l, ui.gameObject.layer);
+				NGUITools.SetLayer (effect, ui.gameObject.layer);
 			} else {
-				NGUITools.SetLayer (l, 0);
+				NGUITools.SetLayer (effect, 0);
 			}
 		}
 	}

@@ -172,11 +172,11 @@ public class ShopFrame : BaseFrame
         bool selected = false;
         foreach (GoodsType goodstype in ShopDataPool.typeList)
         {
-            ShopTypeItem go = GameObject.Instantiate(ui.goodsTypeItemPrefab);
-            go.Initialize(ui.typeGrid.gameObject, goodstype);
+            ShopTypeItem typeItem = GameObject.Instantiate(ui.goodsTypeItemPrefab);
+            typeItem.Initialize(ui.typeGrid.gameObject, goodstype);
             if (!selected)
             {
-                go.Select();
+                typeItem.Select();
                 selected = true;
             }
         }
@@ -186,7 +186,7 @@ public class ShopFrame : BaseFrame
 
     public void UpdateGoodsList()
     {
-        ShopItemPage sp = null;
+        ShopItemPage page = null;
         this.pageIndex = 0;
         foreach (var item in _shopPageList)
         {
@@ -206,14 +206,14 @@ public class ShopFrame : BaseFrame
             if (index % 3 == 0)
             {
                 int pageIndex = index / 3;
-                sp = GameObject.Instantiate(ui.shopItemPagePrefab);
-                sp.Initialize(ui.gridShopPage.gameObject, pageIndex);
-                _shopPageList.Add(sp);
+                page = GameObject.Instantiate(ui.shopItemPagePrefab);
+                page.Initialize(ui.gridShopPage.gameObject, pageIndex);
+                _shopPageList.Add(page);
 
             }
 
             ShopItem display = GameObject.Instantiate(ui.showItemPrefab);
-            display.Initialize(sp, item);
+            display.Initialize(page, item);
             index++;
         }
         ui.gridShopPage.Reposition();
