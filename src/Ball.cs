@@ -55,9 +55,9 @@ public class Ball : MonoBehaviour {
 		}
 		GameObject go = null;
 		if (gameObject.tag == "Ball") {
-			go = (GameObject)GameObject.Instantiate(GameObject.Find("Particle_CoinExplosion"));
+			go = GameObject.Instantiate(GameObject.Find("Particle_CoinExplosion"));
 		} else if (gameObject.tag == "Bomb") {
-			go = (GameObject)GameObject.Instantiate(GameObject.Find("Particle_BombExplosion"));
+			go = GameObject.Instantiate(GameObject.Find("Particle_BombExplosion"));
 			go.GetComponent<BonusGame_Particle_Bomb>().SetBomb();
 		}
 		if (go) {
@@ -77,13 +77,13 @@ public class Ball : MonoBehaviour {
 					GameObject go_Correct = null;
 					if(gameObject.tag == "Ball") {
 						if(audioCoin) {
-							go_Correct = (GameObject)GameObject.Instantiate(audioCoin);
+							go_Correct = GameObject.Instantiate(audioCoin);
 							go_Correct.transform.parent = BonusGame_Mgr.Instance.GameRoot;
 							go_Correct.GetComponent<AudioSource>().enabled = true;
 						}
 					} else if (gameObject.tag == "Bomb") {
 						if(audio_bomb) {
-							go_Correct = (GameObject)GameObject.Instantiate(audio_bomb);
+							go_Correct = GameObject.Instantiate(audio_bomb);
 							go_Correct.transform.parent = BonusGame_Mgr.Instance.GameRoot;
 							go_Correct.GetComponent<AudioSource>().enabled = true;
 						}

@@ -78,7 +78,7 @@ public class BonusGame_C_GameManager : MonoBehaviour
             GameObject goAudio = GameObject.Find("Audio_LoseLife");
             if (goAudio)
             {
-                GameObject goa = Instantiate(goAudio) as GameObject;
+                GameObject goa = Instantiate(goAudio);
                 if (goa)
                 {
                     goa.transform.parent = this.gameObject.transform.parent;

@@ -32,7 +32,7 @@ public class BonusGame_C_Player : MonoBehaviour
                 v3Animal = spriteAnimal.transform.localScale;
             }
             
-            Btn_1 = GameObject.Find("Button_1") as GameObject;
+            Btn_1 = GameObject.Find("Button_1");
             if (Btn_1)
             {
                 UIEventListener.Get(Btn_1).onClick = OnClickBtn_1;
@@ -44,7 +44,7 @@ public class BonusGame_C_Player : MonoBehaviour
                 v3Button = Btn_1.transform.localScale;
             }
             
-            Btn_2 = GameObject.Find("Button_2") as GameObject;
+            Btn_2 = GameObject.Find("Button_2");
             if (Btn_2)
             {
                 UIEventListener.Get(Btn_2).onClick = OnClickBtn_2;
@@ -78,7 +78,7 @@ public class BonusGame_C_Player : MonoBehaviour
             GameObject ExplosionPrefab = GameObject.Find("Particle_CoinExplosion");
             if (ExplosionPrefab)
             {
-                GameObject go1 = Instantiate(GameObject.Find("Particle_CoinExplosion")) as GameObject;
+                GameObject go1 = Instantiate(GameObject.Find("Particle_CoinExplosion"));
                 go1.transform.parent = this.gameObject.transform.parent;
                 go1.GetComponent<ParticleEmitter>().emit = true;
 
@@ -87,7 +87,7 @@ public class BonusGame_C_Player : MonoBehaviour
 
             if (audioCoin && BonusGame_Mgr.Instance.AudioEnable)
             {
-                GameObject go1 = Instantiate(audioCoin) as GameObject;
+                GameObject go1 = Instantiate(audioCoin);
                 go1.transform.parent = this.gameObject.transform.parent;
                 go1.GetComponent<AudioSource>().enabled = true;
             }
@@ -124,7 +124,7 @@ public class BonusGame_C_Player : MonoBehaviour
             GameObject ExplosionPrefab = GameObject.Find("Particle_CoinExplosion");
             if (ExplosionPrefab)
             {
-                GameObject go1 = Instantiate(GameObject.Find("Particle_CoinExplosion")) as GameObject;
+                GameObject go1 = Instantiate(GameObject.Find("Particle_CoinExplosion"));
                 go1.transform.parent = this.gameObject.transform.parent;
                 go1.GetComponent<ParticleEmitter>().emit = true;
 
@@ -133,7 +133,7 @@ public class BonusGame_C_Player : MonoBehaviour
 
             if (audioCoin && BonusGame_Mgr.Instance.AudioEnable)
             {
-                GameObject go1 = Instantiate(audioCoin) as GameObject;
+                GameObject go1 = Instantiate(audioCoin);
                 go1.transform.parent = this.gameObject.transform.parent;
                 go1.GetComponent<AudioSource>().enabled = true;
             }

@@ -60,7 +60,7 @@ public class BonusGame_D_GameManager : MonoBehaviour {
 			if (goAudio) {
 				// The Audio_Coin scene object is used as a template: each call enables a fresh
 				// clone's AudioSource and leaves the template untouched.
-				GameObject goClone = (GameObject)Instantiate(goAudio);
+				GameObject goClone = Instantiate(goAudio);
 				goClone.transform.parent = gameObject.transform.parent;
 				goClone.GetComponent<AudioSource>().enabled = true;
 			}
@@ -80,7 +80,7 @@ public class BonusGame_D_GameManager : MonoBehaviour {
 		if (BonusGame_Mgr.Instance.AudioEnable) {
 			GameObject goAudio = GameObject.Find("Audio_LoseLife");
 			if (goAudio) {
-				GameObject goClone = (GameObject)Instantiate(goAudio);
+				GameObject goClone = Instantiate(goAudio);
 				goClone.transform.parent = gameObject.transform.parent;
 				goClone.GetComponent<AudioSource>().enabled = true;
 			}

@@ -224,13 +224,13 @@ public class BonusGame_D_Player : MonoBehaviour {
 				GameObject goParticle = GameObject.Find("Particle_Coin");
 				if (goParticle) {
 					if (goPos1) {
-						GameObject goEffect = (GameObject)Instantiate(goParticle);
+						GameObject goEffect = Instantiate(goParticle);
 						goEffect.transform.parent = gameObject.transform.parent;
 						goEffect.GetComponent<ParticleEmitter>().emit = true;
 						goEffect.transform.position = goPos1.transform.position;
 					}
 					if (goPos2) {
-						GameObject goEffect = (GameObject)Instantiate(goParticle);
+						GameObject goEffect = Instantiate(goParticle);
 						goEffect.transform.parent = gameObject.transform.parent;
 						goEffect.GetComponent<ParticleEmitter>().emit = true;
 						goEffect.transform.position = goPos2.transform.position;

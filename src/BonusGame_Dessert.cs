@@ -55,14 +55,14 @@ public class BonusGame_Dessert : MonoBehaviour {
 	{
 		if(audioCoin && BonusGame_Mgr.Instance.AudioEnable && BonusGame_Mgr.Instance.GameRoot != null)
 		{
-			GameObject goPlayAudio = Instantiate(audioCoin) as GameObject;
+			GameObject goPlayAudio = Instantiate(audioCoin);
 			goPlayAudio.transform.parent = BonusGame_Mgr.Instance.GameRoot;
 			goPlayAudio.GetComponent<AudioSource>().enabled = true;
 		}
 		GameObject particle_CoinExplosion = GameObject.Find ("Particle_CoinExplosion");
 		if(particle_CoinExplosion)
 		{
-			GameObject particle = (GameObject)Instantiate(GameObject.Find("Particle_CoinExplosion"));
+			GameObject particle = Instantiate(GameObject.Find("Particle_CoinExplosion"));
 			particle.transform.parent = particle_CoinExplosion.transform.parent;
 			particle.GetComponent<ParticleEmitter>().emit = true;
 			particle.transform.position = transform.position;

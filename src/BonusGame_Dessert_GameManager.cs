@@ -81,7 +81,7 @@ public class BonusGame_Dessert_GameManager : MonoBehaviour {
 			GameObject goLossLife = GameObject.Find ("Audio_LoseLife");
 			if(goLossLife)
 			{
-				GameObject goNowLossLife = Instantiate(goLossLife) as GameObject;
+				GameObject goNowLossLife = Instantiate(goLossLife);
 				if(goNowLossLife)
 				{
 					goNowLossLife.transform.parent = this.gameObject.transform.parent;

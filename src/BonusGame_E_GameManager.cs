@@ -71,7 +71,7 @@ public class BonusGame_E_GameManager : MonoBehaviour
 			GameObject objAudioCoin = GameObject.Find("Audio_Coin");
 			if(objAudioCoin)
 			{
-				GameObject Instantiate_obj = GameObject.Instantiate(objAudioCoin) as GameObject;
+				GameObject Instantiate_obj = GameObject.Instantiate(objAudioCoin);
 				if(Instantiate_obj)
 				{
 					Instantiate_obj.transform.parent = gameObject.transform.parent;
@@ -102,7 +102,7 @@ public class BonusGame_E_GameManager : MonoBehaviour
 			GameObject objAudioLoseLife = GameObject.Find("Audio_LoseLife");
 			if(objAudioLoseLife)
 			{
-				GameObject Instantiate_obj = GameObject.Instantiate(objAudioLoseLife) as GameObject;
+				GameObject Instantiate_obj = GameObject.Instantiate(objAudioLoseLife);
 				if(Instantiate_obj)
 				{
 					Instantiate_obj.transform.parent = gameObject.transform.parent;

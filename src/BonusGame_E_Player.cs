@@ -33,7 +33,7 @@ public class BonusGame_E_Player : MonoBehaviour
 	{
 		for(int i = 0; i < BonusGame_E_GameManager.Instance.Round; ++i)
 		{
-			GameObject copy_Templet = NGUITools.AddChild(goTempletPanel, goTemplet) as GameObject;
+			GameObject copy_Templet = NGUITools.AddChild(goTempletPanel, goTemplet);
 			copy_Templet.transform.localPosition = new Vector3(i * 300, 70.0f, 0.0f);
 			copy_Templet.transform.localScale = new Vector3(0.6f, 0.6f, 1.0f);
 

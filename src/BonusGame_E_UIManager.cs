@@ -97,9 +97,9 @@ public class BonusGame_E_UIManager : MonoBehaviour
 				{
 					for(int i = 0; i < nLive - 1; i++)
 					{	
-						GameObject copy_Live = NGUITools.AddChild(tagLive.transform.parent.gameObject, tagLive) as GameObject;
+						GameObject copy_Live = NGUITools.AddChild(tagLive.transform.parent.gameObject, tagLive);
 						copy_Live.transform.localScale = tagLive.transform.localScale;
-						copy_Live.transform.localPosition = new Vector3((float)(tagLive.transform.localPosition.x - (80 * (i + 1))), tagLive.transform.localPosition.y, tagLive.transform.localPosition.z);
+						copy_Live.transform.localPosition = new Vector3(tagLive.transform.localPosition.x - (80 * (i + 1)), tagLive.transform.localPosition.y, tagLive.transform.localPosition.z);
 					}
 				}
 
@@ -108,9 +108,9 @@ public class BonusGame_E_UIManager : MonoBehaviour
 				{
 					for(int i = 0; i < nLive - 1; i++)
 					{
-						GameObject copy_HeartBase = NGUITools.AddChild(tagLive.transform.parent.gameObject, tagHeartBase) as GameObject;
+						GameObject copy_HeartBase = NGUITools.AddChild(tagLive.transform.parent.gameObject, tagHeartBase);
 						copy_HeartBase.transform.localScale = tagHeartBase.transform.localScale;
-						copy_HeartBase.transform.localPosition = new Vector3((float)(tagHeartBase.transform.localPosition.x - (80 * (i + 1))), tagHeartBase.transform.localPosition.y, tagHeartBase.transform.localPosition.z);
+						copy_HeartBase.transform.localPosition = new Vector3(tagHeartBase.transform.localPosition.x - (80 * (i + 1)), tagHeartBase.transform.localPosition.y, tagHeartBase.transform.localPosition.z);
 					}
 				}
 			}

@@ -88,7 +88,7 @@ public class BonusGame_F_GameManager : MonoBehaviour
 			GameObject objAudioLoseLife = GameObject.Find("Audio_LoseLife");
 			if(objAudioLoseLife)
 			{
-				GameObject Instantiate_obj = GameObject.Instantiate(objAudioLoseLife) as GameObject;
+				GameObject Instantiate_obj = GameObject.Instantiate(objAudioLoseLife);
 				if(Instantiate_obj)
 				{
 					Instantiate_obj.transform.parent = gameObject.transform.parent;

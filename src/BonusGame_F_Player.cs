@@ -25,7 +25,7 @@ public class BonusGame_F_Player : MonoBehaviour {
 			if(BonusGame_Mgr.Instance.AudioEnable) {
 				GameObject goAudio = GameObject.Find("Audio_Coin");
 				if (goAudio) {
-					GameObject go_Correct = (GameObject)GameObject.Instantiate(goAudio);
+					GameObject go_Correct = GameObject.Instantiate(goAudio);
 					if(go_Correct) {
 						go_Correct.transform.parent = gameObject.transform.parent;
 						if(go_Correct.GetComponent<AudioSource>()) {
@@ -36,7 +36,7 @@ public class BonusGame_F_Player : MonoBehaviour {
 			}
 			GameObject goParticle = GameObject.Find("Particle_CoinExplosion");
 			if(goParticle) {
-				GameObject go = (GameObject)GameObject.Instantiate(GameObject.Find("Particle_CoinExplosion"));
+				GameObject go = GameObject.Instantiate(GameObject.Find("Particle_CoinExplosion"));
 				go.transform.parent = goParticle.transform.parent;
 				go.GetComponent<ParticleEmitter>().emit = true;
 				go.transform.position = other.transform.position;
@@ -53,7 +53,7 @@ public class BonusGame_F_Player : MonoBehaviour {
 
 			BonusGame_F_GameManager.Instance.AddScore(nLossMagin);
 			GameObject goScore = GameObject.Find("Label_AddScore");
-			GameObject goAddScore = (GameObject)GameObject.Instantiate(goScore);
+			GameObject goAddScore = GameObject.Instantiate(goScore);
 			goAddScore.transform.parent = goScore.transform.parent.transform;
 			goAddScore.GetComponent<UILabel>().text = "+" + nLossMagin.ToString() + "%";
 			goAddScore.AddComponent<AddScoreMove>();
@@ -160,7 +160,7 @@ public class BonusGame_F_Player : MonoBehaviour {
 		fTime += Time.deltaTime;
 		if(fTime > 2.5f) {
 			fTime = 0;
-			GameObject go = (GameObject)GameObject.Instantiate(GameObject.Find("Ring"));
+			GameObject go = GameObject.Instantiate(GameObject.Find("Ring"));
 			go.transform.parent = transform.parent.transform;
 			go.AddComponent<RingMove>();
 		}

@@ -35,7 +35,7 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 	void Start () {
 		label_GameOver_Center = GameObject.Find("label_GameOver_Center").GetComponent<UILabel>();
 		if (label_GameOver_Center) {
-			((UILabel)label_GameOver_Center.GetComponent<UILabel>()).enabled = false;
+			label_GameOver_Center.GetComponent<UILabel>().enabled = false;
 		}
 
 		label_Countdown_Center = GameObject.Find ("label_Countdown_Center").GetComponent<UILabel> ();
@@ -82,8 +82,8 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 			} else {
 				label_Countdown_Center.text = string.Empty;
 
-				if(Sprite_Teach && ((UISprite)Sprite_Teach.GetComponent<UISprite>()).enabled) {
-					((UISprite)Sprite_Teach.GetComponent<UISprite>()).enabled = false;
+				if(Sprite_Teach && Sprite_Teach.GetComponent<UISprite>().enabled) {
+					Sprite_Teach.GetComponent<UISprite>().enabled = false;
 				}
 				if(audio_Count && audio_Count.enabled) {
 					audio_Count.enabled = false;
@@ -140,7 +140,7 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 		}
 		if(label_GameOver_Center) {
 			label_GameOver_Center.text = strLabel;
-			((UILabel)label_GameOver_Center.GetComponent<UILabel>()).enabled = true;
+			label_GameOver_Center.GetComponent<UILabel>().enabled = true;
 		}
 	}
 
@@ -148,7 +148,7 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 		string strLabel = "Complete!";
 		if(label_GameOver_Center) {
 			label_GameOver_Center.text = strLabel;
-			((UILabel)label_GameOver_Center.GetComponent<UILabel>()).enabled = true;
+			label_GameOver_Center.GetComponent<UILabel>().enabled = true;
 		}
 	}
 

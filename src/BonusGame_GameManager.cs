@@ -112,7 +112,7 @@ public class BonusGame_GameManager : MonoBehaviour
             GameObject audio_LoseLife = GameObject.Find("Audio_LoseLife");
             if (audio_LoseLife)
             {
-                GameObject audio_LoseLifeObj = Instantiate(audio_LoseLife) as GameObject;
+                GameObject audio_LoseLifeObj = Instantiate(audio_LoseLife);
                 if (audio_LoseLifeObj)
                 {
                     audio_LoseLifeObj.transform.parent = this.gameObject.transform.parent;

@@ -51,7 +51,7 @@ public class BonusGame_H_Player : MonoBehaviour {
 		{
 			UnityEngine.GameObject audioPrefab = UnityEngine.GameObject.Find("Audio_Spin");
 			if ( audioPrefab ) {
-				UnityEngine.GameObject temAudio = ((UnityEngine.GameObject) Instantiate (audioPrefab));
+				UnityEngine.GameObject temAudio = Instantiate (audioPrefab);
 				temAudio.transform.parent = this.transform.parent;
 				temAudio.GetComponent<AudioSource>().enabled = true;
 			}
@@ -60,7 +60,7 @@ public class BonusGame_H_Player : MonoBehaviour {
 		UnityEngine.GameObject goHit = UnityEngine.GameObject.Find("Particle_Hit");
 		if( goHit )
 		{
-			UnityEngine.GameObject goParticle = Instantiate(goHit) as UnityEngine.GameObject;
+			UnityEngine.GameObject goParticle = Instantiate(goHit);
 
 			Transform[] atrsParticle = goParticle.GetComponentsInChildren<Transform>();
 			foreach(Transform s in atrsParticle)

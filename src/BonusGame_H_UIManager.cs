@@ -151,7 +151,7 @@ public class BonusGame_H_UIManager : MonoBehaviour
 			{
 				int nMax = 500;
 				int nScore = BonusGame_H_GameManager.Instance.GetScore();
-				barValue = (float)(BonusGame_H_GameManager.Instance.GetScore()-100)/(float)nMax;
+				barValue = (float)(BonusGame_H_GameManager.Instance.GetScore()-100)/nMax;
 			}
 
 			
@@ -171,7 +171,7 @@ public class BonusGame_H_UIManager : MonoBehaviour
 	{
 		if( goAddScore )
 		{
-			GameObject note = Instantiate (goAddScore) as GameObject;
+			GameObject note = Instantiate (goAddScore);
 			note.transform.parent = goAddScore.transform.parent.transform;
 			note.transform.localPosition = v3Pos;
 			note.transform.localScale = new Vector3(1,1,1);

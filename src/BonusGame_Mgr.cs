@@ -21,7 +21,7 @@ public class BonusGame_Mgr : MonoBehaviour {
 			{
 				m_Inst = FindObjectOfType(typeof(BonusGame_Mgr)) as BonusGame_Mgr;
 				
-				m_Inst.GameRoot = m_Inst.transform as Transform;
+				m_Inst.GameRoot = m_Inst.transform;
 			}
 			return m_Inst;
 		}

@@ -20,7 +20,7 @@ public class BonusGame_Particle_Cut : MonoBehaviour
         if (particleObj)
         {
             // Cloning leaves the scene object in place, so later cuts can copy it again.
-            GameObject particleCopy = Instantiate(particleObj) as GameObject;
+            GameObject particleCopy = Instantiate(particleObj);
             particleCopy.transform.parent = particleObj.transform.parent;
             particleCopy.transform.position = gameObject.transform.position;
             if (particleCopy.GetComponent<ParticleEmitter>())

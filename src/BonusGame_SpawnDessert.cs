@@ -165,7 +165,7 @@ public class BonusGame_SpawnDessert : MonoBehaviour
         }
 
 
-        GameObject Dessert = Instantiate(spawnObj, new Vector3(Random.Range(minX, maxX + 1), transform.position.y, 0), Quaternion.Euler(0.0f, 0.0f, Random.Range(-50, 50))) as GameObject;
+        GameObject Dessert = Instantiate(spawnObj, new Vector3(Random.Range(minX, maxX + 1), transform.position.y, 0), Quaternion.Euler(0.0f, 0.0f, Random.Range(-50, 50)));
         Dessert.transform.parent = this.gameObject.transform.parent;
 
         Rigidbody rb = Dessert.GetComponent<Rigidbody>();

@@ -136,12 +136,12 @@ public class BonusGame_SpawnFruit : MonoBehaviour
             newObj,
             new Vector3(Random.Range(minX, maxX+1f), transform.position.y, 0),
             Quaternion.Euler(0, 0, Random.Range(-50, 50))
-        ) as GameObject;
+        );
         spanwer.transform.parent = this.gameObject.transform.parent;
         int force = Random.Range(-bufferForce, bufferForce);
         int force2 = Random.Range(-bufferForce, bufferForce);
-        float UpForce = upForce + (float)force;
-        float leftRight = leftRightForce + (float)force2;
+        float UpForce = upForce + force;
+        float leftRight = leftRightForce + force2;
         // Objects right of x = 0 are pushed left and the rest pushed right, so throws arc toward
         // the middle.
         if (spanwer.transform.position.x > 0)

@@ -54,7 +54,7 @@ public class Cardshow : MonoBehaviour {
 		if (BonusGame_Mgr.Instance.AudioEnable) {
 			GameObject goAudio = GameObject.Find("Audio_Flop");
 			if (goAudio && BonusGame_Mgr.Instance.GameRoot != null) {
-				GameObject goClone = (GameObject)Instantiate(goAudio);
+				GameObject goClone = Instantiate(goAudio);
 				goClone.transform.parent = BonusGame_Mgr.Instance.GameRoot;
 				goClone.GetComponent<AudioSource>().enabled = true;
 			}
