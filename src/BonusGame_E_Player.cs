@@ -38,9 +38,7 @@ public class BonusGame_E_Player : MonoBehaviour
 			copy_Templet.transform.localScale = new Vector3(0.6f, 0.6f, 1.0f);
 
 			// Random number
-			System.Guid g;
-			g = System.Guid.NewGuid();
-			Random.seed = g.GetHashCode();
+			Random.seed = System.Guid.NewGuid().GetHashCode();
 			int nSprite = Random.Range(1, 4);
 
 			copy_Templet.GetComponent<UISprite>().spriteName = nSprite.ToString();

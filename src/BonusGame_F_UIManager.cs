@@ -110,7 +110,6 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 				barValue = 0;
 			} else {
 				int nHappyLine = 500;
-				int nFirstHappyScore = BonusGame_F_GameManager.Instance.GetScore();
 				barValue = (float)(BonusGame_F_GameManager.Instance.GetScore() - 100) / nHappyLine;
 			}
 

@@ -150,7 +150,6 @@ public class BonusGame_H_UIManager : MonoBehaviour
 			else
 			{
 				int nMax = 500;
-				int nScore = BonusGame_H_GameManager.Instance.GetScore();
 				barValue = (float)(BonusGame_H_GameManager.Instance.GetScore()-100)/nMax;
 			}
 

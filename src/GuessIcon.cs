@@ -27,8 +27,7 @@ public class GuessIcon : MonoBehaviour
 
     public void OpenIcon(int mult)
     {
-        var seqParms = new SequenceParms();
-        Sequence seq = new Sequence(seqParms);
+        Sequence seq = new Sequence(new SequenceParms());
 
         seq.Append(HOTween.To(this.gameObject.transform,0.25f,new TweenParms().Prop("rotation",(Vector3.up*90)).Ease(EaseType.Linear)));
         seq.AppendCallback(delegate {
