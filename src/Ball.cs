@@ -62,9 +62,9 @@ public class Ball : MonoBehaviour {
 		}
 		if (go) {
 			Transform[] transformList = go.GetComponentsInChildren<Transform>();
-			foreach ( Transform arrowPassChild in transformList ) {
-				if(arrowPassChild.GetComponent<EllipsoidParticleEmitter>()) {
-					arrowPassChild.GetComponent<EllipsoidParticleEmitter>().emit = true;
+			foreach ( Transform child in transformList ) {
+				if(child.GetComponent<EllipsoidParticleEmitter>()) {
+					child.GetComponent<EllipsoidParticleEmitter>().emit = true;
 				}
 			}
 			go.transform.position = new Vector3(transform.position.x, transform.position.y, -1.0f);

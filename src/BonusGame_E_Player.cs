@@ -182,15 +182,15 @@ public class BonusGame_E_Player : MonoBehaviour
 		if(objTemplet)
 			goTemplet = objTemplet;
 
-		GameObject Button_1 = GameObject.Find("Button_1");	
-		if(Button_1)
-			UIEventListener.Get(Button_1).onClick = OnClickBtn_1;
-		Button_1 = GameObject.Find("Button_2");	
-		if(Button_1)
-			UIEventListener.Get(Button_1).onClick = OnClickBtn_2;
-		Button_1 = GameObject.Find("Button_3");	
-		if(Button_1)
-			UIEventListener.Get(Button_1).onClick = OnClickBtn_3;
+		GameObject goButton = GameObject.Find("Button_1");	
+		if(goButton)
+			UIEventListener.Get(goButton).onClick = OnClickBtn_1;
+		goButton = GameObject.Find("Button_2");	
+		if(goButton)
+			UIEventListener.Get(goButton).onClick = OnClickBtn_2;
+		goButton = GameObject.Find("Button_3");	
+		if(goButton)
+			UIEventListener.Get(goButton).onClick = OnClickBtn_3;
 
 		InitGameE();
 	}

@@ -43,25 +43,25 @@ public class BonusGame_F_Player : MonoBehaviour {
 			}
 
 			Random.seed = System.Guid.NewGuid().GetHashCode();
-			int nMagin = Random.Range(0, 3);
-			int nLossMagin = BonusGame_F_GameManager.Instance.Magnification;
-			if(nMagin == 1) {
-				nLossMagin -= 5;
-			} else if(nMagin == 2) {
-				nLossMagin -= 10;
+			int nRandom = Random.Range(0, 3);
+			int nScore = BonusGame_F_GameManager.Instance.Magnification;
+			if(nRandom == 1) {
+				nScore -= 5;
+			} else if(nRandom == 2) {
+				nScore -= 10;
 			}
 
-			BonusGame_F_GameManager.Instance.AddScore(nLossMagin);
+			BonusGame_F_GameManager.Instance.AddScore(nScore);
 			GameObject goScore = GameObject.Find("Label_AddScore");
 			GameObject goAddScore = GameObject.Instantiate(goScore);
 			goAddScore.transform.parent = goScore.transform.parent.transform;
-			goAddScore.GetComponent<UILabel>().text = "+" + nLossMagin.ToString() + "%";
+			goAddScore.GetComponent<UILabel>().text = "+" + nScore.ToString() + "%";
 			goAddScore.AddComponent<AddScoreMove>();
 
 			Transform[] transformList = other.transform.parent.gameObject.GetComponentsInChildren<Transform>();
-			foreach ( Transform arrowPassChild in transformList ) {
-				if(arrowPassChild.gameObject.name == "Plane001") {
-					Destroy (arrowPassChild.gameObject);
+			foreach ( Transform child in transformList ) {
+				if(child.gameObject.name == "Plane001") {
+					Destroy (child.gameObject);
 					break;
 				}
 			}
@@ -99,17 +99,17 @@ public class BonusGame_F_Player : MonoBehaviour {
 		goPlayer_Jump.GetComponent<Animator>().enabled = false;
 
 		Transform[] transformList = goPlayer.GetComponentsInChildren<Transform>();
-		foreach ( Transform arrowPassChild in transformList ) {
-			if(arrowPassChild.gameObject.name == "Body") {
-				goPlayer_Body = arrowPassChild.gameObject;
+		foreach ( Transform child in transformList ) {
+			if(child.gameObject.name == "Body") {
+				goPlayer_Body = child.gameObject;
 				break;
 			}
 		}
 
 		transformList = goPlayer_Jump.GetComponentsInChildren<Transform>();
-		foreach ( Transform arrowPassChild in transformList ) {
-			if(arrowPassChild.gameObject.name == "Body") {
-				goPlayer_Jump_Body = arrowPassChild.gameObject;
+		foreach ( Transform child in transformList ) {
+			if(child.gameObject.name == "Body") {
+				goPlayer_Jump_Body = child.gameObject;
 				break;
 			}
 		}

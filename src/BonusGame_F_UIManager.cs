@@ -88,15 +88,15 @@ public class BonusGame_F_UIManager : MonoBehaviour {
 				if(audio_Count && audio_Count.enabled) {
 					audio_Count.enabled = false;
 				}
-				int nTemp = (int)BonusGame_F_GameManager.Instance.GameTime - (int)BonusGame_F_GameManager.Instance.GetGameCountTime();
-				if(nTemp < 0) {
-					nTemp = 0;
+				int nTime = (int)BonusGame_F_GameManager.Instance.GameTime - (int)BonusGame_F_GameManager.Instance.GetGameCountTime();
+				if(nTime < 0) {
+					nTime = 0;
 				}
 
 				if(BonusGame_F_GameManager.Instance.IsEndGame()) {
 					label_Countdown.text = "0";
 				} else {
-					label_Countdown.text = nTemp.ToString ();
+					label_Countdown.text = nTime.ToString ();
 				}
 			}
 		}

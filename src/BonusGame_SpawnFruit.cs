@@ -132,25 +132,25 @@ public class BonusGame_SpawnFruit : MonoBehaviour
         }
 
 
-        GameObject spanwer = Instantiate(
+        GameObject spawned = Instantiate(
             newObj,
             new Vector3(Random.Range(minX, maxX+1f), transform.position.y, 0),
             Quaternion.Euler(0, 0, Random.Range(-50, 50))
         );
-        spanwer.transform.parent = this.gameObject.transform.parent;
+        spawned.transform.parent = this.gameObject.transform.parent;
         int force = Random.Range(-bufferForce, bufferForce);
         int force2 = Random.Range(-bufferForce, bufferForce);
         float UpForce = upForce + force;
         float leftRight = leftRightForce + force2;
         // Objects right of x = 0 are pushed left and the rest pushed right, so throws arc toward
         // the middle.
-        if (spanwer.transform.position.x > 0)
+        if (spawned.transform.position.x > 0)
         {
-            spanwer.GetComponent<Rigidbody>().AddForce(new Vector3(-leftRight, UpForce, 0));
+            spawned.GetComponent<Rigidbody>().AddForce(new Vector3(-leftRight, UpForce, 0));
         }
         else
         {
-            spanwer.GetComponent<Rigidbody>().AddForce(new Vector3(leftRight, UpForce, 0));
+            spawned.GetComponent<Rigidbody>().AddForce(new Vector3(leftRight, UpForce, 0));
         }
 
     }

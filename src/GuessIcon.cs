@@ -35,8 +35,8 @@ public class GuessIcon : MonoBehaviour
             OpenState.SetActive(true);
             lblMultiple.text = mult.ToString();
             lblMultiple.gameObject.SetActive(true);
-            SymbolType[] arrTemp = AppSettings.DicSmallGameMultiple[Mathf.Clamp(mult,1,5)];
-            imgGuessIcon.mainTexture = ThemeResources.GetSymbol(arrTemp[UnityEngine.Random.Range(0,arrTemp.Length)]);
+            SymbolType[] arrSymbols = AppSettings.DicSmallGameMultiple[Mathf.Clamp(mult,1,5)];
+            imgGuessIcon.mainTexture = ThemeResources.GetSymbol(arrSymbols[UnityEngine.Random.Range(0,arrSymbols.Length)]);
             imgGuessIcon.gameObject.SetActive(true);
         });
         seq.Append(HOTween.To(this.gameObject.transform,0.25f,new TweenParms().Prop("rotation",(Vector3.zero)).Ease(EaseType.Linear).Delay(0.25f)));
