@@ -158,7 +158,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
     protected void AddResponseSymbol()
     {
         AddIndex += 1;
-        SymbolIcon pres = (SymbolIcon)GameObject.Instantiate(prefabSymbolIcon);
+        SymbolIcon pres = GameObject.Instantiate(prefabSymbolIcon);
         pres.Initialize(this, AddIndex, GetRandomSymbol());
         pres.LocalPosition = new Vector3(0f, AddIndex * CellHeight);
         lstSymbolIcon.Add(pres);
@@ -310,7 +310,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
     protected void AddExpectSymbol()
     {
         AddIndex += 1;
-        SymbolIcon pres = (SymbolIcon)GameObject.Instantiate(prefabSymbolIcon);
+        SymbolIcon pres = GameObject.Instantiate(prefabSymbolIcon);
         pres.Initialize(this, AddIndex, GetRandomSymbol());
         pres.LocalPosition = new Vector3(0f, AddIndex * CellHeight);
         lstSymbolIcon.Add(pres);

@@ -8,7 +8,7 @@ public class SlotColumn : BaseSlotColumn
 
         for (int i = AppSettings.InitColumnCellNumber - 1; i >= 0; i--)
         {
-            SymbolIcon pres = (SymbolIcon)GameObject.Instantiate(prefabSymbolIcon);
+            SymbolIcon pres = GameObject.Instantiate(prefabSymbolIcon);
             pres.Initialize(this, i, GetRandomSymbol());
             pres.LocalPosition = new Vector3(0f, i * -CellHeight);
             lstSymbolIcon.Add(pres);

@@ -77,7 +77,7 @@ public class SmallGameClosingFrame : BaseFrame {
     private void EchoMoneyData()
     {
         ui.labBetMoney.text = ThemeDataPool.TotalAmount.ToMoney();
-        ui.labGetMoney.text = ((ulong)ThemeDataPool.TotalAmount * (ulong)ThemeDataPool.SmallGameScore / 100).ToMoney();
+        ui.labGetMoney.text = (ThemeDataPool.TotalAmount * (ulong)ThemeDataPool.SmallGameScore / 100).ToMoney();
         ui.labMutl.text = ThemeDataPool.SmallGameScore + "%";
     }
 

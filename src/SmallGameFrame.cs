@@ -110,7 +110,7 @@ public class SmallGameFrame : BaseFrame {
     {
         for(int i = 0; i < 9; i++) {
 
-            GuessIcon tempIcon = GameObject.Instantiate(ui.guessIcon) as GuessIcon;
+            GuessIcon tempIcon = GameObject.Instantiate(ui.guessIcon);
 
             tempIcon.Initialize(ui.gridList.gameObject);
 

@@ -37,7 +37,7 @@ public class ThemeActivityAwardFrame : BaseFrame
             {
                 foreach (ThemeActivityAwardItemData info in ThemeActivityDataPool.rankAwardList)
                 {
-                    ThemeActivityAwardItem obj = GameObject.Instantiate(ui.activityRandItem) as ThemeActivityAwardItem;
+                    ThemeActivityAwardItem obj = GameObject.Instantiate(ui.activityRandItem);
                     obj.Initialize(ui.listGrid.gameObject, info);
                     _listAwardItem.Add(obj);
                 }

@@ -143,7 +143,7 @@ public class ThemeActivityFrame : BaseFrame
 
         foreach (ThemeActivityItemData info in ThemeActivityDataPool.themeActivityList)
         {
-            ThemeActivityItem obj = GameObject.Instantiate(ui.activityItem) as ThemeActivityItem;
+            ThemeActivityItem obj = GameObject.Instantiate(ui.activityItem);
             obj.Initialize(ui.listGrid.gameObject, info);
             _listActivityItem.Add(obj);
         }         

@@ -68,7 +68,7 @@ public class ThemeActivityRankFrame : BaseFrame
                 }
                 else
                 {
-                    ThemeActivityRankItem obj = GameObject.Instantiate(ui.activityRandItem) as ThemeActivityRankItem;
+                    ThemeActivityRankItem obj = GameObject.Instantiate(ui.activityRandItem);
                     obj.Initialize(ui.listGrid.gameObject, ThemeActivityDataPool.rankList[i]);
                     _listRankItem.Add(obj);
                 }

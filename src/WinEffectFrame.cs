@@ -82,7 +82,7 @@ public class WinEffectFrame : BaseFrame
                     {
                         return;
                     }
-                    ulong _winMoney = (ulong)((winEffTimerHandle.IterationsTotal - winEffTimerHandle.IterationsLeft + 1) * (long)winMoney) / (ulong)(long)winEffTimerHandle.IterationsTotal;
+                    ulong _winMoney = (ulong)((winEffTimerHandle.IterationsTotal - winEffTimerHandle.IterationsLeft + 1) * (long)winMoney) / (ulong)winEffTimerHandle.IterationsTotal;
                     if (_winMoney > winMoney)
                     {
                         _winMoney = winMoney;
@@ -109,7 +109,7 @@ public class WinEffectFrame : BaseFrame
             {
                 return;
             }
-            ulong _totalAmount = totalAmount + (ulong)((winEffTimerHandle.IterationsTotal - winEffTimerHandle.IterationsLeft + 1) * (long)(winMoney - totalAmount)) / (ulong)(long)winEffTimerHandle.IterationsTotal;
+            ulong _totalAmount = totalAmount + (ulong)((winEffTimerHandle.IterationsTotal - winEffTimerHandle.IterationsLeft + 1) * (long)(winMoney - totalAmount)) / (ulong)winEffTimerHandle.IterationsTotal;
             if (_totalAmount > winMoney)
             {
                 _totalAmount = winMoney;
