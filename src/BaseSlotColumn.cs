@@ -177,7 +177,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
                 case 0:
 
                     index = endIndex + 7;
-                    index = (int)(index / 1f);
+                    index = (int)(index / speed);
                     if (AddIndex == index - 2)
                     {
                         pres.symbolType = ThemeDataPool.dicSpinResultSymbol[2][columnIndex];
@@ -200,7 +200,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
                 case 1:
 
                     index = endIndex + 11;
-                    index = (int)(index / 1f);
+                    index = (int)(index / speed);
                     if (AddIndex == index - 2)
                     {
                         pres.symbolType = ThemeDataPool.dicSpinResultSymbol[2][columnIndex];
@@ -220,7 +220,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
                     break;
                 case 2:
                     index = endIndex + 15;
-                    index = (int)(index / 1f);
+                    index = (int)(index / speed);
                     if (AddIndex == index - 2)
                     {
                         pres.symbolType = ThemeDataPool.dicSpinResultSymbol[2][columnIndex];
@@ -249,7 +249,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
 
                 case 3:
                     index = endIndex + 19;
-                    index = (int)(index / 1f);
+                    index = (int)(index / speed);
                     if (AddIndex == index - 2)
                     {
                         pres.symbolType = ThemeDataPool.dicSpinResultSymbol[2][columnIndex];
@@ -278,7 +278,7 @@ public abstract class BaseSlotColumn : MonoBehaviour
 
                 case 4:
                     index = endIndex + 23;
-                    index = (int)(index / 1f);
+                    index = (int)(index / speed);
                     if (AddIndex == index - 2)
                     {
                         pres.symbolType = ThemeDataPool.dicSpinResultSymbol[2][columnIndex];

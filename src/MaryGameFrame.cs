@@ -59,7 +59,7 @@ public class MaryGameFrame : BaseFrame
 
     public override void Active()
     {
-        MaryGameMgr.StartIndex = UnityEngine.Random.Range(0, 24);
+        MaryGameMgr.StartIndex = UnityEngine.Random.Range(0, MaryGameMgr.SpinNum);
         _controller = AppPool.GetController<MaryGameController>();
         MaryGameDataPool.SetBetNum();
         _controller.RequestBetOdds();
@@ -417,7 +417,7 @@ public class MaryGameFrame : BaseFrame
     public override void InitOnce()
     {
         var _itemSps = ui.SpinSymbolList.GetComponentsInChildren<UISprite>();
-        for (int i = 0; i < 24; i++)
+        for (int i = 0; i < MaryGameMgr.SpinNum; i++)
         {
             var _item = Object.Instantiate(ui.symbolItemPrefab);
             _item.Initialize(_itemSps[i], i, (EMarySymbolType) MaryGameMgr.SymbolMap[i]);

@@ -89,7 +89,7 @@ public class SmallGameClosingFrame : BaseFrame {
             roleId = AppPool.GData.RoleId,
             score = (float)ThemeDataPool.SmallGameScore/100
         };
-        AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(5016,mm);
+        AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,mm);
     }
 
     public override void Update()

@@ -203,7 +203,7 @@ public class SmallGameFrame : BaseFrame {
                 roleName = AppPool.GData.RoleName,
                 roleId = AppPool.GData.RoleId
             };
-            AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(5016,mm);//请求获得该次游戏结算以及用户获得的游戏金币
+            AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,mm);//请求获得该次游戏结算以及用户获得的游戏金币
 
             _autoState = 3;
 

@@ -280,7 +280,7 @@ public class WayLineMgr
                     SmallGameRequest_5015 data = new SmallGameRequest_5015();
                     data.roleName = AppPool.GData.RoleName;
                     data.roleId = AppPool.GData.RoleId;
-                    AppPool.HttpGameAction.SendToGameServer(5015, data, 0);
+                    AppPool.HttpGameAction.SendToGameServer(WebProtocol.SmallGame_5015, data, 0);
                 }
                 else
                 {
