@@ -45,13 +45,13 @@ public class MaryGameFrame : BaseFrame
             if (_bettingMoneyConfig == null)
             {
                 List<BettingMoneyConfig> _configs = ConfigDataPool.Select<BettingMoneyConfig>();
-                List<ulong> _dic = new List<ulong>();
+                List<ulong> _moneyList = new List<ulong>();
                 for (int i = 0; i < _configs.Count; i++)
                 {
                     if (_configs[i].MaryGame == 0) break;
-                    _dic.Add((ulong) _configs[i].MaryGame);
+                    _moneyList.Add((ulong) _configs[i].MaryGame);
                 }
-                _bettingMoneyConfig = _dic.ToArray();
+                _bettingMoneyConfig = _moneyList.ToArray();
             }
             return _bettingMoneyConfig;
         }
@@ -129,9 +129,9 @@ public class MaryGameFrame : BaseFrame
         {
             AudioHelper.PlayButtonAudio(EAudioButton.DrawBar);
 
-            var _y = ui.goOutCoins.GetComponent<TweenRotation>();
-            _y.ResetToBeginning();
-            _y.PlayForward();
+            var _tr = ui.goOutCoins.GetComponent<TweenRotation>();
+            _tr.ResetToBeginning();
+            _tr.PlayForward();
 
             if (!MaryGameDataPool.isFull) return;
             _controller.RequestOutMoney();
@@ -790,24 +790,24 @@ public class MaryGameFrame : BaseFrame
 
     public void SetSetpAudio()
     {
-        var _a = EAudioBGM.MaryTheme1;
+        var _bgm = EAudioBGM.MaryTheme1;
         switch (_moveStep)
         {
             case 1:
-                _a = EAudioBGM.MaryTheme1;
+                _bgm = EAudioBGM.MaryTheme1;
                 break;
             case 2:
-                _a = EAudioBGM.MaryTheme2;
+                _bgm = EAudioBGM.MaryTheme2;
                 break;
             case 3:
-                _a = EAudioBGM.MaryTheme3;
+                _bgm = EAudioBGM.MaryTheme3;
                 break;
             case 4:
-                _a = EAudioBGM.MaryTheme4;
+                _bgm = EAudioBGM.MaryTheme4;
                 break;
         }
 
-        AudioHelper.PlayBackgroundAudio(_a);
+        AudioHelper.PlayBackgroundAudio(_bgm);
     }
 
     public void SetOutMoneyState()

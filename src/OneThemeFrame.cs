@@ -322,13 +322,13 @@ public class OneThemeFrame : BaseFrame
         SetLabelValue(ui.lblFreeTitle, string.Format(AppPool.Lang.Theme_Title_FreeNum, (AppPool.GData.Free).ToString()));
         ui.goFreeTitle.SetActive(true);
         _themeFrame.ui.btnAtuoRoll.isEnabled = false;
-        float minute = 2;
+        float delay = 2;
         if (isImmediately)
         {
-            minute = 0.1f;
+            delay = 0.1f;
         }
 
-        vp_Timer.In(minute, () =>
+        vp_Timer.In(delay, () =>
         {
             _themeFrame.SpinBet();
             if (AppPool.GData.Free <= 1)

@@ -84,12 +84,12 @@ public class SmallGameClosingFrame : BaseFrame {
     private void GetAward()
     {
         ThemeDataPool.SmallGameType = 1;
-        SmallGameRequest_5016 mm = new SmallGameRequest_5016() {
+        SmallGameRequest_5016 request = new SmallGameRequest_5016() {
             roleName = AppPool.GData.RoleName,
             roleId = AppPool.GData.RoleId,
             score = (float)ThemeDataPool.SmallGameScore/100
         };
-        AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,mm);
+        AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,request);
     }
 
     public override void Update()

@@ -199,11 +199,11 @@ public class SmallGameFrame : BaseFrame {
             return;
         }
         if(openedCount == arrMultiple.Length) {
-            SmallGameRequest_5016 mm = new SmallGameRequest_5016() {
+            SmallGameRequest_5016 request = new SmallGameRequest_5016() {
                 roleName = AppPool.GData.RoleName,
                 roleId = AppPool.GData.RoleId
             };
-            AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,mm);//请求获得该次游戏结算以及用户获得的游戏金币
+            AppPool.HttpGameAction.SendToGameServer<SmallGameRequest_5016>(WebProtocol.SmallGame_5016,request);//请求获得该次游戏结算以及用户获得的游戏金币
 
             _autoState = 3;
 

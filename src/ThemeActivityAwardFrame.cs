@@ -37,9 +37,9 @@ public class ThemeActivityAwardFrame : BaseFrame
             {
                 foreach (ThemeActivityAwardItemData info in ThemeActivityDataPool.rankAwardList)
                 {
-                    ThemeActivityAwardItem obj = GameObject.Instantiate(ui.activityRandItem);
-                    obj.Initialize(ui.listGrid.gameObject, info);
-                    _listAwardItem.Add(obj);
+                    ThemeActivityAwardItem awardItem = GameObject.Instantiate(ui.activityRandItem);
+                    awardItem.Initialize(ui.listGrid.gameObject, info);
+                    _listAwardItem.Add(awardItem);
                 }
 
                 ui.listGrid.Reposition();

@@ -143,9 +143,9 @@ public class ThemeActivityFrame : BaseFrame
 
         foreach (ThemeActivityItemData info in ThemeActivityDataPool.themeActivityList)
         {
-            ThemeActivityItem obj = GameObject.Instantiate(ui.activityItem);
-            obj.Initialize(ui.listGrid.gameObject, info);
-            _listActivityItem.Add(obj);
+            ThemeActivityItem activityItem = GameObject.Instantiate(ui.activityItem);
+            activityItem.Initialize(ui.listGrid.gameObject, info);
+            _listActivityItem.Add(activityItem);
         }         
 
         ui.listGrid.repositionNow = true;

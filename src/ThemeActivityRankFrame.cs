@@ -68,9 +68,9 @@ public class ThemeActivityRankFrame : BaseFrame
                 }
                 else
                 {
-                    ThemeActivityRankItem obj = GameObject.Instantiate(ui.activityRandItem);
-                    obj.Initialize(ui.listGrid.gameObject, ThemeActivityDataPool.rankList[i]);
-                    _listRankItem.Add(obj);
+                    ThemeActivityRankItem rankItem = GameObject.Instantiate(ui.activityRandItem);
+                    rankItem.Initialize(ui.listGrid.gameObject, ThemeActivityDataPool.rankList[i]);
+                    _listRankItem.Add(rankItem);
                 }
             }
 

@@ -84,33 +84,33 @@ public class ThemeFrame : BaseFrame
             // type at the time it is first read.
             if (null == bettingMoneyConfig)
             {
-                var v = ConfigDataPool.Select<BettingMoneyConfig>();
+                var configs = ConfigDataPool.Select<BettingMoneyConfig>();
                 if (ThemeActivityDataPool.challengeType == EThemeChallengeType.None)
                 { 
-                    bettingMoneyConfig = new int[v.Count];
-                    for (int i = 0; i < v.Count; i++)
+                    bettingMoneyConfig = new int[configs.Count];
+                    for (int i = 0; i < configs.Count; i++)
                     {
                         // Normal mode uses every row's MoneyLevel as a stake and keeps no separate
                         // cap.
-                        bettingMoneyConfig[i] = v[i].MoneyLevel;
+                        bettingMoneyConfig[i] = configs[i].MoneyLevel;
                     }
                 }
                 else
                 {
                     var list = new List<int> ();
                     int money = 0;
-                    for (int i = 0; i < v.Count;i++)
+                    for (int i = 0; i < configs.Count;i++)
                     {
                         switch (ThemeActivityDataPool.challengeType)
                         { 
                             case EThemeChallengeType.Primary:
-                                money = v[i].PrimaryZone;
+                                money = configs[i].PrimaryZone;
                                 break;
                             case EThemeChallengeType.Middle:
-                                money = v[i].MiddleZone;
+                                money = configs[i].MiddleZone;
                                 break;
                             case EThemeChallengeType.Advanced:
-                                money = v[i].AdvancedZone;
+                                money = configs[i].AdvancedZone;
                                 break;
                         }
                         // Rows with a zero value for this zone are skipped. If the last row is
@@ -121,7 +121,7 @@ public class ThemeFrame : BaseFrame
                         }
                         // For example, zone values [10, 20, 0, 500] give stakes [10, 20] and a cap
                         // of 500.
-                        if (i == v.Count - 1)
+                        if (i == configs.Count - 1)
                         {
                             activityMaxBattinMoney = money;
                         }

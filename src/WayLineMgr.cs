@@ -291,14 +291,14 @@ public class WayLineMgr
                         {
                             MainUIWidget.UI.Root.SetActive(false);
                             ThemeDataPool.SmallGameType = 1;
-                            GameObject temGo = GameObject.Instantiate(assobj.asset) as GameObject;
+                            GameObject miniGameObject = GameObject.Instantiate(assobj.asset) as GameObject;
                             BonusGame_Mgr.Instance.StartGame(ThemeDataPool.betOtherInfo.maxBn, minigameName, CacheData.Data.OnAudio);
                             BonusGame_Mgr.Instance.AddEndGameEvent((score) =>
                             {
                                 ThemeDataPool.SmallGameScore = score;
                                 vp_Timer.In(1.5f, () =>
                                 {
-                                    GameObject.Destroy(temGo);
+                                    GameObject.Destroy(miniGameObject);
                                     AudioHelper.SetActive(true);
                                     MainUIWidget.UI.Root.SetActive(true);
                                     UIFrameUtil.Active(FrameID.SmallGameClosing);
