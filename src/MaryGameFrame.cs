@@ -266,8 +266,7 @@ public class MaryGameFrame : BaseFrame
 
     private void changeBatMoney(int addBatting)
     {
-        var _moneyIndex = Mathf.Clamp(_bettingMoneyIndex + addBatting, 0, BettingMoney.Length - 1);
-        _bettingMoneyIndex = _moneyIndex;
+        _bettingMoneyIndex = Mathf.Clamp(_bettingMoneyIndex + addBatting, 0, BettingMoney.Length - 1);
         PlayerPrefs.SetInt("MaryBet_BetIndex", _bettingMoneyIndex);
         UpdateBetMoney();
     }

@@ -169,8 +169,7 @@ public class PatBigSmallFrame : BaseFrame
     /// </summary>
     private void EchoWinIcon()
     {
-        var spriteName = this.winNumber.ToString("00");
-        this.ui.arrImgWinNum[this.winNumber - 1].spriteName = spriteName;
+        this.ui.arrImgWinNum[this.winNumber - 1].spriteName = this.winNumber.ToString("00");
 
         var tarWin = this.ui.arrImgWinNum[this.winNumber - 1].gameObject;
 

@@ -158,10 +158,9 @@ public class ThemeFrame : BaseFrame
             if (_name == null)
             {
                 var theme = ConfigDataPool.Select<ThemeConfig>(ThemeDataPool.CurrentThemeId);
-                string name = theme.ThemeUIName;
                 // Worked out once per activation from the current theme's UI name; DeActive and
                 // Refresh clear it.
-                _name = base.Name + name;
+                _name = base.Name + theme.ThemeUIName;
             }
             return _name;
         }
