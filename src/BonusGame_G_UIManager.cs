@@ -252,14 +252,14 @@ public class BonusGame_G_UIManager : MonoBehaviour
 				}
 			}
 
-			GameObject goBase1 = GameObject.FindGameObjectWithTag("HeartBase");
-			if( goBase1 )
+			GameObject goHeartBase = GameObject.FindGameObjectWithTag("HeartBase");
+			if( goHeartBase )
 			{
 				for(int i=0;i<nLive-1;i++)
 				{
-					GameObject item = NGUITools.AddChild(goBase.transform.parent.gameObject, goBase1);
-					item.transform.localScale = goBase1.transform.localScale;
-					item.transform.localPosition = new Vector3(goBase1.transform.localPosition.x-(80*(i+1)), goBase1.transform.localPosition.y, goBase1.transform.localPosition.z);
+					GameObject item = NGUITools.AddChild(goBase.transform.parent.gameObject, goHeartBase);
+					item.transform.localScale = goHeartBase.transform.localScale;
+					item.transform.localPosition = new Vector3(goHeartBase.transform.localPosition.x-(80*(i+1)), goHeartBase.transform.localPosition.y, goHeartBase.transform.localPosition.z);
 				}
 			}
 		}
