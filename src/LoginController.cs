@@ -22,7 +22,7 @@ public sealed class LoginController : AbsController
 			LoginRequest_1002 request=new LoginRequest_1002(){
 				userName=name.Trim(),
 				// a remembered password is kept as its digest, marked "md5:"
-				pwd=pwd.Trim()==CacheData.Data.LoginPwd&&pwd.StartsWith("md5:")?pwd.Substring(4):CommonFunc.MD5Encrypt(pwd.Trim()),
+				pwd=pwd.Trim()==loginFrame.RememberedPwd&&pwd.StartsWith("md5:")?pwd.Substring(4):CommonFunc.MD5Encrypt(pwd.Trim()),
 				mac=CommonFunc.GetMacAddress(),
 				os=CommonFunc.GetOSType(),
 				type=CommonFunc.GetLoginType(),

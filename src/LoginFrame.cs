@@ -9,6 +9,9 @@ public class LoginFrame:BaseFrame
 	{
 	}
 
+	// the saved digest shown at the start; the login sends it even when "remember" is turned off
+	public string RememberedPwd { get; private set; }
+
 	LoginUI ui {
 		get {
 			return FrameObj ? FrameObj.GetComponent<LoginUI> () : null;
@@ -60,6 +63,7 @@ public class LoginFrame:BaseFrame
 		UIFrameUtil.DeActive (FrameID.SceneResLoad);
 
 
+		RememberedPwd = CacheData.Data.LoginPwd;
 		if (CacheData.Data.LoginName != string.Empty) {
 			ui.rememberAccount.value=true;
 			ui.inputAccount.value = CacheData.Data.LoginName;

@@ -34,9 +34,12 @@ public class LoginTests
             Assert.Contains("rememberAccount: toggle on", screen);
             // the saved data holds the digest that the login sends, not the password, and logs in
             Assert.DoesNotContain("pw1", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataPath, "PlayerPrefs.json")));
+            // with "remember" turned off the remembered digest still logs in, and the account is no longer saved
             again.Server.Register("amy", digest, "amy@example.com");
+            again.Do("click UIRoot/LoginUI/goLoginView/rememberAccount");
             again.Do("click UIRoot/LoginUI/goLoginView/btnLogin");
             Assert.True(again.Until(() => Level(again) == "Lobby", 30), again.Screen());
+            Assert.DoesNotContain("amy", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataPath, "PlayerPrefs.json")));
         }
     }
 
